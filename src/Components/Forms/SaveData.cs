@@ -1,0 +1,678 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using MEDaWgWutWPcsCNx9B;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms.Design;
+using System.Threading;
+using System.Management;
+using System.Collections;
+using Paravit;
+using System.Linq;
+using SevenZip;
+
+namespace GardaBex
+{
+	public partial class SaveData : System.Windows.Forms.Form
+	{
+
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+		public string getPSTPath(string SelectedFolder)
+		{
+			if (i8HbJd8O42.Checked)
+			{
+				Fk2vpqW2bF = DestinationStoreName;
+				Fk2vpqW2bF = Fk2vpqW2bF.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16894), "");
+				Fk2vpqW2bF = Fk2vpqW2bF.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16906), "");
+				Fk2vpqW2bF = Fk2vpqW2bF + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(13932) + BaSvqJLTHT.ToString() + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(13938);
+				BaSvqJLTHT++;
+			}
+			else
+			{
+				Fk2vpqW2bF = DestinationStoreName;
+			}
+			string text = QvDvwqwFkc + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12) + Fk2vpqW2bF + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16918);
+			if (File.Exists(text))
+			{
+				string text2 = DateTime.Now.ToString();
+				text2 = text2.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15386), "");
+				text2 = text2.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12), "");
+				text2 = text2.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(164), "");
+				text2 = text2.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15398), "");
+				text = QvDvwqwFkc + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12) + Fk2vpqW2bF + text2 + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16918);
+			}
+			YZ6b90eKuK = text;
+			return text;
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void SaveForm_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			try
+			{
+				if (YijvfDxwG6.ThreadState.ToString() == ThreadState.Running.ToString() && YijvfDxwG6 != null)
+				{
+					YijvfDxwG6.Suspend();
+					k8UvKsjNOR = null;
+				}
+			}
+			catch
+			{
+			}
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void SaveForm_Shown(object sender, EventArgs e)
+		{
+			DialogResult button = MessageBox.Show(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16930), pd.pd_title, MessageBoxButtons.YesNo);
+			if (button == DialogResult.Yes)
+			{
+				qyGb7qPZng = 1;
+				try
+				{
+					if (YijvfDxwG6.ThreadState.ToString() == ThreadState.Running.ToString() && YijvfDxwG6 != null)
+					{
+						YijvfDxwG6.Suspend();
+						k8UvKsjNOR = null;
+					}
+				}
+				catch
+				{
+				}
+				Close();
+			}
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private int getFolderImageIndex(string sItemType, string sTypeDisplayName)
+		{
+			int i = 0;
+			if (sItemType == this.ProductName)
+			{
+				i = 0;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12182) || sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12196))
+			{
+				i = 3;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12226) || sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12238))
+			{
+				i = 10;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12262))
+			{
+				i = 9;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12306))
+			{
+				i = 7;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12158))
+			{
+				i = 5;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12326))
+			{
+				i = 10;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12348))
+			{
+				i = 4;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12364) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12384)) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12410)))
+			{
+				i = 2;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12436) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12456)) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12490)))
+			{
+				i = 1;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12524) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12538)) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12570)))
+			{
+				i = 8;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12602) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12620)) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12646)))
+			{
+				i = 6;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12172))
+			{
+				i = 10;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12672) || sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12690) || sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12706) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12718)) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12738)))
+			{
+				i = 9;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12758))
+			{
+				i = 10;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12778))
+			{
+				i = 10;
+			}
+			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12802))
+			{
+				i = 10;
+			}
+			else
+			{
+				i = 10;
+			}
+			return i;
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void LoadFolderList(string type)
+		{
+			char c = '\\';
+			Y0qbRT5Aek.Nodes.Clear();
+			foreach (sourceFileList iList in sourceFileListData)
+			{
+				int folderImageIndex = 10;
+				FolderList = iList.FolderList;
+				string filePath = iList.FilePath;
+				TreeNode rootNode = Y0qbRT5Aek.Nodes.Add(filePath, filePath, folderImageIndex, folderImageIndex);
+				if (FolderList != null)
+				{
+					foreach (clsFolderList lst in FolderList)
+					{
+						if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12172))
+						{
+							string key = "";
+							TreeNode nodeFolder = null;
+							string fullPath = lst.FullPath;
+							if (fullPath != null)
+							{
+								fullPath = fullPath.Replace(filePath, "");
+								string[] array = fullPath.Split(new char[]
+								{
+									c
+								});
+								foreach (string text32 in array)
+								{
+									if (text32 != "")
+									{
+										key = key + text32 + c;
+										folderImageIndex = getFolderImageIndex(text32, lst.type);
+										TreeNode[] array3 = rootNode.Nodes.Find(key, true);
+										if (array3.Length == 0)
+										{
+											if (nodeFolder == null)
+											{
+												nodeFolder = rootNode.Nodes.Add(key, text32, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder);
+												lst.TreeNode = nodeFolder;
+											}
+											else
+											{
+												nodeFolder = nodeFolder.Nodes.Add(key, text32, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder);
+												lst.TreeNode = nodeFolder;
+											}
+										}
+										else
+										{
+											nodeFolder = array3[0];
+										}
+										nodeFolder.Expand();
+									}
+								}
+							}
+						}
+						else if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(9664))
+						{
+							string key2 = "";
+							TreeNode nodeFolder2 = null;
+							string fullPath2 = lst.FullPath;
+							if (fullPath2 != null && lst.type.ToLower().Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(9664)))
+							{
+								fullPath2 = fullPath2.Replace(filePath, "");
+								string[] array4 = fullPath2.Split(new char[]
+								{
+									c
+								});
+								foreach (string text33 in array4)
+								{
+									if (text33 != "")
+									{
+										key2 = key2 + text33 + c;
+										folderImageIndex = getFolderImageIndex(text33, lst.type);
+										TreeNode[] array5 = rootNode.Nodes.Find(key2, true);
+										if (array5.Length == 0)
+										{
+											if (nodeFolder2 == null)
+											{
+												nodeFolder2 = rootNode.Nodes.Add(key2, text33, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder2);
+												lst.TreeNode = nodeFolder2;
+											}
+											else
+											{
+												nodeFolder2 = nodeFolder2.Nodes.Add(key2, text33, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder2);
+												lst.TreeNode = nodeFolder2;
+											}
+										}
+										else
+										{
+											nodeFolder2 = array5[0];
+										}
+										nodeFolder2.Expand();
+									}
+								}
+							}
+						}
+						else if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12824))
+						{
+							string key3 = "";
+							TreeNode nodeFolder3 = null;
+							string fullPath3 = lst.FullPath;
+							if (fullPath3 != null && lst.type.ToLower().Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(9682)))
+							{
+								fullPath3 = fullPath3.Replace(filePath, "");
+								string[] array6 = fullPath3.Split(new char[]
+								{
+									c
+								});
+								foreach (string text34 in array6)
+								{
+									if (text34 != "")
+									{
+										key3 = key3 + text34 + c;
+										folderImageIndex = getFolderImageIndex(text34, lst.type);
+										TreeNode[] array7 = rootNode.Nodes.Find(key3, true);
+										if (array7.Length == 0)
+										{
+											if (nodeFolder3 == null)
+											{
+												nodeFolder3 = rootNode.Nodes.Add(key3, text34, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder3);
+												lst.TreeNode = nodeFolder3;
+											}
+											else
+											{
+												nodeFolder3 = nodeFolder3.Nodes.Add(key3, text34, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder3);
+												lst.TreeNode = nodeFolder3;
+											}
+										}
+										else
+										{
+											nodeFolder3 = array7[0];
+										}
+										nodeFolder3.Expand();
+									}
+								}
+							}
+						}
+						else if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12844))
+						{
+							string key4 = "";
+							TreeNode nodeFolder4 = null;
+							string fullPath4 = lst.FullPath;
+							if (fullPath4 != null && lst.type.ToLower().Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12858)))
+							{
+								fullPath4 = fullPath4.Replace(filePath, "");
+								string[] array8 = fullPath4.Split(new char[]
+								{
+									c
+								});
+								foreach (string text35 in array8)
+								{
+									if (text35 != "")
+									{
+										key4 = key4 + text35 + c;
+										folderImageIndex = getFolderImageIndex(text35, lst.type);
+										TreeNode[] array9 = rootNode.Nodes.Find(key4, true);
+										if (array9.Length == 0)
+										{
+											if (nodeFolder4 == null)
+											{
+												nodeFolder4 = rootNode.Nodes.Add(key4, text35, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder4);
+												lst.TreeNode = nodeFolder4;
+											}
+											else
+											{
+												nodeFolder4 = nodeFolder4.Nodes.Add(key4, text35, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder4);
+												lst.TreeNode = nodeFolder4;
+											}
+										}
+										else
+										{
+											nodeFolder4 = array9[0];
+										}
+										nodeFolder4.Expand();
+									}
+								}
+							}
+						}
+						else if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(9708))
+						{
+							string key5 = "";
+							TreeNode nodeFolder5 = null;
+							string fullPath5 = lst.FullPath;
+							if (fullPath5 != null && lst.type.ToLower().Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(9708)))
+							{
+								fullPath5 = fullPath5.Replace(filePath, "");
+								string[] array10 = fullPath5.Split(new char[]
+								{
+									c
+								});
+								foreach (string text36 in array10)
+								{
+									if (text36 != "")
+									{
+										key5 = key5 + text36 + c;
+										folderImageIndex = getFolderImageIndex(text36, lst.type);
+										TreeNode[] array11 = rootNode.Nodes.Find(key5, true);
+										if (array11.Length == 0)
+										{
+											if (nodeFolder5 == null)
+											{
+												nodeFolder5 = rootNode.Nodes.Add(key5, text36, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder5);
+												lst.TreeNode = nodeFolder5;
+											}
+											else
+											{
+												nodeFolder5 = nodeFolder5.Nodes.Add(key5, text36, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder5);
+												lst.TreeNode = nodeFolder5;
+											}
+										}
+										else
+										{
+											nodeFolder5 = array11[0];
+										}
+										nodeFolder5.Expand();
+									}
+								}
+							}
+						}
+						else if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12882))
+						{
+							string key6 = "";
+							TreeNode nodeFolder6 = null;
+							string fullPath6 = lst.FullPath;
+							if (fullPath6 != null && lst.type.ToLower().Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12882)))
+							{
+								fullPath6 = fullPath6.Replace(filePath, "");
+								string[] array12 = fullPath6.Split(new char[]
+								{
+									c
+								});
+								foreach (string text37 in array12)
+								{
+									if (text37 != "")
+									{
+										key6 = key6 + text37 + c;
+										folderImageIndex = getFolderImageIndex(text37, lst.type);
+										TreeNode[] array13 = rootNode.Nodes.Find(key6, true);
+										if (array13.Length == 0)
+										{
+											if (nodeFolder6 == null)
+											{
+												nodeFolder6 = rootNode.Nodes.Add(key6, text37, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder6);
+												lst.TreeNode = nodeFolder6;
+											}
+											else
+											{
+												nodeFolder6 = nodeFolder6.Nodes.Add(key6, text37, folderImageIndex, folderImageIndex);
+												LnGbSkerK4.Add(nodeFolder6);
+												lst.TreeNode = nodeFolder6;
+											}
+										}
+										else
+										{
+											nodeFolder6 = array13[0];
+										}
+										nodeFolder6.Expand();
+									}
+								}
+							}
+						}
+					}
+				}
+				rootNode.Checked = true;
+			}
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void btnClose_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void SaveForm_Load(object sender, EventArgs e)
+		{
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(14350);
+			LoadFolderList(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12172));
+			Y0qbRT5Aek.ExpandAll();
+			arVbXDhb9J.Enabled = false;
+			moWbL85uRb = new MEDaWgWutWPcsCNx9B.UCEqPgA4QfhEAWl8RH();
+			moWbL85uRb.T2WWWrwl2n(tempPath);
+			moWbL85uRb.jbeWlRIVpJ(olmfileInfo);
+			moWbL85uRb.siEWxlW07W(olmfolderInfo);
+			moWbL85uRb.bgVWbpUv5q(zipfile);
+			int index = B84b2X8HrZ.FindString(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(0));
+			B84b2X8HrZ.SelectedIndex = index;
+			ExportDataOption item = new ExportDataOption();
+			item.exportcheck = true;
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16978);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16988);
+			fiSbx8LVXh.Add(item);
+			item = new ExportDataOption();
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17034);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17044);
+			fiSbx8LVXh.Add(item);
+			item = new ExportDataOption();
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17108);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17120);
+			fiSbx8LVXh.Add(item);
+			item = new ExportDataOption();
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17176);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17186);
+			fiSbx8LVXh.Add(item);
+			item = new ExportDataOption();
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17240);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17252);
+			fiSbx8LVXh.Add(item);
+			item = new ExportDataOption();
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17300);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17312);
+			fiSbx8LVXh.Add(item);
+			item = new ExportDataOption();
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17358);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17368);
+			fiSbx8LVXh.Add(item);
+			item = new ExportDataOption();
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17418);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17428);
+			fiSbx8LVXh.Add(item);
+			item = new ExportDataOption();
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17476);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17486);
+			fiSbx8LVXh.Add(item);
+			item = new ExportDataOption();
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17532);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17542);
+			fiSbx8LVXh.Add(item);
+			item = new ExportDataOption();
+			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17588);
+			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17598);
+			fiSbx8LVXh.Add(item);
+			ME8bfkwgsM.AddObjects(fiSbx8LVXh);
+			ME8bfkwgsM.SelectedIndex = 0;
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(14350);
+			LoadFolderList(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12172));
+			Y0qbRT5Aek.ExpandAll();
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void rdoFormat1_CheckedChanged(object sender, EventArgs e)
+		{
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(14350);
+			VqDb8l1wqI.Enabled = true;
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void rdoFormat2_CheckedChanged(object sender, EventArgs e)
+		{
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15046);
+			VqDb8l1wqI.Enabled = false;
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void rdoFormat3_CheckedChanged(object sender, EventArgs e)
+		{
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15056);
+			VqDb8l1wqI.Enabled = false;
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void rdoFormat4_CheckedChanged(object sender, EventArgs e)
+		{
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15016);
+			VqDb8l1wqI.Enabled = false;
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void rdoFormat5_CheckedChanged(object sender, EventArgs e)
+		{
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15068);
+			VqDb8l1wqI.Enabled = false;
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void rdoFormat6_CheckedChanged(object sender, EventArgs e)
+		{
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15314);
+			VqDb8l1wqI.Enabled = false;
+			if (qxybihaRLA.Checked)
+			{
+				arVbXDhb9J.Enabled = true;
+			}
+			else
+			{
+				arVbXDhb9J.Enabled = false;
+			}
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void rdoFormat7_CheckedChanged(object sender, EventArgs e)
+		{
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void rdoFormat8_CheckedChanged(object sender, EventArgs e)
+		{
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15026);
+			VqDb8l1wqI.Enabled = false;
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void rdoFormat9_CheckedChanged(object sender, EventArgs e)
+		{
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15036);
+			VqDb8l1wqI.Enabled = false;
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void SplitSizeCombo_Leave(object sender, EventArgs e)
+		{
+            try
+            {
+                if (B84b2X8HrZ.Text != "" && Convert.ToInt32(B84b2X8HrZ.Text) < 0)
+                {
+                    MessageBox.Show(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17634), tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17694));
+                    B84b2X8HrZ.Text = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17720);
+                    B84b2X8HrZ.Focus();
+                }
+            }
+            catch
+            {
+                MessageBox.Show(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17726), tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17694));
+                B84b2X8HrZ.Text = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17720);
+                B84b2X8HrZ.Focus();
+            }
+        }
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void Label1_Click(object sender, EventArgs e)
+		{
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void Label2_Click(object sender, EventArgs e)
+		{
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void rdoFormat10_CheckedChanged(object sender, EventArgs e)
+		{
+			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15016);
+			VqDb8l1wqI.Enabled = false;
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void ExportOptionList_ItemChecked(object sender, ItemCheckedEventArgs e)
+		{
+			OLVListItem oLVListItem = e.Item as OLVListItem;
+			if (oLVListItem != null && e.Item.Checked)
+			{
+				ME8bfkwgsM.SelectedItem = oLVListItem;
+				ArrayList arrayList = ObjectListView.EnumerableToArray(ME8bfkwgsM.Objects, true);
+				arrayList.Remove(oLVListItem.RowObject);
+				ME8bfkwgsM.UncheckObjects(arrayList);
+			}
+		}
+		
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void ExportOptionList_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			OLVListItem selectedItem = ME8bfkwgsM.SelectedItem;
+			if (selectedItem != null)
+			{
+				selectedItem.Checked = true;
+				ArrayList arrayList = ObjectListView.EnumerableToArray(ME8bfkwgsM.Objects, true);
+				arrayList.Remove(selectedItem.RowObject);
+				ME8bfkwgsM.UncheckObjects(arrayList);
+			}
+			object selectedObject = ME8bfkwgsM.SelectedObject;
+			if (selectedObject == null)
+			{
+				return;
+			}
+			ExportDataOption item = (ExportDataOption)selectedObject;
+			cfNvtS0CFS = item.ExportOption.ToLower();
+			if (cfNvtS0CFS == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(14350))
+			{
+				VqDb8l1wqI.Enabled = true;
+			}
+			else
+			{
+				VqDb8l1wqI.Enabled = false;
+			}
+		}
+		
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (W8LbYFQ5EK != null))
+            {
+                W8LbYFQ5EK.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+	}
+}

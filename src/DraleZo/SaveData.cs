@@ -1,0 +1,46 @@
+using Aspose.Email.Mapi;
+using Microsoft.Win32;
+using SevenZip;
+using System.Diagnostics;
+using System.Windows.Forms;
+
+namespace GardaBex
+{
+    public partial class SaveData : Form
+    {
+        #region – V1.3.2 -
+        #region Optimization Methods
+        private void BeginUpdate()
+        {
+
+            treeData.BeginUpdate();
+        }
+
+        private void EndUpdate()
+        {
+
+            treeData.EndUpdate();
+        }
+
+
+        #endregion
+        #endregion
+        #region Undefine
+        private void End()
+        {
+            chmPST.Enabled = true;
+            treeData.Enabled = true;
+            groupBox1.Enabled = true;
+            ckbFileName.Enabled = true;
+            prbStatus.Value = 0;
+            lblFilename.Text = "";
+            panel2.Visible = false;
+            loadingCircle1.Active = false;
+            lblStatus.Text = Constants.SuccessText;
+            MessageBox.Show(Constants.SuccessText, pd.pd_title);
+            Process.Start(tmpresult);
+
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,1176 @@
+using Aspose.Email.Clients.Imap;
+using Aspose.Email.Mapi;
+using Aspose.Email.Storage.Pst;
+using Microsoft.Exchange.WebServices.Data;
+using SevenZip;
+using SevenZip.Sdk;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Net.Mail;
+using System.Windows.Forms;
+
+namespace GardaBex
+{
+    public partial class GMailMigration : Form
+    {
+        ImapClient clientGMail = new ImapClient();
+        List<TreeNode> TreeNodeCollection = new List<TreeNode>();
+        string folderCurrenrName = "";
+        string migrateStatusError = "";
+        string GmailEmailAddress = "";
+        string GmailPassword = "";
+        string host = "imap.gmail.com";
+        string security = "SSL";
+        bool result = false;
+        PersonalStorage pst = null;
+        OLMConversion obj2;
+        string port = "993";
+        ImapFolderInfoCollection foldersList;
+        string Label = "Inbox";
+        ImapFolderInfo folderInfo;
+        public string SoftwareAs { get; set; }
+        public string DestinationStoreName { get; set; }
+        public string SourceOLMPath { get; set; }
+        public List<clsFolderList> FolderList { get; set; }
+        public List<OLMFolderInfo> olmfolderInfo { get; set; }
+        public List<OLMFileInfo> olmfileInfo { get; set; }
+        public SevenZipExtractor zipfile { get; set; }
+        public List<sourceFileList> sourceFileListData { get; set; }
+        public Product pd { get; set; }
+        public string Plan { get; set; }
+        public string tempPath { get; set; }
+
+        public GMailMigration()
+        {
+            InitializeComponent();
+        }
+
+        private void GoogleSettings_Load(object sender, EventArgs e)
+        {
+            LoadFolderTree("Email");
+            treeView1.ExpandAll();
+            int index = comboBox2.FindString("SSL");
+            comboBox2.SelectedIndex = index;
+
+            obj2 = new OLMConversion();
+            obj2.tempPath(tempPath);
+            obj2.olmfileInfoData(olmfileInfo);
+            obj2.olmfolderInfoData(olmfolderInfo);
+            obj2.zipfileData(zipfile);
+
+        }
+        private void btnExit_click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private int findFolderType(string item, string filetype)
+        {
+            int imageIndex = 0;
+            if (item == this.ProductName)
+            {
+                imageIndex = 0;
+            }
+            else if (item == "Contacts" || item == "Contact")
+            {
+                imageIndex = 3;
+            }
+            else if (item == "Appointment" || item == "Calendar")
+            {
+                imageIndex = 10;
+            }
+            else if (item == "Task")
+            {
+                imageIndex = 9;
+            }
+            else if (item == "Outbox")
+            {
+                imageIndex = 7;
+            }
+            else if (item == "Inbox")
+            {
+                imageIndex = 5;
+            }
+            else if (item == "Joural")
+            {
+                imageIndex = 10;
+            }
+            else if (item == "Drafts")
+            {
+                imageIndex = 4;
+            }
+            else if (item == "Contact" || filetype.Contains("Contact") || filetype.Contains("Contacts"))
+            {
+                imageIndex = 2;
+            }
+            else if (item == "Email" || filetype.Contains("Email") || filetype.Contains("Mail"))
+            {
+                imageIndex = 1;
+            }
+            else if (item == "Calendar" || filetype.Contains("appointment") || filetype.Contains("Calendar"))
+            {
+                imageIndex = 8;
+            }
+            else if (item == "Task" || filetype.Contains("Task") || filetype.Contains("Tasks"))
+            {
+                imageIndex = 6;
+            }
+            else if (item == "Email")
+            {
+                imageIndex = 10;
+            }
+            else if (item == "Journal" || item == "Journals" || item == "Notes" || filetype.Contains("Journal") || filetype.Contains("Notes"))
+            {
+                imageIndex = 9;
+            }
+            else if (item == "Demo")
+            {
+                imageIndex = 10;
+            }
+            else if (item == "Note")
+            {
+                imageIndex = 10;
+            }
+            else if (item == "Cancel")
+            {
+                imageIndex = 10;
+            }
+            else
+            {
+                imageIndex = 10;
+            }
+
+            return imageIndex;
+
+        }
+
+        private void LoadFolderTree(string SearchType)
+        {
+            int imageIndex = 10;
+            char c = '\\';
+            treeView1.Nodes.Clear();
+            foreach (sourceFileList FileListData in sourceFileListData)
+            {
+                imageIndex = 10;
+                FolderList = FileListData.FolderList;
+                string Path = FileListData.FilePath;
+
+                var tnCcol = treeView1.Nodes.Add(Path, Path, imageIndex, imageIndex);
+                {
+                    if (FolderList != null)
+                    {
+                        foreach (var fol in FolderList)
+                        {
+                            if (SearchType == "Email")
+                            {
+                                string name = "";
+                                TreeNode key = null;
+                                string folderName = fol.FullPath;
+                                if (folderName != null)
+                                {
+                                    folderName = folderName.Replace(Path, "");
+                                    foreach (string st in folderName.Split(c))
+                                    {
+                                        if (st != "")
+                                        {
+                                            name = name + st + @"\";
+                                            imageIndex = findFolderType(st, fol.type);
+                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name, true);
+
+                                            if (tn1.Length == 0)
+                                            {
+                                                if (key == null)
+                                                {
+                                                    key = tnCcol.Nodes.Add(name, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key);
+                                                    fol.TreeNode = key;
+                                                }
+                                                else
+                                                {
+                                                    key = key.Nodes.Add(name, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key);
+                                                    fol.TreeNode = key;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                key = tn1[0];
+                                            }
+                                            key.Expand();
+                                        }
+                                    }
+                                }
+
+                            }
+                            else if (SearchType == "calendar")
+                            {
+                                string name1 = "";
+                                TreeNode key1 = null;
+                                string folderName = fol.FullPath;
+                                if (folderName != null && fol.type.ToLower().Contains("calendar"))
+                                {
+                                    folderName = folderName.Replace(Path, "");
+                                    foreach (string st in folderName.Split(c))
+                                    {
+                                        if (st != "")
+                                        {
+                                            name1 = name1 + st + @"\";
+                                            imageIndex = findFolderType(st, fol.type);
+                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+
+                                            if (tn1.Length == 0)
+                                            {
+                                                if (key1 == null)
+                                                {
+                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key1);
+                                                    fol.TreeNode = key1;
+                                                }
+                                                else
+                                                {
+                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key1);
+                                                    fol.TreeNode = key1;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                key1 = tn1[0];
+                                            }
+                                            key1.Expand();
+                                        }
+                                    }
+                                }
+
+                            }
+                            else if (SearchType == "Contact")
+                            {
+                                string name1 = "";
+                                TreeNode key1 = null;
+                                string folderName = fol.FullPath;
+                                if (folderName != null && fol.type.ToLower().Contains("contact"))
+                                {
+                                    folderName = folderName.Replace(Path, "");
+                                    foreach (string st in folderName.Split(c))
+                                    {
+                                        if (st != "")
+                                        {
+                                            name1 = name1 + st + @"\";
+                                            imageIndex = findFolderType(st, fol.type);
+                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+
+                                            if (tn1.Length == 0)
+                                            {
+                                                if (key1 == null)
+                                                {
+                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key1);
+                                                    fol.TreeNode = key1;
+                                                }
+                                                else
+                                                {
+                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key1);
+                                                    fol.TreeNode = key1;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                key1 = tn1[0];
+                                            }
+                                            key1.Expand();
+                                        }
+                                    }
+                                }
+                            }
+                            else if (SearchType == "Task")
+                            {
+                                string name1 = "";
+                                TreeNode key1 = null;
+                                string folderName = fol.FullPath;
+                                if (folderName != null && fol.type.ToLower().Contains("task"))
+                                {
+                                    folderName = folderName.Replace(Path, "");
+                                    foreach (string st in folderName.Split(c))
+                                    {
+                                        if (st != "")
+                                        {
+                                            name1 = name1 + st + @"\";
+                                            imageIndex = findFolderType(st, fol.type);
+                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+
+                                            if (tn1.Length == 0)
+                                            {
+                                                if (key1 == null)
+                                                {
+                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key1);
+                                                    fol.TreeNode = key1;
+                                                }
+                                                else
+                                                {
+                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key1);
+                                                    fol.TreeNode = key1;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                key1 = tn1[0];
+                                            }
+                                            key1.Expand();
+                                        }
+                                    }
+                                }
+                            }
+                            else if (SearchType == "note")
+                            {
+                                string name1 = "";
+                                TreeNode key1 = null;
+                                string folderName = fol.FullPath;
+                                if (folderName != null && fol.type.ToLower().Contains("note"))
+                                {
+                                    folderName = folderName.Replace(Path, "");
+                                    foreach (string st in folderName.Split(c))
+                                    {
+                                        if (st != "")
+                                        {
+                                            name1 = name1 + st + @"\";
+                                            imageIndex = findFolderType(st, fol.type);
+                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+
+                                            if (tn1.Length == 0)
+                                            {
+                                                if (key1 == null)
+                                                {
+                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key1);
+                                                    fol.TreeNode = key1;
+                                                }
+                                                else
+                                                {
+                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key1);
+                                                    fol.TreeNode = key1;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                key1 = tn1[0];
+                                            }
+                                            key1.Expand();
+                                        }
+                                    }
+                                }
+                            }
+                            else if (SearchType == "journal")
+                            {
+                                string name1 = "";
+                                TreeNode key1 = null;
+                                string folderName = fol.FullPath;
+                                if (folderName != null && fol.type.ToLower().Contains("journal"))
+                                {
+                                    folderName = folderName.Replace(Path, "");
+                                    foreach (string st in folderName.Split(c))
+                                    {
+                                        if (st != "")
+                                        {
+                                            name1 = name1 + st + @"\";
+                                            imageIndex = findFolderType(st, fol.type);
+                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+
+                                            if (tn1.Length == 0)
+                                            {
+                                                if (key1 == null)
+                                                {
+                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key1);
+                                                    fol.TreeNode = key1;
+                                                }
+                                                else
+                                                {
+                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
+                                                    TreeNodeCollection.Add(key1);
+                                                    fol.TreeNode = key1;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                key1 = tn1[0];
+                                            }
+                                            key1.Expand();
+                                        }
+                                    }
+                                }
+
+                            }
+                        }
+                    }
+
+                    tnCcol.Checked = true;
+                }
+            }
+        }
+
+        private void btnLogin_Click(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(txtEmailid.Text))
+            {
+                MessageBox.Show("Please enter EmailAddress", pd.pd_title);
+                txtEmailid.Focus();
+                return;
+            }
+
+            if (string.IsNullOrEmpty(txtPasswords.Text))
+            {
+                MessageBox.Show("Please enter Password", pd.pd_title);
+                txtPasswords.Focus();
+                return;
+            }
+
+            if (!isIDValid(txtEmailid.Text))
+            {
+                MessageBox.Show("Please enter valid EmailAddress", pd.pd_title);
+                txtEmailid.Focus();
+                return;
+            }
+
+            if (string.IsNullOrEmpty(comboBox2.Text))
+            {
+                MessageBox.Show("Please Select Security", pd.pd_title);
+                comboBox2.Focus();
+                return;
+            }
+
+            if (string.IsNullOrEmpty(txtPort.Text))
+            {
+                MessageBox.Show("Please Select Security", pd.pd_title);
+                comboBox2.Focus();
+                return;
+            }
+
+            Cursor = Cursors.WaitCursor;
+            lblMigrateStatus.Visible = true;
+            lblMigrateStatus.Text = "Validating user...";
+            Proc1(txtEmailid.Text, txtPasswords.Text, comboBox2.Text, textBox9.Text, txtPort.Text);
+            Cursor = Cursors.Default;
+            if (result)
+            {
+                lblMigrateStatus.Text = "Logged In";
+                groupBox2.Enabled = false;
+            }
+            else
+            {
+                lblMigrateStatus.Text = "Logged In";
+                MessageBox.Show("Provider authentication failed : " + migrateStatusError + ". Please check above provided credentials", pd.pd_title);
+            }
+
+        }
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+        private void cancelbtn_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void Proc1(string login, string password, string security, string host, string port)
+        {
+            GmailEmailAddress = login;
+            GmailPassword = password;
+            this.security = security;
+            this.host = host;
+            this.port = port;
+            result = false;
+            migrateStatusError = "";
+            System.Threading.Thread m_DoWorkThread = new System.Threading.Thread(Proc1Thread);
+            m_DoWorkThread.Start();
+            while (!result)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(100);
+                if (!string.IsNullOrEmpty(migrateStatusError))
+                    return;
+            }
+        }
+
+        void Proc1Thread()
+        {
+            try
+            {
+                clientGMail = null;
+                result = Authentication(GmailEmailAddress, GmailPassword, host, security, port);
+            }
+            catch
+            {
+
+            }
+        }
+
+        private bool Authentication(string gemailid, string gpassword, string ghost, string security, string port)
+        {
+            result = false;
+            try
+            {
+                clientGMail = new ImapClient();
+                clientGMail.Host = ghost;
+                clientGMail.Username = gemailid;
+                clientGMail.Password = gpassword;
+                clientGMail.Port = (int.Parse(port));
+                if (security == "SSL")
+                    clientGMail.SecurityOptions = Aspose.Email.Clients.SecurityOptions.SSLImplicit;
+                else if (security == "NONE")
+                    clientGMail.SecurityOptions = Aspose.Email.Clients.SecurityOptions.None;
+                else if (security == "SSLEXPLICIT")
+                    clientGMail.SecurityOptions = Aspose.Email.Clients.SecurityOptions.SSLExplicit;
+                else if (security == "STARTTLS")
+                    clientGMail.SecurityOptions = Aspose.Email.Clients.SecurityOptions.Auto;
+                else if (security == "STARTTLSIFAVAILABLE")
+                    clientGMail.SecurityOptions = Aspose.Email.Clients.SecurityOptions.SSLAuto;
+                else
+                    clientGMail.SecurityOptions = Aspose.Email.Clients.SecurityOptions.SSLImplicit;
+                try
+                {
+                    if (btnLogin.InvokeRequired)
+                    {
+                        btnLogin.Invoke((MethodInvoker)delegate { lblMigrateMessage.Text = "Validating user.."; });
+                    }
+                    else
+                    {
+                        lblMigrateMessage.Text = "Validating user..";
+                    }
+
+                    foldersList = clientGMail.ListFolders();
+                    if (ghost != "imap.gmail.com" || ghost != "imap.locaweb.com.br")
+                    {
+                        if (foldersList.Count > 0)
+                        {
+                            foreach (ImapFolderInfo item in foldersList)
+                            {
+                                if (item.Name.ToLower() == "inbox")
+                                    Label = item.Name;
+                            }
+                        }
+                    }
+
+                    if (btnLogin.InvokeRequired)
+                    {
+                        btnLogin.Invoke((MethodInvoker)delegate { lblMigrateMessage.Text = "Provider authentication success"; });
+                    }
+                    else
+                    {
+                        lblMigrateMessage.Text = "Provider authentication success";
+                    }
+                    result = true;
+                }
+                catch (Exception ex)
+                {
+                    if (btnLogin.InvokeRequired)
+                    {
+                        btnLogin.Invoke((MethodInvoker)delegate { migrateStatusError = ex.Message; lblMigrateMessage.Text = "Reason: " + ex.Message; });
+                    }
+                    else
+                    {
+                        migrateStatusError = ex.Message;
+                        lblMigrateMessage.Text = "Reason: " + ex.Message;
+                    }
+                    result = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                if (btnLogin.InvokeRequired)
+                {
+                    btnLogin.Invoke((MethodInvoker)delegate { migrateStatusError = ex.Message; lblMigrateMessage.Text = "Reason: " + ex.Message; });
+                }
+                else
+                {
+                    migrateStatusError = ex.Message;
+                    lblMigrateMessage.Text = "Reason: " + ex.Message;
+                }
+                result = false;
+            }
+            return result;
+        }
+
+        private void Migrate_Click(object sender, EventArgs e)
+        {
+            if (result)
+            {
+                try
+                {
+                    BackgroundWorker worker = new BackgroundWorker();
+                    worker.DoWork += LoadData;
+                    worker.RunWorkerAsync();
+                }
+                catch (Exception)
+                {
+                }
+            }
+            else
+            {
+                MessageBox.Show("Please login first to perform migration process", pd.pd_title);
+            }
+        }
+
+        private bool CheckIfSelectedOrExpand(string mFullPath)
+        {
+            bool result = false;
+
+            foreach (var item in TreeNodeCollection)
+            {
+                if (item.FullPath == mFullPath)
+                {
+                    if (item.Checked)
+                    {
+                        result = true;
+                        break;
+                    }
+                    else
+                    {
+                        result = false;
+                        break;
+                    }
+                }
+            }
+            return result;
+        }
+
+        private bool CheckChildNodes(TreeNode node, bool isChecked)
+
+        {
+            if (node.Nodes.Count == 0)
+            {
+                return false;
+            }
+            foreach (TreeNode child in node.Nodes)
+            {
+                child.Checked = isChecked;
+                if (CheckChildNodes(child, isChecked)) return true;
+            }
+            return false;
+        }
+
+        private void CreateMessageMethod(string messageClass, MapiMessage msg)
+        {
+            try
+            {
+                if (folderInfo != null)
+                {
+                    try
+                    {
+                        if (messageClass == "IPM.Contact" || messageClass == "IPM.Note.Apollo")
+                        {
+                            CreateMessageMessage(msg);
+                        }
+                        else
+                        {
+                            CreateMessageMessage(msg);
+                        }
+                    }
+                    catch (Exception)
+                    {
+
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void CreateMessageMessage(MapiMessage msg)
+        {
+            try
+            {
+                string path = tempPath + @"\" + GetFormNumber() + ".eml";
+                msg.Save(path, Aspose.Email.SaveOptions.CreateSaveOptions(Aspose.Email.MailMessageSaveType.EmlFormat));
+                try
+                {
+                    clientGMail.AppendMessage(clientGMail.CurrentFolder.Name, path);
+                    System.IO.File.Delete(path);
+                }
+                catch (Exception)
+                {
+                }
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+
+        public string GetFormNumber()
+        {
+            var guid = Guid.NewGuid();
+            var bytes = guid.ToByteArray();
+            var i = BitConverter.ToUInt32(bytes, 0);
+            var i1 = BitConverter.ToUInt32(bytes, 4);
+            var i2 = BitConverter.ToUInt32(bytes, 8);
+            var i3 = BitConverter.ToUInt32(bytes, 12);
+            var xor = i ^ i1 ^ i2 ^ i3;
+            return xor.ToString("X");
+        }
+
+        private void createFolderRecursively(string path)
+        {
+            string[] pathParts = path.Split(System.IO.Path.DirectorySeparatorChar);
+            string folderCurrenrName = "";
+            foreach (string item in pathParts)
+            {
+                if (!string.IsNullOrEmpty(item))
+                {
+                    folderCurrenrName += item;
+                    try
+                    {
+                        if (!clientGMail.ExistFolder(folderCurrenrName))
+                        {
+                            clientGMail.CreateFolder(folderCurrenrName);
+                        }
+                    }
+                    catch
+                    {
+                    }
+                    folderCurrenrName += @"\";
+                }
+            }
+        }
+
+        private ImapFolderInfo CreateFolder(string FolderName, string requireName)
+        {
+            try
+            {
+                ImapFolderInfo fi = null;
+                createFolderRecursively(FolderName);
+                FolderName = FolderName.Replace(@"\", "/");
+                string firstCharacter = "";
+                if (FolderName.Length > 2)
+                {
+                    firstCharacter = FolderName.Substring(0, 1);
+                    if (firstCharacter == "/")
+                    {
+                        FolderName = FolderName.Substring(1);
+                    }
+
+                }
+
+                if (host == "imap.gmail.com")
+                {
+                    FolderName = FolderName.Replace("/", @"\");
+                }
+                else if (host == "imap.locaweb.com.br")
+                {
+                    FolderName = FolderName.Replace("/", @"\");
+                }
+                else
+                {
+                    FolderName = Label + @"/" + FolderName.Replace("/", @"/");
+                }
+
+                if (clientGMail.ExistFolder(FolderName))
+                {
+                    fi = clientGMail.GetFolderInfo(FolderName);
+                }
+                else
+                {
+                    clientGMail.CreateFolder(FolderName);
+                    fi = clientGMail.GetFolderInfo(FolderName);
+                }
+                return fi;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        private ImapFolderInfo CreateFolderForRequire(string FolderName, string requireName)
+        {
+            ImapFolderInfo fi = null;
+            try
+            {
+                fi = CreateFolder(FolderName, requireName);
+
+                if ((fi == null) && (foldersList != null))
+                {
+                    foreach (ImapFolderInfo item in foldersList)
+                    {
+                        if (item.Name == "Inbox")
+                        {
+                            fi = item;
+                            break;
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                if (foldersList != null)
+                {
+                    foreach (ImapFolderInfo item in foldersList)
+                    {
+                        if (item.Name == "Inbox")
+                        {
+                            fi = item;
+                            break;
+                        }
+                    }
+                }
+            }
+            return fi;
+
+        }
+
+        private bool isIDValid(string IDAddress)
+        {
+            try
+            {
+                MailAddress m = new MailAddress(IDAddress);
+                return (m.Address == IDAddress);
+            }
+            catch
+            {
+                return false;
+            }
+        }
+        private bool IsBetween(DateTime input, DateTime date1, DateTime date2)
+        {
+            return (date1 < input && input < date2);
+        }
+
+        private List<ArchiveFileInfo> FileListForFolder(string stPath)
+        {
+            List<ArchiveFileInfo> FileList = new List<ArchiveFileInfo>();
+            foreach (OLMFileInfo item in this.olmfileInfo)
+            {
+                if (stPath == item.FolderPath)
+                {
+                    if (item.FileName.ToLower().Contains("message"))
+                        FileList.Add(item.entry);
+                }
+            }
+            return FileList;
+        }
+
+        //supporting method
+        public static bool EraseDirectory(string folderPath, bool recursive)
+        {
+            //validate the folder path and stop if it doesn't exist
+            //otherwise Directory.GetFiles() will throw an exception
+            try
+            {
+                if (!System.IO.Directory.Exists(folderPath))
+                {
+                    return false;
+                }
+
+                //this is tracked separately than other exceptions because GetFiles/GetDirectories will throw an exception if you don't have access
+                try
+                {
+                    var files = System.IO.Directory.GetFiles(folderPath);
+                    foreach (var file in files)
+                    {
+                        try
+                        {
+                            System.IO.File.Delete(file);
+                        }
+                        catch
+                        {
+                        }
+                    }
+                }
+                catch
+                {
+                }
+
+                if (recursive)
+                {
+                    try
+                    {
+                        var folders = System.IO.Directory.GetDirectories(folderPath);
+                        foreach (var folder in folders)
+                        {
+                            try
+                            {
+                                EraseDirectory(folder, recursive);
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+
+                }
+
+                //try to delete the folder
+                //this always goes after file deletion, that way if recursive is false and there are directories the delete fails
+                try
+                {
+                    System.IO.Directory.Delete(folderPath);
+                }
+                catch
+                {
+                }
+            }
+            catch
+            {
+                return false;
+            }
+            return true;
+        }
+
+        public void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
+        {
+            if (sourceFileListData != null)
+            {
+                try
+                {
+                    if (btnExit.InvokeRequired)
+                    {
+                        btnExit.Invoke((MethodInvoker)delegate
+                        {
+                            btnExit.Enabled = false;
+                            groupBox2.Enabled = false;
+                            groupBox.Enabled = false;
+                            groupBox1.Enabled = false;
+                            treeView1.Enabled = false;
+                            panel2.Visible = true;
+                            loadingCircle2.Active = true;
+                        });
+                    }
+                    else
+                    {
+                        btnExit.Enabled = false;
+                        groupBox2.Enabled = false;
+                        groupBox.Enabled = false;
+                        groupBox1.Enabled = false;
+                        treeView1.Enabled = false;
+                        panel2.Visible = true;
+                        loadingCircle2.Active = true;
+                    }
+                    try
+                    {
+                        EraseDirectory(tempPath, true);
+                        System.IO.Directory.CreateDirectory(tempPath);
+                    }
+                    catch
+                    {
+
+                    }
+
+                    foreach (sourceFileList FileListData in sourceFileListData)
+                    {
+                        FolderList = FileListData.FolderList;
+                        tempPath = FileListData.tempPath;
+                        obj2.tempPath(tempPath);
+                        olmfolderInfo = FileListData.olmfolderInfo;
+                        obj2.olmfolderInfoData(olmfolderInfo);
+                        olmfileInfo = FileListData.olmfileInfo;
+                        obj2.olmfileInfoData(olmfileInfo);
+                        zipfile = FileListData.zipfile;
+                        obj2.zipfileData(zipfile);
+
+                        foreach (var fol in olmfolderInfo)
+                        {
+                            if (lblMigrateMessage.InvokeRequired)
+                            {
+                                lblMigrateMessage.Invoke((MethodInvoker)delegate
+                                {
+                                    lblMigrateMessage.Text = "Migrating: " + fol.TreeNode.FullPath;
+                                });
+                            }
+                            else
+                            {
+                                lblMigrateMessage.Text = "Migrating: " + fol.TreeNode.FullPath;
+                            }
+                            if (CheckIfSelectedOrExpand(fol.TreeNode.FullPath))
+                            {
+                                try
+                                {
+                                    string stPath = fol.FolderTreePath;
+                                    stPath = stPath.Replace(@"?\IPM_WASTEBASKET_SEARCH\", "");
+                                    stPath = stPath.Replace(@"?\IPM_WASTEBASKET_SEARCH", "");
+                                    stPath = stPath.Replace(@"?\IPM_WASTEBASKET_PERSIST", "");
+                                    stPath = stPath.Replace(@"IPM_SUBTREE\", "");
+                                    stPath = stPath.Replace(@"Geleted Items\", "");
+                                    stPath = stPath.Replace(@"Inbox\", "");
+                                    stPath = stPath.Replace(@"Deleted Items\", "");
+                                    string path = stPath;
+                                    if (!fol.FolderPath.Contains("Calendar") & !string.IsNullOrEmpty(path))
+                                    {
+
+                                        folderInfo = CreateFolderForRequire(path, "");
+                                        try
+                                        {
+                                            clientGMail.SelectFolder(folderInfo.Name);
+                                            clientGMail.SubscribeFolder(clientGMail.CurrentFolder.Name);
+                                        }
+                                        catch (Exception)
+                                        {
+
+                                        }
+                                        try
+                                        {
+                                            if (lblMigrateMessage.InvokeRequired)
+                                            {
+                                                lblMigrateMessage.Invoke((MethodInvoker)delegate
+                                                {
+                                                    lblMigrateMessage.Text = "Migrating: ";
+                                                });
+                                            }
+                                            else
+                                            {
+                                                lblMigrateMessage.Text = "Migrating: ";
+                                            }
+
+                                            string folderPath = fol.FolderPath;
+                                            List<ArchiveFileInfo> FileList = new List<ArchiveFileInfo>();
+                                            FileList = FileListForFolder(folderPath);
+                                            if (progressBar1.InvokeRequired)
+                                            {
+                                                progressBar1.Invoke((MethodInvoker)delegate
+                                                {
+                                                    lblMigrateMessage.Text = "Processing folder: ";
+                                                    lblMigrateMessage.Text = "Processing folder: " + path + @"\...";
+                                                    lblMigrateMessage.Refresh();
+                                                    progressBar1.Maximum = FileList.Count();
+                                                });
+                                            }
+                                            else
+                                            {
+                                                lblMigrateMessage.Text = "Processing folder: ";
+                                                lblMigrateMessage.Text = "Processing folder: " + path + @"\...";
+                                                lblMigrateMessage.Refresh();
+                                                progressBar1.Maximum = FileList.Count();
+                                            }
+                                            if (FileList.Count > 0)
+                                            {
+                                                int i = 0;
+                                                int counter = FileList.Count;
+                                                foreach (ArchiveFileInfo entryInfo in FileList)
+                                                {
+                                                    if (((SoftwareAs == "FreeTrial") || (Plan == "Demo")) && i > 29)
+                                                    {
+                                                        break;
+                                                    }
+                                                    try
+                                                    {
+                                                        OLMMessageInfo messageItem = obj2.ParseOLMFile(entryInfo, entryInfo.FileName);
+
+                                                        if (messageItem.messagetype == "Message")
+                                                        {
+                                                            if ((SoftwareAs.ToLower() != "licensed") && i > 29)
+                                                            {
+                                                                break;
+                                                            }
+                                                            MapiMessage message = obj2.getMessageInfo(messageItem);
+
+                                                            bool Filt = false;
+                                                            if (chkdate.Checked)
+                                                            {
+                                                                if (IsBetween(message.DeliveryTime, startDateTimePicker.Value, endDateTimePicker.Value))
+                                                                {
+                                                                    Filt = false;
+                                                                }
+                                                                else
+                                                                {
+                                                                    Filt = true;
+                                                                }
+                                                            }
+                                                            if (!Filt)
+                                                            {
+                                                                CreateMessageMethod(message.MessageClass, message);
+                                                            }
+                                                            i = i + 1;
+                                                            if (lblMigrateMessage.InvokeRequired)
+                                                            {
+                                                                lblMigrateMessage.Invoke((MethodInvoker)delegate
+                                                                {
+                                                                    progressBar1.Value = i;
+                                                                    if (message.Subject != null)
+                                                                        lblMigrateMessage.Text = "Migrating  Mail Item " + i + " of " + counter + ": " + message.Subject.ToString() + "...";
+                                                                });
+                                                            }
+                                                            else
+                                                            {
+                                                                if (message.Subject != null)
+                                                                    lblMigrateMessage.Text = "Migrating  Mail Item " + i + " of " + counter + ": " + message.Subject.ToString() + "...";
+                                                            }
+                                                        }
+                                                    }
+                                                    catch
+                                                    {
+                                                    }
+
+                                                }
+                                            }
+                                        }
+                                        catch
+                                        {
+                                        }
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                            }
+                        }
+                    }
+
+                    if (btnExit.InvokeRequired)
+                    {
+                        btnExit.Invoke((MethodInvoker)delegate
+                        {
+                            btnExit.Enabled = true;
+                            treeView1.Enabled = true;
+                            groupBox.Enabled = true;
+                            groupBox2.Enabled = true;
+                            groupBox1.Enabled = true;
+                            progressBar1.Value = 0;
+                            btnLoadPreview.Text = "Cancel";
+                            panel2.Visible = false;
+                            loadingCircle2.Active = false;
+                            lblMigrateMessage.Text = "Migration completed";
+                            MessageBox.Show("Migration completed", pd.pd_title);
+                        });
+                    }
+                    else
+                    {
+                        btnExit.Enabled = true;
+                        treeView1.Enabled = true;
+                        groupBox.Enabled = true;
+                        groupBox2.Enabled = true;
+                        groupBox1.Enabled = true;
+                        progressBar1.Value = 0;
+                        btnLoadPreview.Text = "Cancel";
+                        panel2.Visible = false;
+                        loadingCircle2.Active = false;
+                        lblMigrateMessage.Text = "Migration completed";
+                        MessageBox.Show("Migration completed", pd.pd_title);
+                    }
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        private void treeView1_AfterCheck(object sender, TreeViewEventArgs e)
+        {
+            if (e.Node.Checked)
+            {
+                CheckChildNodes(e.Node, true);
+            }
+            else
+            {
+                CheckChildNodes(e.Node, false);
+            }
+        }
+    }
+}

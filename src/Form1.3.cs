@@ -1,0 +1,743 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using SevenZip;
+using Aspose.Email.Mapi;
+using Microsoft.Win32;    
+using System.Diagnostics;
+using System.Security.Principal;
+using Aspose.Email;
+using MRG.Controls.UI;
+
+using Paravit;
+using System.Management;
+using MarkupConverter;
+using Microsoft.Win32.SafeHandles;
+
+namespace GardaBex
+{
+    public partial class Form1 : Form
+    {
+        #region load items of the selected folder
+        private void LoadFolderItems_DoWork(object sender, DoWorkEventArgs e)
+        {
+            yUclOrqgqh.jbeWlRIVpJ(olmfileInfo);
+            yUclOrqgqh.siEWxlW07W(olmfolderInfo);
+
+            #region Invoked
+            if (yHc0chUlDS.InvokeRequired)
+            {
+                yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                {
+                    yHc0chUlDS.Enabled = false;
+                    FU20MsvF61.ClearObjects();
+                    gCjl9cSXxN.Visible = true;
+                    eFslr91B6X.Active = true;
+                    kbSl7iLgrd.Visible = true;
+                }));
+            }
+            else
+            {
+                yHc0chUlDS.Enabled = false;
+                FU20MsvF61.ClearObjects();
+                gCjl9cSXxN.Visible = true;
+                eFslr91B6X.Active = true;
+                kbSl7iLgrd.Visible = true;
+            }
+            #endregion
+            try
+            {
+                this.pZhl82G7Ol = new List<clsMessageHeader>();
+            }
+            catch (Exception ar)
+            {
+                Debug.Print(ar.Message);
+            }
+            this.giflZGPekX = new List<SevenZip.ArchiveFileInfo>();
+
+            giflZGPekX = GKXYFbrRfP(G2kl3BJwot);
+
+            #region Invoked
+            if (yHc0chUlDS.InvokeRequired)
+            {
+                yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                {
+                    Q2c0H6xyHW.Text = "Subject";
+                    m1Z08h6Cfr.Text = "From";
+                    Qbv0OFjQRo.Text = "Date";
+                }));
+            }
+            else
+            {
+                Q2c0H6xyHW.Text = "Subject";
+                m1Z08h6Cfr.Text = "From";
+                Qbv0OFjQRo.Text = "Date";
+            }
+            #endregion
+
+            string TempOutPath = hUMl6ToSAZ + "\\TEMP_001\\";
+
+            EraseDirectory(TempOutPath, true);
+
+            e5NlM5ofBm = false;
+            foreach (SevenZip.ArchiveFileInfo info in giflZGPekX)
+            {
+                if (e5NlM5ofBm == true)
+                {
+                    break;
+                }
+                try
+                {
+                    OLMMessageInfo oINmessageInfo = yUclOrqgqh.ElOW9ePvhV(info, info.FileName);
+
+                    //for Mail
+                    if (oINmessageInfo.messagetype == "E")
+                    {
+                        #region if E
+                        clsMessageHeader obj_Header = new clsMessageHeader();
+                        obj_Header.cPath = info.FileName;
+                        obj_Header.entry = info;
+                        obj_Header.Att = false;
+                        if (oINmessageInfo.MessageInfo.EmailAttachments != null && oINmessageInfo.MessageInfo.EmailAttachments.Count > 0)
+                        {
+                            obj_Header.Att = true;
+                        }
+                        obj_Header.isRead = true;
+                        if (oINmessageInfo.MessageInfo.IsRead == "0")
+                        {
+                            obj_Header.isRead = false;
+                        }
+                        obj_Header.szTYPE = oINmessageInfo.messagetype;
+                        obj_Header.szFrom = yUclOrqgqh.bJGTzFU9Nt(oINmessageInfo.MessageInfo.FromEmailAddress);
+                        obj_Header.szSubject = yUclOrqgqh.AMyTqL6GvL(oINmessageInfo.MessageInfo.Subject);
+                        obj_Header.szDate = yUclOrqgqh.HofTshS1Q7(oINmessageInfo.MessageInfo.ReceivedTime).ToString();
+                        FU20MsvF61.AddObject(obj_Header);
+                        pZhl82G7Ol.Add(obj_Header);
+                        #region INVOKE
+                        if (yHc0chUlDS.InvokeRequired)
+                        {
+                            yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                            {
+                                YLf0G7iZE2.Text = obj_Header.szSubject;
+                            }));
+                        }
+                        else
+                        {
+                            YLf0G7iZE2.Text = obj_Header.szSubject;
+                        }
+                        #endregion
+                        #endregion
+                    }
+                    //for Contact
+                    else if (oINmessageInfo.messagetype == "C")
+                    {
+                        #region if C
+                        #region INVOKE
+                        if (yHc0chUlDS.InvokeRequired)
+                        {
+                            yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                            {
+                                Q2c0H6xyHW.Text = "Contact First Name";
+                                m1Z08h6Cfr.Text = "Contact Email";
+                                Qbv0OFjQRo.Text = "Contact Last Name";
+                            }));
+                        }
+                        else
+                        {
+                            Q2c0H6xyHW.Text = "Contact First Name";
+                            m1Z08h6Cfr.Text = "Contact Email";
+                            Qbv0OFjQRo.Text = "Contact Last Name";
+                        }
+                        #endregion
+                        if (oINmessageInfo.ContactInfo != null)
+                        {
+                            foreach (ContactInfoData contactInfo in oINmessageInfo.ContactInfo)
+                            {
+                                if (e5NlM5ofBm == true)
+                                {
+                                    break;
+                                }
+                                clsMessageHeader obj_Header = new clsMessageHeader();
+                                obj_Header.Att = false;
+                                obj_Header.szTYPE = oINmessageInfo.messagetype;
+                                obj_Header.szFrom = yUclOrqgqh.bJGTzFU9Nt(contactInfo.OPFContactCopyDefaultEmailAddress);
+                                obj_Header.szSubject = yUclOrqgqh.AMyTqL6GvL(contactInfo.OPFContactCopyFirstName);
+                                obj_Header.szDate = yUclOrqgqh.AMyTqL6GvL(contactInfo.OPFContactCopyLastName);
+                                obj_Header.contactInfoData = contactInfo;
+                                FU20MsvF61.AddObject(obj_Header);
+                                pZhl82G7Ol.Add(obj_Header);
+                                #region INVOKE
+                                if (yHc0chUlDS.InvokeRequired)
+                                {
+                                    yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                                    {
+                                        YLf0G7iZE2.Text = obj_Header.szSubject;
+                                    }));
+                                }
+                                else
+                                {
+                                    YLf0G7iZE2.Text = obj_Header.szSubject;
+                                }
+                                #endregion
+                            }
+                        }
+                        #endregion
+                    }
+                    //for Calendar Event
+                    else if (oINmessageInfo.messagetype == "A")
+                    {
+                        #region if A
+                        #region INVOKE
+                        if (yHc0chUlDS.InvokeRequired)
+                        {
+                            yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                            {
+                                Q2c0H6xyHW.Text = "Calendar Event Subject";
+                                m1Z08h6Cfr.Text = "Calendar Event Location";
+                                Qbv0OFjQRo.Text = "Date";
+                            }));
+                        }
+                        else
+                        {
+                            Q2c0H6xyHW.Text = "Calendar Event Subject";
+                            m1Z08h6Cfr.Text = "Calendar Event Location";
+                            Qbv0OFjQRo.Text = "Date";
+                        }
+                        #endregion
+                        if (oINmessageInfo.appointmentList != null)
+                        {
+                            foreach (AppointmentInfoData appointmentInfo in oINmessageInfo.appointmentList)
+                            {
+                                if (e5NlM5ofBm == true)
+                                {
+                                    break;
+                                }
+
+                                clsMessageHeader obj_Header = new clsMessageHeader();
+                                obj_Header.Att = false;
+                                obj_Header.szTYPE = oINmessageInfo.messagetype;
+                                obj_Header.szFrom = yUclOrqgqh.AMyTqL6GvL(appointmentInfo.OPFCalendarEventCopyOrganizer);
+                                obj_Header.szSubject = yUclOrqgqh.AMyTqL6GvL(appointmentInfo.OPFCalendarEventCopyLocation);
+                                obj_Header.szDate = yUclOrqgqh.AMyTqL6GvL(appointmentInfo.OPFCalendarEventCopyModDate);
+                                obj_Header.appointmentInfoData = appointmentInfo;
+                                FU20MsvF61.AddObject(obj_Header);
+                                pZhl82G7Ol.Add(obj_Header);
+                                #region INVOKE
+                                if (yHc0chUlDS.InvokeRequired)
+                                {
+                                    yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                                    {
+                                        YLf0G7iZE2.Text = obj_Header.szSubject;
+                                    }));
+                                }
+                                else
+                                {
+                                    YLf0G7iZE2.Text = obj_Header.szSubject;
+                                }
+                                #endregion
+                            }
+                        }
+                        #endregion
+                    }
+                    //for Task
+                    else if (oINmessageInfo.messagetype == "T")
+                    {
+                        #region if T
+                        #region INVOKE
+                        if (yHc0chUlDS.InvokeRequired)
+                        {
+                            yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                            {
+                                Q2c0H6xyHW.Text = "Task Name";
+                                m1Z08h6Cfr.Text = "Task Note";
+                                Qbv0OFjQRo.Text = "Date";
+                            }));
+                        }
+                        else
+                        {
+                            Q2c0H6xyHW.Text = "Task Name";
+                            m1Z08h6Cfr.Text = "Task Note";
+                            Qbv0OFjQRo.Text = "Date";
+                        }
+                        #endregion
+                        if (oINmessageInfo.taskList != null)
+                        {
+                            foreach (TaskInfoData taskInfo in oINmessageInfo.taskList)
+                            {
+                                if (e5NlM5ofBm == true)
+                                {
+                                    break;
+                                }
+                                clsMessageHeader obj_Header = new clsMessageHeader();
+                                obj_Header.Att = false;
+                                obj_Header.szTYPE = oINmessageInfo.messagetype;
+                                obj_Header.szFrom = yUclOrqgqh.AMyTqL6GvL(taskInfo.OPFTaskCopyName);
+                                obj_Header.szSubject = yUclOrqgqh.AMyTqL6GvL(taskInfo.OPFTaskCopyNote);
+                                obj_Header.szDate = yUclOrqgqh.AMyTqL6GvL(taskInfo.OPFTaskCopyDueDateTime);
+                                obj_Header.taskInfoData = taskInfo;
+                                FU20MsvF61.AddObject(obj_Header);
+                                pZhl82G7Ol.Add(obj_Header);
+                                #region INVOKE
+                                if (yHc0chUlDS.InvokeRequired)
+                                {
+                                    yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                                    {
+                                        YLf0G7iZE2.Text = obj_Header.szSubject;
+                                    }));
+                                }
+                                else
+                                {
+                                    YLf0G7iZE2.Text = obj_Header.szSubject;
+                                }
+                                #endregion
+                            }
+                        }
+                        #endregion
+                    }
+                    //for Note
+                    else if (oINmessageInfo.messagetype == "N")
+                    {
+                        #region if N
+                        #region INVOKE
+                        if (yHc0chUlDS.InvokeRequired)
+                        {
+                            yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                            {
+                                Q2c0H6xyHW.Text = "Note Creation Date";
+                                m1Z08h6Cfr.Text = "Note Title";
+                                Qbv0OFjQRo.Text = "Date";
+                            }));
+                        }
+                        else
+                        {
+                            Q2c0H6xyHW.Text = "Note Creation Date";
+                            m1Z08h6Cfr.Text = "Note Title";
+                            Qbv0OFjQRo.Text = "Date";
+                        }
+                        #endregion
+                        if (oINmessageInfo.noteList != null)
+                        {
+                            foreach (NoteInfoData noteInfo in oINmessageInfo.noteList)
+                            {
+                                if (e5NlM5ofBm == true)
+                                {
+                                    break;
+                                }
+                                clsMessageHeader obj_Header = new clsMessageHeader();
+                                obj_Header.Att = false;
+                                obj_Header.szTYPE = oINmessageInfo.messagetype;
+                                obj_Header.szFrom = yUclOrqgqh.AMyTqL6GvL(noteInfo.OPFNoteCopyCreationDate);
+                                obj_Header.szSubject = yUclOrqgqh.AMyTqL6GvL(noteInfo.OPFNoteCopyTitle);
+                                obj_Header.szDate = yUclOrqgqh.AMyTqL6GvL(noteInfo.OPFNoteCopyModDate);
+                                obj_Header.noteInfoData = noteInfo;
+                                FU20MsvF61.AddObject(obj_Header);
+                                pZhl82G7Ol.Add(obj_Header);
+                                YLf0G7iZE2.Text = obj_Header.szSubject;
+                                #region INVOKE
+                                if (yHc0chUlDS.InvokeRequired)
+                                {
+                                    yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                                    {
+                                        YLf0G7iZE2.Text = obj_Header.szSubject;
+                                    }));
+                                }
+                                else
+                                {
+                                    YLf0G7iZE2.Text = obj_Header.szSubject;
+                                }
+                                #endregion
+                            }
+                        }
+                        #endregion
+                    }
+                    oINmessageInfo = null;
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message + info.FileName);
+                }
+            }
+            #region INVOKE
+            if (yHc0chUlDS.InvokeRequired)
+            {
+                yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                {
+                    kbSl7iLgrd.Visible = false;
+                    yHc0chUlDS.Enabled = true;
+                    gCjl9cSXxN.Visible = false;
+                    eFslr91B6X.Active = false;
+                }));
+                return;
+            }
+            kbSl7iLgrd.Visible = false;
+            yHc0chUlDS.Enabled = true;
+            gCjl9cSXxN.Visible = false;
+            eFslr91B6X.Active = false;
+            #endregion
+        }
+        #endregion
+
+        public static bool EraseDirectory(string folderPath, bool recursive)
+        {
+            try
+            {
+                if (!Directory.Exists(folderPath))
+                {
+                    return false;
+                }
+
+                try
+                {
+                    //first delete all files in the folder
+                    string[] files = Directory.GetFiles(folderPath);
+                    foreach (string f in files)
+                    {
+                        try
+                        {
+                            File.Delete(f);
+                        }
+                        catch { }
+                    }
+                }
+                catch { }//ignore failures
+
+                //then if we're recursive, delete all that in all subdirectories
+                if (recursive)
+                {
+                    try
+                    {
+                        string[] dirs = Directory.GetDirectories(folderPath);
+                        foreach (string d in dirs)
+                        {
+                            try
+                            {
+                                EraseDirectory(d, recursive);
+                            }
+                            catch { }//ignore failures
+                        }
+                    }
+                    catch { }//ignore failures
+                }
+
+                //finally delete the directory and return status
+                try
+                {
+                    Directory.Delete(folderPath);
+                }
+                catch { }//ignore failures
+            }
+            catch
+            {
+                return false;
+            }
+            return true;
+        }
+
+        private void FindSelectedFolder()
+        {
+            bool flag = false;
+            foreach (sourceFileList list in sourceFileListData)
+            {
+                if (flag == true)
+                {
+                    break;
+                }
+                QMWlRSU4jb = list;
+                E9DlB85qjw = list.FolderList;
+                yUclOrqgqh.T2WWWrwl2n(hUMl6ToSAZ = QMWlRSU4jb.tempPath);
+                B4glg7bZp3 = QMWlRSU4jb.FilePath;
+                
+                yUclOrqgqh.siEWxlW07W(this.olmfolderInfo = QMWlRSU4jb.olmfolderInfo);
+                yUclOrqgqh.jbeWlRIVpJ(this.olmfileInfo = QMWlRSU4jb.olmfileInfo);
+                yUclOrqgqh.bgVWbpUv5q(this.opxlHpOZhD = QMWlRSU4jb.zipfile);
+                WAtlJI72Tm = false;
+                TreeNode selectedNode = this.yHc0chUlDS.SelectedNode;
+                string str = "";
+                this.G2kl3BJwot = "";
+                str = selectedNode.FullPath;
+                str = str.Replace(QMWlRSU4jb.FilePath + @"\", "");
+                if (str != "")
+                {
+                    foreach (OLMFolderInfo info in QMWlRSU4jb.olmfolderInfo)
+                    {
+                        string str2 = info.FolderTreePath;
+                        str2 = str2.Replace(@"Mail\\", "");
+                        str2 = str2.Replace(@"Notes\\", "");
+                        str2 = str2.Replace(@"Calendar\\", "");
+                        str2 = str2.Replace(@"\", "");
+                        str = str.Replace(@"\", "");
+                        str = str.Replace(@"Mail\\", "");
+                        str = str.Replace(@"Notes\\", "");
+                        str = str.Replace(@"Calendar\\", "");
+                        if (str == str2)
+                        {
+                            if (!info.FolderPath.Contains(@"CollCon\Items"))
+                            {
+                                this.G2kl3BJwot = info.FolderPath;
+                            }
+                            flag = true;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        private void FolderTree_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            try
+            {
+                if (UkKlQFUu6t == false)
+                {
+                    return;
+                }
+                else
+                {
+                    try
+                    {
+                        this.WAtlJI72Tm = false;
+                        FindSelectedFolder();
+                        if (this.G2kl3BJwot != "")
+                        {
+                            this.kLflkInpWA = this.G2kl3BJwot;
+                            BackgroundWorker worker = new BackgroundWorker();
+                            worker.DoWork += new DoWorkEventHandler(LoadFolderItems_DoWork);
+                            worker.RunWorkerAsync();
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+            catch (Exception f)
+            {
+                MessageBox.Show(f.Message.ToString());
+            }
+        }
+
+        #region get TempFile
+        private bool WriteTempFile(string filePath, byte[] data)
+        {
+            FileStream fs = null;
+            try
+            {
+                fs = new FileStream(filePath, FileMode.Create, FileAccess.Write);
+                fs.Write(data, 0, data.Length);
+                fs.Close();
+            }
+            catch (Exception ae)
+            {
+                Console.WriteLine("File Create Error {0}", ae.ToString());
+                return false;
+            }
+            return true;
+
+        }
+        #endregion
+
+        private string ConvertRtfToHtml(string message)
+        {
+            MarkupConverter.MarkupConverter1 objmarkupConverter = new MarkupConverter.MarkupConverter1();
+            return objmarkupConverter.ConvertRtfToHtml(message);
+        }
+        #region show the selected item
+        private void ItemList_SelectionChanged(object sender, EventArgs e)
+        {
+            yUclOrqgqh.siEWxlW07W(olmfolderInfo);
+            yUclOrqgqh.bgVWbpUv5q(opxlHpOZhD);
+            object objTmp = FU20MsvF61.SelectedObject;
+            if (objTmp == null)
+            {
+                return;
+            }
+            clsMessageHeader obj_Header = (clsMessageHeader)objTmp; 
+            //for Mail
+            if (obj_Header.szTYPE == "E")
+            {
+
+                NfHYmWWcW1(obj_Header );
+            }
+
+            //for Contact
+            else if (obj_Header.szTYPE == "C")
+            {
+                YUeYCUmskM(obj_Header);
+            }
+            //for Calendar Event
+            else if (obj_Header.szTYPE == "A")
+            {
+
+                EdeYDVevgl(obj_Header);
+            }
+            //for Task
+            else if (obj_Header.szTYPE == "T")
+            {
+
+                ShowTask(obj_Header);
+            }
+            //for Note
+            else if (obj_Header.szTYPE == "N")
+            {
+              
+                ShowNote(obj_Header);
+            }
+        }
+        #endregion
+
+
+
+
+        #region for print Note
+        private void ShowNote(clsMessageHeader obj_Header)
+        {
+            NoteInfoData noteInfo = obj_Header.noteInfoData;
+            StringBuilder sb = new StringBuilder();
+            string value = "";
+            if (noteInfo != null)
+            {
+
+                if (noteInfo.OPFNoteCopyCreationDate != null)
+                {
+                    value = "OPFNoteCopyCreationDate = ";
+                    if (!string.IsNullOrEmpty(noteInfo.OPFNoteCopyCreationDate))
+                    {
+                        value = value + noteInfo.OPFNoteCopyCreationDate + "<BR>";
+                        sb.Append(value);
+                        sb.AppendLine();
+                    }
+                }
+                if (noteInfo.OPFNoteCopyTitle != null)
+                {
+                    value = "OPFNoteCopyTitle = ";
+                    if (!string.IsNullOrEmpty(noteInfo.OPFNoteCopyTitle))
+                    {
+                        value = value + noteInfo.OPFNoteCopyTitle + "<BR>";
+                        sb.Append(value);
+                        sb.AppendLine();
+                    }
+                }
+                if (noteInfo.OPFNoteCopyText != null)
+                {
+                    value = "OPFNoteCopyText = <BR>";
+                    if (!string.IsNullOrEmpty(noteInfo.OPFNoteCopyText))
+                    {
+                        value = value + noteInfo.OPFNoteCopyText + "<BR>";
+                        sb.Append(value);
+                        sb.AppendLine();
+                    }
+                }
+
+                string tmpPath = this.hUMl6ToSAZ + "\\note.html";
+                StreamWriter fileWriter = new StreamWriter(tmpPath);
+                string htmlTmp = sb.ToString();
+                fileWriter.Write(htmlTmp);
+                fileWriter.Close();
+                if (System.IO.File.Exists(tmpPath))
+                {
+                    this.ycC02rXJB1.Url = new System.Uri(tmpPath);
+                }
+            }
+
+        }
+        #endregion
+
+        #region for print TASK
+        private void ShowTask(clsMessageHeader obj_Header)
+        {
+            TaskInfoData taskInfo = obj_Header.taskInfoData;
+
+            StringBuilder sb = new StringBuilder();
+            string value = "";
+            if (taskInfo != null)
+            {
+                if (taskInfo.OPFTaskCopyReminderTime != null)
+                {
+                    value = "OPFTaskCopyReminderTime = ";
+                    if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyReminderTime))
+                    {
+                        value = value + taskInfo.OPFTaskCopyReminderTime + "<BR>";
+                        sb.Append(value);
+                        sb.AppendLine();
+                    }
+                }
+                if (taskInfo.OPFTaskCopyCompletedDateTime != null)
+                {
+                    value = "OPFTaskCopyCompletedDateTime = ";
+                    if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyCompletedDateTime))
+                    {
+                        value = value + taskInfo.OPFTaskCopyCompletedDateTime + "<BR>";
+                        sb.Append(value);
+                        sb.AppendLine();
+                    }
+                }
+                if (taskInfo.OPFTaskCopyName != null)
+                {
+                    value = "OPFTaskCopyName = ";
+                    if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyName))
+                    {
+                        value = value + taskInfo.OPFTaskCopyName + "<BR>";
+                        sb.Append(value);
+                        sb.AppendLine();
+                    }
+                }
+                if (taskInfo.OPFTaskCopyNote != null)
+                {
+                    value = "OPFTaskCopyNote = ";
+                    if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyNote))
+                    {
+                        value = value + taskInfo.OPFTaskCopyNote + "<BR>";
+                        sb.Append(value);
+                        sb.AppendLine();
+                    }
+                }
+                if (taskInfo.OPFTaskCopyNotePlain != null)
+                {
+                    value = "OPFTaskCopyNotePlain = ";
+                    if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyNotePlain))
+                    {
+                        value = value + taskInfo.OPFTaskCopyNotePlain + "<BR>";
+                        sb.Append(value);
+                        sb.AppendLine();
+                    }
+                }
+                if (taskInfo.OPFTaskCopyDueDateTime != null)
+                {
+                    value = "OPFTaskCopyDueDateTime = ";
+                    if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyDueDateTime))
+                    {
+                        value = value + taskInfo.OPFTaskCopyDueDateTime + "<BR>";
+                        sb.Append(value);
+                        sb.AppendLine();
+                    }
+                }
+                if (taskInfo.OPFTaskGetPriority != null)
+                {
+                    value = "OPFTaskGetPriority = ";
+                    if (!string.IsNullOrEmpty(taskInfo.OPFTaskGetPriority))
+                    {
+                        value = value + taskInfo.OPFTaskGetPriority + "<BR>";
+                        sb.Append(value);
+                        sb.AppendLine();
+                    }
+                }
+                string tmpPath = this.hUMl6ToSAZ + "\\note.html";
+                StreamWriter fileWriter = new StreamWriter(tmpPath);
+                string htmlTmp = sb.ToString();
+                fileWriter.Write(htmlTmp);
+                fileWriter.Close();
+                if (System.IO.File.Exists(tmpPath))
+                {
+                    this.ycC02rXJB1.Url = new System.Uri(tmpPath);
+                }
+            }
+        }
+        #endregion
+
+
+    }
+}

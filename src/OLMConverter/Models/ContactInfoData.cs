@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+
+namespace GardaBex
+{
+    public class ContactInfoData
+    {
+        public List<OLMEmailAddress> OPFContactCopyDefaultEmailAddress { get; set; }
+        public List<OLMEmailAddress> OPFContactCopyDefaultIMAddress { get; set; }
+        public List<OLMEmailAddress> OPFContactCopyEmailAddressList { get; set; }
+        public List<OLMEmailAddress> OPFContactCopyEmailAddressList1 { get; set; }
+        public List<OLMEmailAddress> OPFContactCopyEmailAddressList2 { get; set; }
+        public List<OLMEmailAddress> OPFContactCopyIMAddressList { get; set; }
+        public string OPFContactCopyDueDateTime { get; set; }
+        public string OPFContactCopyStartDateTime { get; set; }
+        public string OPFContactCopyAnniversary { get; set; }
+        public string OPFContactCopyAssistantPhone { get; set; }
+        public string OPFContactCopyAstrologySign { get; set; }
+        public string OPFContactCopyBloodType { get; set; }
+        public string OPFContactCopyBusinessFax { get; set; }
+        public string OPFContactCopyBusinessHomePage { get; set; }
+        public string OPFContactCopyBusinessPhone2 { get; set; }
+        public string OPFContactCanDelete { get; set; }
+        public string OPFContactCanEdit { get; set; }
+        public string OPFContactCopyAge { get; set; }
+        public string OPFContactCopyBirthday { get; set; }
+        public string OPFContactCopyBusinessCity { get; set; }
+        public string OPFContactCopyBusinessCompany { get; set; }
+        public string OPFContactCopyBusinessPhone { get; set; }
+        public string OPFContactCopyCellPhone { get; set; }
+        public string OPFContactCopyBusinessCountry { get; set; }
+        public string OPFContactCopyBusinessDepartment { get; set; }
+        public string OPFContactCopyBusinessOffice { get; set; }
+        public string OPFContactCopyBusinessState { get; set; }
+        public string OPFContactCopyBusinessStreetAddress { get; set; }
+        public string OPFContactCopyBusinessTitle { get; set; }
+        public string OPFContactCopyBusinessZip { get; set; }
+        public string OPFContactCopyContactImage { get; set; }
+        public string OPFContactCopyDisplayName { get; set; }
+        public string OPFContactCopyFirstName { get; set; }
+        public string OPFContactCopyLastName { get; set; }
+        public string OPFContactCopyModDate { get; set; }
+        public string OPFContactCopyNotes { get; set; }
+        public string OPFContactCopyNotesPlain { get; set; }
+        public string OPFContactGetFlagStatus { get; set; }
+        public string OPFContactIsJapaneseContact { get; set; }
+        public string OPFContactType { get; set; }
+        public string OPFContactCopyHomeCity { get; set; }
+        public string OPFContactCopyHomeCountry { get; set; }
+        public string OPFContactCopyHomeState { get; set; }
+        public string OPFContactCopyHomeStreetAddress { get; set; }
+        public string OPFContactCopyHomeZip { get; set; }
+        public string OPFContactCopyChildren { get; set; }
+        public string OPFContactCopyCustom1Data { get; set; }
+        public string OPFContactCopyCustom2Data { get; set; }
+        public string OPFContactCopyCustom3Data { get; set; }
+        public string OPFContactCopyCustom4Data { get; set; }
+        public string OPFContactCopyCustom5Data { get; set; }
+        public string OPFContactCopyCustomDate1 { get; set; }
+        public string OPFContactCopyCustomDate2 { get; set; }
+        public string OPFContactCopyCustomDate3 { get; set; }
+        public string OPFContactCopyCustomPhone1 { get; set; }
+        public string OPFContactCopyCustomPhone2 { get; set; }
+        public string OPFContactCopyCustomPhone3 { get; set; }
+        public string OPFContactCopyCustomPhone4 { get; set; }
+        public string OPFContactCopyFuriganaChildrensNames { get; set; }
+        public string OPFContactCopyHomeFax { get; set; }
+        public string OPFContactCopyHomePhone { get; set; }
+        public string OPFContactCopyHomePhone2 { get; set; }
+        public string OPFContactCopyHomeWebPage { get; set; }
+        public string OPFContactCopyInterests { get; set; }
+        public string OPFContactCopyMiddleName { get; set; }
+        public string OPFContactCopyNickName { get; set; }
+        public string OPFContactCopyOtherCity { get; set; }
+        public string OPFContactCopyOtherCountry { get; set; }
+        public string OPFContactCopyOtherFax { get; set; }
+        public string OPFContactCopyOtherPhone { get; set; }
+        public string OPFContactCopyOtherState { get; set; }
+        public string OPFContactCopyOtherStreetAddress { get; set; }
+        public string OPFContactCopyOtherZip { get; set; }
+        public string OPFContactCopyPager { get; set; }
+        public string OPFContactCopyRadioPhone { get; set; }
+        public string OPFContactCopySetNameSuffix { get; set; }
+        public string OPFContactCopySpousesName { get; set; }
+        public string OPFContactCopyTitle { get; set; }
+        public string OPFContactCustomData5 { get; set; }
+        public string OPFContactCustomData6 { get; set; }
+        public string OPFContactCustomData7 { get; set; }
+        public string OPFContactCustomData8 { get; set; }
+        public string OPFContactMainPhone { get; set; }
+    }
+}
