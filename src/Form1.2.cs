@@ -17,7 +17,7 @@ namespace GardaBex
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static bool IsRunningOnWow64()
         {
-            var func = crcYxhYoOH();
+            var func = GetIsWow64ProcessDelegate();
 
             if (func == null)
                 return false;
@@ -52,16 +52,16 @@ namespace GardaBex
             }
             catch (Exception ex)
             {
-                if (yHc0chUlDS.InvokeRequired)
+                if (treeViewFolder.InvokeRequired)
                 {
-                    yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                    treeViewFolder.Invoke(new MethodInvoker(delegate
                     {
-                        YLf0G7iZE2.Text = ex.Message;
+                        panelProgressDetail.Text = ex.Message;
                     }));
                 }
                 else
                 {
-                    YLf0G7iZE2.Text = ex.Message;
+                    panelProgressDetail.Text = ex.Message;
                 }
             }
         }
@@ -71,9 +71,9 @@ namespace GardaBex
         {
             try
             {
-                if (!Directory.Exists(hUMl6ToSAZ))
+                if (!Directory.Exists(tempPath))
                 {
-                    Directory.CreateDirectory(hUMl6ToSAZ);
+                    Directory.CreateDirectory(tempPath);
                 }
 
                 if (soFileList.zipfile != null)
@@ -99,7 +99,7 @@ namespace GardaBex
                                     var tempFile = new OLMFileInfo();
                                     tempFile.FullFilePath = entry.FileName;
                                     tempFile.entry = entry;
-                                    string fileName = Path.GetFileName(entry.FileName);
+                                    string fileName = entry.FileName.Substring(entry.FileName.LastIndexOf('\\') + 1);
                                     tempFile.FileName = fileName;
                                     tempFile.FolderPath = tempFile.FullFilePath.Replace("\\" + fileName, "");
                                     olmfileInfo.Add(tempFile);
@@ -109,16 +109,16 @@ namespace GardaBex
                             // ファイルパスをトレースする
                             try
                             {
-                                if (yHc0chUlDS.InvokeRequired)
+                                if (treeViewFolder.InvokeRequired)
                                 {
-                                    yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                                    treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        YLf0G7iZE2.Text = entry.FileName;
+                                        panelProgressDetail.Text = entry.FileName;
                                     }));
                                 }
                                 else
                                 {
-                                    YLf0G7iZE2.Text = entry.FileName;
+                                    panelProgressDetail.Text = entry.FileName;
                                 }
 
 
@@ -142,7 +142,7 @@ namespace GardaBex
         {
             if (soFileList.olmfolderInfo != null)
             {
-                E9DlB85qjw = new List<clsFolderList>();
+                folderList = new List<clsFolderList>();
 
                 try
                 {
@@ -170,18 +170,18 @@ namespace GardaBex
                 catch
                 {
                 }
-                soFileList.FolderList = E9DlB85qjw;
+                soFileList.FolderList = folderList;
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AddFolderNodes(TreeNode treeView, string path, char pathSeparator, OLMFolderInfo tempFolder)
         {
-            if (yHc0chUlDS.InvokeRequired)
+            if (treeViewFolder.InvokeRequired)
             {
-                yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                treeViewFolder.Invoke(new MethodInvoker(delegate
                 {
 
-                    YLf0G7iZE2.Text = path;
+                    panelProgressDetail.Text = path;
                     string[] folders = path.Split(pathSeparator);
 
                     // ルートのツリー
@@ -210,7 +210,7 @@ namespace GardaBex
                                         temp.FullPath = lastNode.FullPath;
                                         temp.type = GetFolderType(folder);
                                         temp.TreeNode = lastNode;
-                                        E9DlB85qjw.Add(temp);
+                                        folderList.Add(temp);
 
                                     }
                                     else
@@ -222,7 +222,7 @@ namespace GardaBex
                                         temp.FullPath = lastNode.FullPath;
                                         temp.type = GetFolderType(folder);
                                         temp.TreeNode = lastNode;
-                                        E9DlB85qjw.Add(temp);
+                                        folderList.Add(temp);
 
                                     }
                                 }
@@ -243,7 +243,7 @@ namespace GardaBex
             }
             else
             {
-                YLf0G7iZE2.Text = path;
+                panelProgressDetail.Text = path;
                 string[] folders = path.Split(pathSeparator);
 
                 // ルートのツリー
@@ -272,7 +272,7 @@ namespace GardaBex
                                     temp.FullPath = lastNode.FullPath;
                                     temp.type = GetFolderType(folder);
                                     temp.TreeNode = lastNode;
-                                    E9DlB85qjw.Add(temp);
+                                    folderList.Add(temp);
 
                                 }
                                 else
@@ -284,7 +284,7 @@ namespace GardaBex
                                     temp.FullPath = lastNode.FullPath;
                                     temp.type = GetFolderType(folder);
                                     temp.TreeNode = lastNode;
-                                    E9DlB85qjw.Add(temp);
+                                    folderList.Add(temp);
 
                                 }
                             }
@@ -436,8 +436,8 @@ namespace GardaBex
 
                     Aspose.Email.License emailLicense = new Aspose.Email.License();
 
-                    licenseFamei = KfUYW5Hlwp(licenseFamei);
-                    string license = NSuYrLvxh2(licenseFamei);
+                    licenseFamei = DecryptString(licenseFamei);
+                    string license = Decompress(licenseFamei);
                     Stream stream = new MemoryStream(Encoding.UTF8.GetBytes(license));
                     stream.Seek(0, SeekOrigin.Begin);
                     emailLicense.SetLicense(stream);
@@ -461,57 +461,11 @@ namespace GardaBex
                 var frm = new BrowseLoadDialog();
                 frm.StartPosition = FormStartPosition.CenterScreen;
                 frm.sourceFileListData = sourceFileListData;
-                frm.FormClosed += new FormClosedEventHandler(delegate (object obj, FormClosedEventArgs FormClosedEventArgs)
-                {
-                    if (yHc0chUlDS.InvokeRequired)
-                    {
-                        yHc0chUlDS.Invoke(new MethodInvoker(delegate
-                        {
-                            yHc0chUlDS.Nodes.Clear();
-                            yHc0chUlDS.Update();
-                            yHc0chUlDS.Refresh();
-                        }));
-                    }
-                    else
-                    {
-                        yHc0chUlDS.Nodes.Clear();
-                        yHc0chUlDS.Update();
-                        yHc0chUlDS.Refresh();
-                    }
-
-                    foreach (sourceFileList n in sourceFileListData)
-                    {
-                        try
-                        {
-                            // ルート登録
-                            string rootBrowsePath = n.FilePath;
-
-                            if (yHc0chUlDS.InvokeRequired)
-                            {
-                                yHc0chUlDS.Invoke(new MethodInvoker(delegate
-                                {
-                                    TreeNode rootNode = yHc0chUlDS.Nodes.Add(rootBrowsePath, rootBrowsePath);
-                                    rootNode.Tag = n;
-                                    OLMFileBrowse(rootBrowsePath);
-                                }));
-                            }
-                            else
-                            {
-                                TreeNode rootNode = yHc0chUlDS.Nodes.Add(rootBrowsePath, rootBrowsePath);
-                                rootNode.Tag = n;
-                                OLMFileBrowse(rootBrowsePath);
-                            }
-                        }
-                        catch (Exception ex)
-                        {
-                            System.Windows.Forms.MessageBox.Show(string.Format("Failure to Add Root\r\n{0}", ex.Message),
-                                "Result",
-                                MessageBoxButtons.OK,
-                                MessageBoxIcon.Error);
-                        }
-
-                    }
-                });
+                frm.pd = pd;
+                bg closure = new bg();
+                closure.frm = frm;
+                closure.iq = this;
+                frm.FormClosed += new FormClosedEventHandler(closure.ir);
                 frm.ShowDialog();
             }
             catch (Exception ex)
@@ -524,46 +478,46 @@ namespace GardaBex
         private void treeView1_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
             //処理中はTreeViewを再描画しない
-            this.yHc0chUlDS.Invoke(new MethodInvoker(yHc0chUlDS.BeginUpdate));
+            this.treeViewFolder.Invoke(new MethodInvoker(treeViewFolder.BeginUpdate));
 
             if (e.Node.Checked)
             {
                 //すべての子ノードのチェックをオンにする
-                O9XYLQNh6B(e.Node, true);
+                CheckAllTreeCheckboxesAtSpecificNode(e.Node, true);
             }
             else
             {
                 //すべての子ノードのチェックをオフにする
-                O9XYLQNh6B(e.Node, false);
+                CheckAllTreeCheckboxesAtSpecificNode(e.Node, false);
             }
             //再描画を許可する
-            this.yHc0chUlDS.Invoke(new MethodInvoker(yHc0chUlDS.EndUpdate));
+            this.treeViewFolder.Invoke(new MethodInvoker(treeViewFolder.EndUpdate));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ShowCategoryFolders(string category)
         {
-            if (yHc0chUlDS.Nodes.Count == 0)
+            if (treeViewFolder.Nodes.Count == 0)
             {
                 return;
             }
 
-            yHc0chUlDS.Nodes.Clear();
+            treeViewFolder.Nodes.Clear();
 
             char pathSeparator = '\\';
 
             for (short fn = 0; fn < sourceFileListData.Count; fn++)
             {
                 sourceFileList n = sourceFileListData[fn];
-                E9DlB85qjw = n.FolderList;
+                folderList = n.FolderList;
                 string name = n.FilePath;
 
-                TreeNode RootNodeChek = yHc0chUlDS.Nodes.Add(name, name);
+                TreeNode RootNodeChek = treeViewFolder.Nodes.Add(name, name);
 
-                if (E9DlB85qjw != null)
+                if (folderList != null)
                 {
 
-                    foreach (clsFolderList temp in E9DlB85qjw)
+                    foreach (clsFolderList temp in folderList)
                     {
                         if (category == "Contacts")
                         {
@@ -800,7 +754,7 @@ namespace GardaBex
                 }
 
             }
-            yHc0chUlDS.ExpandAll();
+            treeViewFolder.ExpandAll();
 
         }
 

@@ -25,27 +25,27 @@ namespace GardaBex
         #region load items of the selected folder
         private void LoadFolderItems_DoWork(object sender, DoWorkEventArgs e)
         {
-            yUclOrqgqh.jbeWlRIVpJ(olmfileInfo);
-            yUclOrqgqh.siEWxlW07W(olmfolderInfo);
+            yUclOrqgqh.Files = olmfileInfo;
+            yUclOrqgqh.Folders = olmfolderInfo;
 
             #region Invoked
-            if (yHc0chUlDS.InvokeRequired)
+            if (treeViewFolder.InvokeRequired)
             {
-                yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                treeViewFolder.Invoke(new MethodInvoker(delegate
                 {
-                    yHc0chUlDS.Enabled = false;
-                    FU20MsvF61.ClearObjects();
-                    gCjl9cSXxN.Visible = true;
-                    eFslr91B6X.Active = true;
+                    treeViewFolder.Enabled = false;
+                    messageListView.ClearObjects();
+                    panelProgress.Visible = true;
+                    loadingCircle.Active = true;
                     kbSl7iLgrd.Visible = true;
                 }));
             }
             else
             {
-                yHc0chUlDS.Enabled = false;
-                FU20MsvF61.ClearObjects();
-                gCjl9cSXxN.Visible = true;
-                eFslr91B6X.Active = true;
+                treeViewFolder.Enabled = false;
+                messageListView.ClearObjects();
+                panelProgress.Visible = true;
+                loadingCircle.Active = true;
                 kbSl7iLgrd.Visible = true;
             }
             #endregion
@@ -59,12 +59,12 @@ namespace GardaBex
             }
             this.giflZGPekX = new List<SevenZip.ArchiveFileInfo>();
 
-            giflZGPekX = GKXYFbrRfP(G2kl3BJwot);
+            giflZGPekX = GetXmlEntries(G2kl3BJwot);
 
             #region Invoked
-            if (yHc0chUlDS.InvokeRequired)
+            if (treeViewFolder.InvokeRequired)
             {
-                yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                treeViewFolder.Invoke(new MethodInvoker(delegate
                 {
                     Q2c0H6xyHW.Text = "Subject";
                     m1Z08h6Cfr.Text = "From";
@@ -79,7 +79,7 @@ namespace GardaBex
             }
             #endregion
 
-            string TempOutPath = hUMl6ToSAZ + "\\TEMP_001\\";
+            string TempOutPath = tempPath + "\\TEMP_001\\";
 
             EraseDirectory(TempOutPath, true);
 
@@ -92,10 +92,10 @@ namespace GardaBex
                 }
                 try
                 {
-                    OLMMessageInfo oINmessageInfo = yUclOrqgqh.ElOW9ePvhV(info, info.FileName);
+                    OLMMessageInfo oINmessageInfo = yUclOrqgqh.LoadMessage(info, info.FileName);
 
                     //for Mail
-                    if (oINmessageInfo.messagetype == "E")
+                    if (oINmessageInfo.messagetype == "email")
                     {
                         #region if E
                         clsMessageHeader obj_Header = new clsMessageHeader();
@@ -112,34 +112,34 @@ namespace GardaBex
                             obj_Header.isRead = false;
                         }
                         obj_Header.szTYPE = oINmessageInfo.messagetype;
-                        obj_Header.szFrom = yUclOrqgqh.bJGTzFU9Nt(oINmessageInfo.MessageInfo.FromEmailAddress);
-                        obj_Header.szSubject = yUclOrqgqh.AMyTqL6GvL(oINmessageInfo.MessageInfo.Subject);
-                        obj_Header.szDate = yUclOrqgqh.HofTshS1Q7(oINmessageInfo.MessageInfo.ReceivedTime).ToString();
-                        FU20MsvF61.AddObject(obj_Header);
+                        obj_Header.szFrom = yUclOrqgqh.FormatAddresses(oINmessageInfo.MessageInfo.FromEmailAddress);
+                        obj_Header.szSubject = yUclOrqgqh.UnescapeText(oINmessageInfo.MessageInfo.Subject);
+                        obj_Header.szDate = yUclOrqgqh.ParseDate(oINmessageInfo.MessageInfo.ReceivedTime).ToString();
+                        messageListView.AddObject(obj_Header);
                         pZhl82G7Ol.Add(obj_Header);
                         #region INVOKE
-                        if (yHc0chUlDS.InvokeRequired)
+                        if (treeViewFolder.InvokeRequired)
                         {
-                            yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                            treeViewFolder.Invoke(new MethodInvoker(delegate
                             {
-                                YLf0G7iZE2.Text = obj_Header.szSubject;
+                                panelProgressDetail.Text = obj_Header.szSubject;
                             }));
                         }
                         else
                         {
-                            YLf0G7iZE2.Text = obj_Header.szSubject;
+                            panelProgressDetail.Text = obj_Header.szSubject;
                         }
                         #endregion
                         #endregion
                     }
                     //for Contact
-                    else if (oINmessageInfo.messagetype == "C")
+                    else if (oINmessageInfo.messagetype == "contact")
                     {
                         #region if C
                         #region INVOKE
-                        if (yHc0chUlDS.InvokeRequired)
+                        if (treeViewFolder.InvokeRequired)
                         {
-                            yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                            treeViewFolder.Invoke(new MethodInvoker(delegate
                             {
                                 Q2c0H6xyHW.Text = "Contact First Name";
                                 m1Z08h6Cfr.Text = "Contact Email";
@@ -164,23 +164,23 @@ namespace GardaBex
                                 clsMessageHeader obj_Header = new clsMessageHeader();
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.bJGTzFU9Nt(contactInfo.OPFContactCopyDefaultEmailAddress);
-                                obj_Header.szSubject = yUclOrqgqh.AMyTqL6GvL(contactInfo.OPFContactCopyFirstName);
-                                obj_Header.szDate = yUclOrqgqh.AMyTqL6GvL(contactInfo.OPFContactCopyLastName);
+                                obj_Header.szFrom = yUclOrqgqh.FormatAddresses(contactInfo.OPFContactCopyDefaultEmailAddress);
+                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(contactInfo.OPFContactCopyFirstName);
+                                obj_Header.szDate = yUclOrqgqh.UnescapeText(contactInfo.OPFContactCopyLastName);
                                 obj_Header.contactInfoData = contactInfo;
-                                FU20MsvF61.AddObject(obj_Header);
+                                messageListView.AddObject(obj_Header);
                                 pZhl82G7Ol.Add(obj_Header);
                                 #region INVOKE
-                                if (yHc0chUlDS.InvokeRequired)
+                                if (treeViewFolder.InvokeRequired)
                                 {
-                                    yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                                    treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        YLf0G7iZE2.Text = obj_Header.szSubject;
+                                        panelProgressDetail.Text = obj_Header.szSubject;
                                     }));
                                 }
                                 else
                                 {
-                                    YLf0G7iZE2.Text = obj_Header.szSubject;
+                                    panelProgressDetail.Text = obj_Header.szSubject;
                                 }
                                 #endregion
                             }
@@ -188,13 +188,13 @@ namespace GardaBex
                         #endregion
                     }
                     //for Calendar Event
-                    else if (oINmessageInfo.messagetype == "A")
+                    else if (oINmessageInfo.messagetype == "appointment")
                     {
                         #region if A
                         #region INVOKE
-                        if (yHc0chUlDS.InvokeRequired)
+                        if (treeViewFolder.InvokeRequired)
                         {
-                            yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                            treeViewFolder.Invoke(new MethodInvoker(delegate
                             {
                                 Q2c0H6xyHW.Text = "Calendar Event Subject";
                                 m1Z08h6Cfr.Text = "Calendar Event Location";
@@ -220,23 +220,23 @@ namespace GardaBex
                                 clsMessageHeader obj_Header = new clsMessageHeader();
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.AMyTqL6GvL(appointmentInfo.OPFCalendarEventCopyOrganizer);
-                                obj_Header.szSubject = yUclOrqgqh.AMyTqL6GvL(appointmentInfo.OPFCalendarEventCopyLocation);
-                                obj_Header.szDate = yUclOrqgqh.AMyTqL6GvL(appointmentInfo.OPFCalendarEventCopyModDate);
+                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopyOrganizer);
+                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopyLocation);
+                                obj_Header.szDate = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopyModDate);
                                 obj_Header.appointmentInfoData = appointmentInfo;
-                                FU20MsvF61.AddObject(obj_Header);
+                                messageListView.AddObject(obj_Header);
                                 pZhl82G7Ol.Add(obj_Header);
                                 #region INVOKE
-                                if (yHc0chUlDS.InvokeRequired)
+                                if (treeViewFolder.InvokeRequired)
                                 {
-                                    yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                                    treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        YLf0G7iZE2.Text = obj_Header.szSubject;
+                                        panelProgressDetail.Text = obj_Header.szSubject;
                                     }));
                                 }
                                 else
                                 {
-                                    YLf0G7iZE2.Text = obj_Header.szSubject;
+                                    panelProgressDetail.Text = obj_Header.szSubject;
                                 }
                                 #endregion
                             }
@@ -244,13 +244,13 @@ namespace GardaBex
                         #endregion
                     }
                     //for Task
-                    else if (oINmessageInfo.messagetype == "T")
+                    else if (oINmessageInfo.messagetype == "task")
                     {
                         #region if T
                         #region INVOKE
-                        if (yHc0chUlDS.InvokeRequired)
+                        if (treeViewFolder.InvokeRequired)
                         {
-                            yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                            treeViewFolder.Invoke(new MethodInvoker(delegate
                             {
                                 Q2c0H6xyHW.Text = "Task Name";
                                 m1Z08h6Cfr.Text = "Task Note";
@@ -275,23 +275,23 @@ namespace GardaBex
                                 clsMessageHeader obj_Header = new clsMessageHeader();
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.AMyTqL6GvL(taskInfo.OPFTaskCopyName);
-                                obj_Header.szSubject = yUclOrqgqh.AMyTqL6GvL(taskInfo.OPFTaskCopyNote);
-                                obj_Header.szDate = yUclOrqgqh.AMyTqL6GvL(taskInfo.OPFTaskCopyDueDateTime);
+                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyName);
+                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyNote);
+                                obj_Header.szDate = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyDueDateTime);
                                 obj_Header.taskInfoData = taskInfo;
-                                FU20MsvF61.AddObject(obj_Header);
+                                messageListView.AddObject(obj_Header);
                                 pZhl82G7Ol.Add(obj_Header);
                                 #region INVOKE
-                                if (yHc0chUlDS.InvokeRequired)
+                                if (treeViewFolder.InvokeRequired)
                                 {
-                                    yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                                    treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        YLf0G7iZE2.Text = obj_Header.szSubject;
+                                        panelProgressDetail.Text = obj_Header.szSubject;
                                     }));
                                 }
                                 else
                                 {
-                                    YLf0G7iZE2.Text = obj_Header.szSubject;
+                                    panelProgressDetail.Text = obj_Header.szSubject;
                                 }
                                 #endregion
                             }
@@ -299,13 +299,13 @@ namespace GardaBex
                         #endregion
                     }
                     //for Note
-                    else if (oINmessageInfo.messagetype == "N")
+                    else if (oINmessageInfo.messagetype == "note")
                     {
                         #region if N
                         #region INVOKE
-                        if (yHc0chUlDS.InvokeRequired)
+                        if (treeViewFolder.InvokeRequired)
                         {
-                            yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                            treeViewFolder.Invoke(new MethodInvoker(delegate
                             {
                                 Q2c0H6xyHW.Text = "Note Creation Date";
                                 m1Z08h6Cfr.Text = "Note Title";
@@ -330,24 +330,24 @@ namespace GardaBex
                                 clsMessageHeader obj_Header = new clsMessageHeader();
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.AMyTqL6GvL(noteInfo.OPFNoteCopyCreationDate);
-                                obj_Header.szSubject = yUclOrqgqh.AMyTqL6GvL(noteInfo.OPFNoteCopyTitle);
-                                obj_Header.szDate = yUclOrqgqh.AMyTqL6GvL(noteInfo.OPFNoteCopyModDate);
+                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyCreationDate);
+                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyTitle);
+                                obj_Header.szDate = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyModDate);
                                 obj_Header.noteInfoData = noteInfo;
-                                FU20MsvF61.AddObject(obj_Header);
+                                messageListView.AddObject(obj_Header);
                                 pZhl82G7Ol.Add(obj_Header);
-                                YLf0G7iZE2.Text = obj_Header.szSubject;
+                                panelProgressDetail.Text = obj_Header.szSubject;
                                 #region INVOKE
-                                if (yHc0chUlDS.InvokeRequired)
+                                if (treeViewFolder.InvokeRequired)
                                 {
-                                    yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                                    treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        YLf0G7iZE2.Text = obj_Header.szSubject;
+                                        panelProgressDetail.Text = obj_Header.szSubject;
                                     }));
                                 }
                                 else
                                 {
-                                    YLf0G7iZE2.Text = obj_Header.szSubject;
+                                    panelProgressDetail.Text = obj_Header.szSubject;
                                 }
                                 #endregion
                             }
@@ -362,21 +362,21 @@ namespace GardaBex
                 }
             }
             #region INVOKE
-            if (yHc0chUlDS.InvokeRequired)
+            if (treeViewFolder.InvokeRequired)
             {
-                yHc0chUlDS.Invoke(new MethodInvoker(delegate
+                treeViewFolder.Invoke(new MethodInvoker(delegate
                 {
                     kbSl7iLgrd.Visible = false;
-                    yHc0chUlDS.Enabled = true;
-                    gCjl9cSXxN.Visible = false;
-                    eFslr91B6X.Active = false;
+                    treeViewFolder.Enabled = true;
+                    panelProgress.Visible = false;
+                    loadingCircle.Active = false;
                 }));
                 return;
             }
             kbSl7iLgrd.Visible = false;
-            yHc0chUlDS.Enabled = true;
-            gCjl9cSXxN.Visible = false;
-            eFslr91B6X.Active = false;
+            treeViewFolder.Enabled = true;
+            panelProgress.Visible = false;
+            loadingCircle.Active = false;
             #endregion
         }
         #endregion
@@ -446,23 +446,23 @@ namespace GardaBex
                 {
                     break;
                 }
-                QMWlRSU4jb = list;
-                E9DlB85qjw = list.FolderList;
-                yUclOrqgqh.T2WWWrwl2n(hUMl6ToSAZ = QMWlRSU4jb.tempPath);
-                B4glg7bZp3 = QMWlRSU4jb.FilePath;
+                currentSourceFile = list;
+                folderList = list.FolderList;
+                yUclOrqgqh.WorkingFolder = tempPath = currentSourceFile.tempPath;
+                sourceFilePath = currentSourceFile.FilePath;
                 
-                yUclOrqgqh.siEWxlW07W(this.olmfolderInfo = QMWlRSU4jb.olmfolderInfo);
-                yUclOrqgqh.jbeWlRIVpJ(this.olmfileInfo = QMWlRSU4jb.olmfileInfo);
-                yUclOrqgqh.bgVWbpUv5q(this.opxlHpOZhD = QMWlRSU4jb.zipfile);
+                yUclOrqgqh.Folders = this.olmfolderInfo = currentSourceFile.olmfolderInfo;
+                yUclOrqgqh.Files = this.olmfileInfo = currentSourceFile.olmfileInfo;
+                yUclOrqgqh.Extractor = this.opxlHpOZhD = currentSourceFile.zipfile;
                 WAtlJI72Tm = false;
-                TreeNode selectedNode = this.yHc0chUlDS.SelectedNode;
+                TreeNode selectedNode = this.treeViewFolder.SelectedNode;
                 string str = "";
                 this.G2kl3BJwot = "";
                 str = selectedNode.FullPath;
-                str = str.Replace(QMWlRSU4jb.FilePath + @"\", "");
+                str = str.Replace(currentSourceFile.FilePath + @"\", "");
                 if (str != "")
                 {
-                    foreach (OLMFolderInfo info in QMWlRSU4jb.olmfolderInfo)
+                    foreach (OLMFolderInfo info in currentSourceFile.olmfolderInfo)
                     {
                         string str2 = info.FolderTreePath;
                         str2 = str2.Replace(@"Mail\\", "");
@@ -491,7 +491,7 @@ namespace GardaBex
         {
             try
             {
-                if (UkKlQFUu6t == false)
+                if (isLoaded == false)
                 {
                     return;
                 }
@@ -548,40 +548,40 @@ namespace GardaBex
         #region show the selected item
         private void ItemList_SelectionChanged(object sender, EventArgs e)
         {
-            yUclOrqgqh.siEWxlW07W(olmfolderInfo);
-            yUclOrqgqh.bgVWbpUv5q(opxlHpOZhD);
-            object objTmp = FU20MsvF61.SelectedObject;
+            yUclOrqgqh.Folders = olmfolderInfo;
+            yUclOrqgqh.Extractor = opxlHpOZhD;
+            object objTmp = messageListView.SelectedObject;
             if (objTmp == null)
             {
                 return;
             }
             clsMessageHeader obj_Header = (clsMessageHeader)objTmp; 
             //for Mail
-            if (obj_Header.szTYPE == "E")
+            if (obj_Header.szTYPE == "email")
             {
 
                 NfHYmWWcW1(obj_Header );
             }
 
             //for Contact
-            else if (obj_Header.szTYPE == "C")
+            else if (obj_Header.szTYPE == "contact")
             {
-                YUeYCUmskM(obj_Header);
+                ShowContactInfo(obj_Header);
             }
             //for Calendar Event
-            else if (obj_Header.szTYPE == "A")
+            else if (obj_Header.szTYPE == "appointment")
             {
 
-                EdeYDVevgl(obj_Header);
+                fillAppointment(obj_Header);
             }
             //for Task
-            else if (obj_Header.szTYPE == "T")
+            else if (obj_Header.szTYPE == "task")
             {
 
                 ShowTask(obj_Header);
             }
             //for Note
-            else if (obj_Header.szTYPE == "N")
+            else if (obj_Header.szTYPE == "note")
             {
               
                 ShowNote(obj_Header);
@@ -632,14 +632,14 @@ namespace GardaBex
                     }
                 }
 
-                string tmpPath = this.hUMl6ToSAZ + "\\note.html";
+                string tmpPath = Path.Combine(this.tempPath, "note.html");
                 StreamWriter fileWriter = new StreamWriter(tmpPath);
                 string htmlTmp = sb.ToString();
                 fileWriter.Write(htmlTmp);
                 fileWriter.Close();
                 if (System.IO.File.Exists(tmpPath))
                 {
-                    this.ycC02rXJB1.Url = new System.Uri(tmpPath);
+                    this.webBrowser2.Url = new System.Uri(tmpPath);
                 }
             }
 
@@ -725,14 +725,14 @@ namespace GardaBex
                         sb.AppendLine();
                     }
                 }
-                string tmpPath = this.hUMl6ToSAZ + "\\note.html";
+                string tmpPath = Path.Combine(this.tempPath, "note.html");
                 StreamWriter fileWriter = new StreamWriter(tmpPath);
                 string htmlTmp = sb.ToString();
                 fileWriter.Write(htmlTmp);
                 fileWriter.Close();
                 if (System.IO.File.Exists(tmpPath))
                 {
-                    this.ycC02rXJB1.Url = new System.Uri(tmpPath);
+                    this.webBrowser2.Url = new System.Uri(tmpPath);
                 }
             }
         }

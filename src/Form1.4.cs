@@ -4,10 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.IO.Compression;
 using SevenZip;
-using LibMX;
-using LibOLK;
-using LibPackage;
-using LibPackage.Ascii;
 using Aspose.Email;
 using System.Management;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -762,7 +758,7 @@ namespace GardaBex
                     strBuilder.AppendLine();
                 }
 
-                string fileNamePat = tmpDir + "\\stats.xml";
+                string fileNamePat = Path.Combine(tempPath, "stats.xml");
                 StreamWriter streamWriter = new StreamWriter(fileNamePat);
                 string xmlStr = strBuilder.ToString();
                 streamWriter.Write(xmlStr);

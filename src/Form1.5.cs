@@ -15,18 +15,18 @@ namespace GardaBex
         void NfHYmWWcW1(clsMessageHeader header)
         {
             ArchiveFileInfo entry = header.entry;
-            yUclOrqgqh.jbeWlRIVpJ(olmfileInfo);
-            OLMMessageInfo message = yUclOrqgqh.ElOW9ePvhV(entry, entry.FileName);
-            OEc0jLQ5Eh.Items.Clear();
-            string folderPath = hUMl6ToSAZ + XWkicgCLHX8VS8YdrI.IK9kX3wMML(30);
+            yUclOrqgqh.Files = olmfileInfo;
+            OLMMessageInfo message = yUclOrqgqh.LoadMessage(entry, entry.FileName);
+            fileListView.Items.Clear();
+            string folderPath = tempPath + StringTable.Get(30);
             EraseDirectory(folderPath, true);
-            if (message.messagetype == XWkicgCLHX8VS8YdrI.IK9kX3wMML(9650))
+            if (message.messagetype == StringTable.Get(9650))
             {
-                FYp0A0Bp0S.Text = yUclOrqgqh.bJGTzFU9Nt(message.MessageInfo.FromEmailAddress);
-                j1k01Pl7KT.Text = yUclOrqgqh.AMyTqL6GvL(message.MessageInfo.Subject);
-                qvg0yJTf16.Text = yUclOrqgqh.bJGTzFU9Nt(message.MessageInfo.ToEmailAddress);
-                vPR0NqPOaY.Text = yUclOrqgqh.bJGTzFU9Nt(message.MessageInfo.CcEmailAddress);
-                mnh0sgB2fa.Text = yUclOrqgqh.HofTshS1Q7(message.MessageInfo.ReceivedTime).ToString();
+                FYp0A0Bp0S.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.FromEmailAddress);
+                j1k01Pl7KT.Text = yUclOrqgqh.UnescapeText(message.MessageInfo.Subject);
+                qvg0yJTf16.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.ToEmailAddress);
+                vPR0NqPOaY.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.CcEmailAddress);
+                mnh0sgB2fa.Text = yUclOrqgqh.ParseDate(message.MessageInfo.ReceivedTime).ToString();
                 if (header.Att)
                 {
                     try
@@ -41,24 +41,24 @@ namespace GardaBex
                                 bdm.attachmentName = "";
                                 foreach (NodeAttibute NetAttibute in attach.Attachment)
                                 {
-                                    if (NetAttibute.Name.ToLower().ToString() == XWkicgCLHX8VS8YdrI.IK9kX3wMML(70))
+                                    if (NetAttibute.Name.ToLower().ToString() == StringTable.Get(70))
                                     {
                                         bdm.attachmentName = NetAttibute.Value.ToString();
                                     }
-                                    else if (NetAttibute.Name.ToLower().ToString() == XWkicgCLHX8VS8YdrI.IK9kX3wMML(108))
+                                    else if (NetAttibute.Name.ToLower().ToString() == StringTable.Get(108))
                                     {
-                                        yUclOrqgqh.AMyTqL6GvL(NetAttibute.Value.ToString());
+                                        yUclOrqgqh.UnescapeText(NetAttibute.Value.ToString());
                                     }
                                 }
-                                bdm.destinationPath = hUMl6ToSAZ + XWkicgCLHX8VS8YdrI.IK9kX3wMML(12) + Path.GetFileName(bdm.attachmentName);
-                                bdm.destinationPath = yUclOrqgqh.uAaTebCI9V(attach.FullPath, bdm.destinationPath);
-                                if (yHc0chUlDS.InvokeRequired)
+                                bdm.destinationPath = tempPath + StringTable.Get(12) + Path.GetFileName(bdm.attachmentName);
+                                bdm.destinationPath = yUclOrqgqh.CopyFile(attach.FullPath, bdm.destinationPath);
+                                if (treeViewFolder.InvokeRequired)
                                 {
-                                    yHc0chUlDS.Invoke(invoker = invoker ?? new MethodInvoker(bdm.je));
+                                    treeViewFolder.Invoke(invoker = invoker ?? new MethodInvoker(bdm.je));
                                 }
                                 else
                                 {
-                                    OEc0jLQ5Eh.Items.Add(bdm.attachmentName, PHJl5QAsqc.AddFileIcon(bdm.destinationPath));
+                                    fileListView.Items.Add(bdm.attachmentName, iconListManager.AddFileIcon(bdm.destinationPath));
                                 }
                             }
                         }
@@ -67,37 +67,37 @@ namespace GardaBex
                     {
                     }
                 }
-                if (message.MessageInfo.HasHTML == XWkicgCLHX8VS8YdrI.IK9kX3wMML(0))
+                if (message.MessageInfo.HasHTML == StringTable.Get(0))
                 {
-                    string path = hUMl6ToSAZ + XWkicgCLHX8VS8YdrI.IK9kX3wMML(33028);
+                    string path = tempPath + StringTable.Get(33028);
                     StreamWriter STRbody = new StreamWriter(path, false, Encoding.UTF8);
-                    STRbody.Write(yUclOrqgqh.AMyTqL6GvL(message.MessageInfo.HTMLBody));
+                    STRbody.Write(yUclOrqgqh.UnescapeText(message.MessageInfo.HTMLBody));
                     STRbody.Close();
                     if (File.Exists(path))
                     {
-                        ycC02rXJB1.Url = new Uri(path);
+                        webBrowser2.Url = new Uri(path);
                     }
                 }
-                else if (message.MessageInfo.HasRichText == XWkicgCLHX8VS8YdrI.IK9kX3wMML(0))
+                else if (message.MessageInfo.HasRichText == StringTable.Get(0))
                 {
-                    string path = hUMl6ToSAZ + XWkicgCLHX8VS8YdrI.IK9kX3wMML(36760);
+                    string path = tempPath + StringTable.Get(36760);
                     StreamWriter STRbody = new StreamWriter(path);
-                    STRbody.Write(yUclOrqgqh.AMyTqL6GvL(message.MessageInfo.TextBody));
+                    STRbody.Write(yUclOrqgqh.UnescapeText(message.MessageInfo.TextBody));
                     STRbody.Close();
                     if (File.Exists(path))
                     {
-                        ycC02rXJB1.Url = new Uri(path);
+                        webBrowser2.Url = new Uri(path);
                     }
                 }
                 else
                 {
-                    string path = hUMl6ToSAZ + XWkicgCLHX8VS8YdrI.IK9kX3wMML(36760);
+                    string path = tempPath + StringTable.Get(36760);
                     StreamWriter STRbody = new StreamWriter(path);
-                    STRbody.Write(yUclOrqgqh.AMyTqL6GvL(message.MessageInfo.TextBody));
+                    STRbody.Write(yUclOrqgqh.UnescapeText(message.MessageInfo.TextBody));
                     STRbody.Close();
                     if (File.Exists(path))
                     {
-                        ycC02rXJB1.Url = new Uri(path);
+                        webBrowser2.Url = new Uri(path);
                     }
                 }
             }
@@ -112,11 +112,11 @@ namespace GardaBex
         {
             SaveData MainDC = new SaveData();
             MainDC.Owner = (Form)this;
-            MainDC.tempPath = hUMl6ToSAZ;
-            MainDC.treeView = yHc0chUlDS;
-            MainDC.SoftwareAs = SMdlSY6ndZ;
-            MainDC.SourceOLMPath = B4glg7bZp3;
-            MainDC.FolderList = E9DlB85qjw;
+            MainDC.tempPath = tempPath;
+            MainDC.treeView = treeViewFolder;
+            MainDC.SoftwareAs = licenseType;
+            MainDC.SourceOLMPath = sourceFilePath;
+            MainDC.FolderList = folderList;
             MainDC.pd = pd;
             MainDC.olmfolderInfo = olmfolderInfo;
             MainDC.olmfileInfo = olmfileInfo;
@@ -140,7 +140,7 @@ namespace GardaBex
 
         void bIVYJwgriy(object sender, EventArgs e)
         {
-            E62YkyJ1JW(null, null);
+            BrowserOLMoutlookFormToolStripMenuItem_Click(null, null);
         }
 
         void qg1YHxaACc(object sender, EventArgs e)
@@ -170,17 +170,17 @@ namespace GardaBex
 
         void qkAYj93qel(object sender, EventArgs e)
         {
-            if (yHc0chUlDS.Nodes.Count == 0)
+            if (treeViewFolder.Nodes.Count == 0)
             {
                 return;
             }
             Office365 MainDC = new Office365();
             MainDC.Owner = (Form)this;
-            MainDC.tempPath = hUMl6ToSAZ;
-            MainDC.treeView = yHc0chUlDS;
-            MainDC.SoftwareAs = SMdlSY6ndZ;
-            MainDC.SourceOLMPath = B4glg7bZp3;
-            MainDC.FolderList = E9DlB85qjw;
+            MainDC.tempPath = tempPath;
+            MainDC.treeView = treeViewFolder;
+            MainDC.SoftwareAs = licenseType;
+            MainDC.SourceOLMPath = sourceFilePath;
+            MainDC.FolderList = folderList;
             MainDC.pd = pd;
             MainDC.Plan = lc.Plan;
             MainDC.olmfolderInfo = olmfolderInfo;
@@ -200,7 +200,7 @@ namespace GardaBex
 
         void YRSYnTbnN2(object sender, FormClosingEventArgs e)
         {
-            if (MessageBox.Show(XWkicgCLHX8VS8YdrI.IK9kX3wMML(36788), pd.pd_title, MessageBoxButtons.YesNo) == DialogResult.No)
+            if (MessageBox.Show(StringTable.Get(36788), pd.pd_title, MessageBoxButtons.YesNo) == DialogResult.No)
             {
                 e.Cancel = true;
             }
@@ -212,17 +212,17 @@ namespace GardaBex
 
         void ztJYcrBcar(object sender, EventArgs e)
         {
-            if (this.FU20MsvF61.Items.Count == 0)
+            if (this.messageListView.Items.Count == 0)
             {
                 return;
             }
             RightExportItems MainDC = new RightExportItems();
             MainDC.Owner = (Form)this;
-            MainDC.tempPath = hUMl6ToSAZ;
+            MainDC.tempPath = tempPath;
             MainDC.folderClass = jLBlUUhcjD;
-            MainDC.SoftwareAs = SMdlSY6ndZ;
-            MainDC.OLMFilePath = B4glg7bZp3;
-            MainDC.objectListView1 = this.FU20MsvF61;
+            MainDC.SoftwareAs = licenseType;
+            MainDC.OLMFilePath = sourceFilePath;
+            MainDC.objectListView1 = this.messageListView;
             MainDC.FileList = giflZGPekX;
             MainDC.pd = pd;
             MainDC.SelectedFolder = kLflkInpWA;
@@ -234,17 +234,17 @@ namespace GardaBex
 
         void HF0Yef1XXC(object sender, EventArgs e)
         {
-            if (yHc0chUlDS.Nodes.Count == 0)
+            if (treeViewFolder.Nodes.Count == 0)
             {
                 return;
             }
             GMailMigration MainDC = new GMailMigration();
             MainDC.Owner = (Form)this;
-            MainDC.tempPath = hUMl6ToSAZ;
-            MainDC.treeView = yHc0chUlDS;
-            MainDC.SoftwareAs = SMdlSY6ndZ;
-            MainDC.SourceOLMPath = B4glg7bZp3;
-            MainDC.FolderList = E9DlB85qjw;
+            MainDC.tempPath = tempPath;
+            MainDC.treeView = treeViewFolder;
+            MainDC.SoftwareAs = licenseType;
+            MainDC.SourceOLMPath = sourceFilePath;
+            MainDC.FolderList = folderList;
             MainDC.pd = pd;
             MainDC.Plan = lc.Plan;
             MainDC.olmfolderInfo = olmfolderInfo;
@@ -257,15 +257,15 @@ namespace GardaBex
             MainDC.ShowDialog();
         }
 
-        void vOFYGb9wR7()
+        void CheckLicenseOnUiThread()
         {
             if (software_activation())
             {
                 try
                 {
                     PdName = pd.pd_title;
-                    this.SMdlSY6ndZ = XWkicgCLHX8VS8YdrI.IK9kX3wMML(14600);
-                    this.Text = PdName + XWkicgCLHX8VS8YdrI.IK9kX3wMML(24490) + pd.pd_version;
+                    this.licenseType = StringTable.Get(14600);
+                    this.Text = PdName + StringTable.Get(24490) + pd.pd_version;
                 }
                 catch (Exception ex)
                 {
@@ -275,9 +275,9 @@ namespace GardaBex
             }
             try
             {
-                this.SMdlSY6ndZ = XWkicgCLHX8VS8YdrI.IK9kX3wMML(14160);
+                this.licenseType = StringTable.Get(14160);
                 PdName = pd.pd_title;
-                this.Text = PdName + XWkicgCLHX8VS8YdrI.IK9kX3wMML(36868) + pd.pd_version;
+                this.Text = PdName + StringTable.Get(36868) + pd.pd_version;
             }
             catch (Exception ex)
             {
@@ -285,98 +285,98 @@ namespace GardaBex
             }
         }
 
-        void MyeYsuvJr1()
+        void InitTreeView()
         {
-            yHc0chUlDS.ImageList = QlQ0IZ1HPQ;
+            treeViewFolder.ImageList = QlQ0IZ1HPQ;
         }
 
-        static void tsjYttNAk4(object sender, FormClosedEventArgs e)
+        static void EvaluationsDlg_FormClosed(object sender, FormClosedEventArgs e)
         {
         }
 
-        void SjTYwxHClx()
+        void DisableButtons()
         {
-            this.aef0RTK7J1.Enabled = false;
-            this.FJR0pEP5Cw.Enabled = false;
-            this.hXqlLtKT8L.Enabled = false;
+            this.btnSource.Enabled = false;
+            this.btnTarget.Enabled = false;
+            this.btnConvert.Enabled = false;
         }
 
-        void pkoYaoLLRG()
+        void HideProgress()
         {
-            this.xIS0eZQyB0.Value = 0;
-            yHc0chUlDS.ExpandAll();
-            this.YLf0G7iZE2.Visible = false;
-            gCjl9cSXxN.Visible = false;
-            eFslr91B6X.Active = false;
-            YZslTkD5Dl.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(22774);
+            this.progressBar.Value = 0;
+            treeViewFolder.ExpandAll();
+            this.panelProgressDetail.Visible = false;
+            panelProgress.Visible = false;
+            loadingCircle.Active = false;
+            labelStatus.Text = StringTable.Get(22774);
         }
 
-        void FZsYfE70sZ()
+        void EnableButtons()
         {
-            this.aef0RTK7J1.Enabled = true;
-            this.FJR0pEP5Cw.Enabled = true;
-            this.hXqlLtKT8L.Enabled = true;
+            this.btnSource.Enabled = true;
+            this.btnTarget.Enabled = true;
+            this.btnConvert.Enabled = true;
         }
 
         void PBaYKIUx5N()
         {
-            yHc0chUlDS.BeginUpdate();
+            treeViewFolder.BeginUpdate();
         }
 
         void YSFYNCFlMl()
         {
-            yHc0chUlDS.EndUpdate();
+            treeViewFolder.EndUpdate();
         }
 
         void S3aYyAiS6Z()
         {
-            yHc0chUlDS.Enabled = false;
-            this.FU20MsvF61.ClearObjects();
-            gCjl9cSXxN.Visible = true;
-            eFslr91B6X.Active = true;
+            treeViewFolder.Enabled = false;
+            this.messageListView.ClearObjects();
+            panelProgress.Visible = true;
+            loadingCircle.Active = true;
             kbSl7iLgrd.Visible = true;
         }
 
         void q6WY1ju84h()
         {
-            this.Q2c0H6xyHW.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(32744);
-            this.m1Z08h6Cfr.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(22494);
-            this.Qbv0OFjQRo.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(22528);
+            this.Q2c0H6xyHW.Text = StringTable.Get(32744);
+            this.m1Z08h6Cfr.Text = StringTable.Get(22494);
+            this.Qbv0OFjQRo.Text = StringTable.Get(22528);
         }
 
         void j4BYAtqv8X()
         {
-            this.Q2c0H6xyHW.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(32772);
-            this.m1Z08h6Cfr.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(32802);
-            this.Qbv0OFjQRo.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(32826);
+            this.Q2c0H6xyHW.Text = StringTable.Get(32772);
+            this.m1Z08h6Cfr.Text = StringTable.Get(32802);
+            this.Qbv0OFjQRo.Text = StringTable.Get(32826);
         }
 
         void IZiYqba5GC()
         {
-            this.Q2c0H6xyHW.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(32848);
-            this.m1Z08h6Cfr.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(32870);
-            this.Qbv0OFjQRo.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(22528);
+            this.Q2c0H6xyHW.Text = StringTable.Get(32848);
+            this.m1Z08h6Cfr.Text = StringTable.Get(32870);
+            this.Qbv0OFjQRo.Text = StringTable.Get(22528);
         }
 
         void xryYpF8Iv3()
         {
-            this.Q2c0H6xyHW.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(32890);
-            this.m1Z08h6Cfr.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(12524);
-            this.Qbv0OFjQRo.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(22528);
+            this.Q2c0H6xyHW.Text = StringTable.Get(32890);
+            this.m1Z08h6Cfr.Text = StringTable.Get(12524);
+            this.Qbv0OFjQRo.Text = StringTable.Get(22528);
         }
 
         void cmsYzEAHfc()
         {
-            this.Q2c0H6xyHW.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(32902);
-            this.m1Z08h6Cfr.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(32930);
-            this.Qbv0OFjQRo.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(22528);
+            this.Q2c0H6xyHW.Text = StringTable.Get(32902);
+            this.m1Z08h6Cfr.Text = StringTable.Get(32930);
+            this.Qbv0OFjQRo.Text = StringTable.Get(22528);
         }
 
         void U3U09Ic6U2()
         {
-            yHc0chUlDS.Enabled = true;
-            gCjl9cSXxN.Visible = false;
-            eFslr91B6X.Active = false;
+            treeViewFolder.Enabled = true;
+            panelProgress.Visible = false;
+            loadingCircle.Active = false;
             kbSl7iLgrd.Visible = false;
         }
 
@@ -399,7 +399,7 @@ namespace GardaBex
         static Form1()
         {
             a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
-            PdName = XWkicgCLHX8VS8YdrI.IK9kX3wMML(36904);
+            PdName = StringTable.Get(36904);
         }
 
         private sealed class bb
@@ -434,10 +434,10 @@ namespace GardaBex
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void ii()
             {
-                ih.ie.gCjl9cSXxN.Visible = true;
-                ih.ie.eFslr91B6X.Active = true;
-                ih.ie.YZslTkD5Dl.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(26772);
-                ih.Node = ih.ie.yHc0chUlDS.Nodes.Add(ih.ie.B4glg7bZp3, ih.ie.B4glg7bZp3, imageIndex, imageIndex);
+                ih.ie.panelProgress.Visible = true;
+                ih.ie.loadingCircle.Active = true;
+                ih.ie.labelStatus.Text = StringTable.Get(26772);
+                ih.Node = ih.ie.treeViewFolder.Nodes.Add(ih.ie.sourceFilePath, ih.ie.sourceFilePath, imageIndex, imageIndex);
             }
         }
 
@@ -455,7 +455,7 @@ namespace GardaBex
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void ik()
             {
-                ij.YLf0G7iZE2.Text = ex.Message;
+                ij.panelProgressDetail.Text = ex.Message;
             }
         }
 
@@ -473,7 +473,7 @@ namespace GardaBex
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void im()
             {
-                ToolStripStatusLabel statusLabel = il.YLf0G7iZE2;
+                ToolStripStatusLabel statusLabel = il.panelProgressDetail;
                 ArchiveFileInfo archiveEntry = entry;
                 statusLabel.Text = archiveEntry.FileName;
             }
@@ -498,7 +498,7 @@ namespace GardaBex
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void ip()
             {
-                io.YLf0G7iZE2.Text = path;
+                io.panelProgressDetail.Text = path;
                 foreach (string item in path.Split(new char[] { pathSeparator }))
                 {
                     if (item != "")
@@ -512,23 +512,23 @@ namespace GardaBex
                                 clsFolderList folder = null;
                                 if (lastNode == null)
                                 {
-                                    int imageIndex = io.xwyYl9alyr(item, item);
+                                    int imageIndex = io.GetFolderImageIndex(item, item);
                                     lastNode = treeView.Nodes.Add(subPathAgg, item, imageIndex, imageIndex);
                                     folder = new clsFolderList();
                                     folder.FullPath = lastNode.FullPath;
-                                    folder.type = io.NlCYoRZsy3(item);
+                                    folder.type = io.GetFolderType(item);
                                     folder.TreeNode = lastNode;
-                                    io.E9DlB85qjw.Add(folder);
+                                    io.folderList.Add(folder);
                                 }
                                 else
                                 {
-                                    int imageIndex = io.xwyYl9alyr(item, item);
+                                    int imageIndex = io.GetFolderImageIndex(item, item);
                                     lastNode = lastNode.Nodes.Add(subPathAgg, item, imageIndex, imageIndex);
                                     folder = new clsFolderList();
                                     folder.FullPath = lastNode.FullPath;
-                                    folder.type = io.NlCYoRZsy3(item);
+                                    folder.type = io.GetFolderType(item);
                                     folder.TreeNode = lastNode;
-                                    io.E9DlB85qjw.Add(folder);
+                                    io.folderList.Add(folder);
                                 }
                             }
                             else
@@ -559,30 +559,49 @@ namespace GardaBex
             {
                 if ((this.frm != null) && !this.frm.CancelProcess)
                 {
-                    this.iq.hUMl6ToSAZ = this.frm.tempPath;
+                    this.iq.tempPath = this.frm.tempPath;
                     this.iq.yeOlVhHxGu = false;
                     this.iq.sourceFileListData = this.frm.sourceFileListData;
-                    this.iq.yHc0chUlDS.Nodes.Clear();
+                    this.iq.treeViewFolder.Nodes.Clear();
                     try
                     {
-                        this.iq.UkKlQFUu6t = false;
+                        this.iq.isLoaded = false;
                         try
                         {
                             BackgroundWorker worker = new BackgroundWorker();
-                            worker.DoWork += new DoWorkEventHandler(this.iq.iQBY3ZJ3AE);
+                            worker.DoWork += new DoWorkEventHandler(this.iq.LoadWorker_DoWork);
                             worker.RunWorkerAsync();
                         }
                         catch
                         {
                         }
-                        this.iq.YLf0G7iZE2.Text = XWkicgCLHX8VS8YdrI.IK9kX3wMML(22220);
-                        this.iq.YLf0G7iZE2.Visible = true;
+                        this.iq.panelProgressDetail.Text = StringTable.Get(22220);
+                        this.iq.panelProgressDetail.Visible = true;
                         this.frm = null;
                     }
                     catch
                     {
                     }
                 }
+            }
+        }
+
+        private sealed class bm
+        {
+            public Form1 jd;
+            public string attachmentName;
+            public string destinationPath;
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public bm()
+            {
+                a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public void je()
+            {
+                jd.fileListView.Items.Add(attachmentName, jd.iconListManager.AddFileIcon(destinationPath));
             }
         }
 
@@ -600,7 +619,7 @@ namespace GardaBex
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void iu()
             {
-                it.YLf0G7iZE2.Text = msg.szSubject;
+                it.panelProgressDetail.Text = msg.szSubject;
             }
         }
     }

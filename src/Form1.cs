@@ -180,8 +180,8 @@ namespace GardaBex
 				try
 				{
 					this.licenseType = StringTable.Get(14600);
-					this.PdName = pd.pd_title;
-					this.Text = this.PdName + StringTable.Get(24490) + pd.pd_version;
+					PdName = pd.pd_title;
+					this.Text = PdName + StringTable.Get(24490) + pd.pd_version;
 				}
 				catch (System.Exception err)
 				{
@@ -194,8 +194,8 @@ namespace GardaBex
 				try
 				{
 					this.licenseType = StringTable.Get(14160);
-					this.PdName = pd.pd_title;
-					this.Text = this.PdName + StringTable.Get(24528) + pd.pd_version;
+					PdName = pd.pd_title;
+					this.Text = PdName + StringTable.Get(24528) + pd.pd_version;
 				}
 				catch (System.Exception err)
 				{
@@ -208,10 +208,17 @@ namespace GardaBex
 		{
 			string licence = "";
 
+			try
+			{
 			ManagementObjectSearcher Query = new ManagementObjectSearcher("Select * From Win32_logicaldisk WHERE deviceid = 'C:'");
 			foreach (ManagementObject WmiObject in Query.Get())
 			{
 				var ID = WmiObject["VolumeSerialNumber"].ToString();
+			}
+			}
+			catch (NotImplementedException)
+			{
+				// Mono has no WMI; the serial number is not used.
 			}
 
 			string keyName = this.registryKeyPath;
@@ -693,7 +700,14 @@ namespace GardaBex
 			ExtractFolderInfo(rootNode, source);
 
 			// Data processing
-			this.folderProcessor.ProcessFolders(olmFolderData);
+			this.folderProcessor.ProcessFolders(olmfolderInfo);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ResetOlmData()
+		{
+			// the archive of the previous file is not read for the next one
+			this.opxlHpOZhD = null;
 		}
 		#endregion Background Methods
 
@@ -704,7 +718,7 @@ namespace GardaBex
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsOS64Bit()
 		{
-			if (IntPtr.Size == 8 || (IntPtr.Size == 4 && IsWow64()))
+			if (IntPtr.Size == 8 || (IntPtr.Size == 4 && IsRunningOnWow64()))
 			{
 				return true;
 			}
@@ -730,6 +744,15 @@ namespace GardaBex
 			}
             return null;
 		}
+
+		[DllImport("kernel32.dll", CharSet = CharSet.Ansi)]
+		private static extern IntPtr LoadLibrary(string lpFileName);
+
+		[DllImport("kernel32.dll", CharSet = CharSet.Ansi)]
+		private static extern IntPtr GetProcAddress(IntPtr hModule, string procName);
 		#endregion
 	}
+
+	[UnmanagedFunctionPointer(CallingConvention.Winapi)]
+	delegate bool IsWow64ProcessDelegate([In] IntPtr handle, [Out] out bool isWow64Process);
 }

@@ -225,7 +225,8 @@ namespace GardaBex
                 }
 
                 string pathCalendarTemp;
-                pathCalendarTemp = hUMl6ToSAZ + @"\" + Constants.TempFolderForAppointment + @"\";
+                pathCalendarTemp = Path.Combine(tempPath, Constants.TempFolderForAppointment) + Path.DirectorySeparatorChar;
+                Directory.CreateDirectory(pathCalendarTemp);
 
                 string pathtoBodyFile = pathCalendarTemp + "myemail.txt";
 
@@ -240,7 +241,7 @@ namespace GardaBex
 
                 if (File.Exists(pathtoBodyFile))
                 {
-                    ycC02rXJB1.Url = new Uri(pathtoBodyFile);
+                    webBrowser2.Url = new Uri(pathtoBodyFile);
                 }
 
 

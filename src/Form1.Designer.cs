@@ -1,0 +1,380 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace GardaBex
+{
+    partial class Form1
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+            this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.browserOLMoutlookFormToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.convertToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpContentsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.buyNowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.btnSource = new System.Windows.Forms.ToolStripButton();
+            this.btnConvert = new System.Windows.Forms.ToolStripButton();
+            this.btnTarget = new System.Windows.Forms.ToolStripButton();
+            this.btnGmail = new System.Windows.Forms.ToolStripButton();
+            this.btnAbout = new System.Windows.Forms.ToolStripButton();
+            this.btnBuy = new System.Windows.Forms.ToolStripButton();
+            this.btnSupport = new System.Windows.Forms.ToolStripButton();
+            this.btnExit = new System.Windows.Forms.ToolStripButton();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this.labelStatus = new System.Windows.Forms.ToolStripStatusLabel();
+            this.panelProgressDetail = new System.Windows.Forms.ToolStripStatusLabel();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.treeViewFolder = new System.Windows.Forms.TreeView();
+            this.pgg0myOROe = new System.Windows.Forms.Label();
+            this.EOS00JfYam = new OutlookStyleControls.OutlookBar();
+            this.QlQ0IZ1HPQ = new System.Windows.Forms.ImageList(this.components);
+            this.splitContainer2 = new System.Windows.Forms.SplitContainer();
+            this.messageListView = new Paravit.FastObjectListView();
+            this.olvColumnStatus = new Paravit.OLVColumn();
+            this.olvColumnAttachment = new Paravit.OLVColumn();
+            this.Q2c0H6xyHW = new Paravit.OLVColumn();
+            this.m1Z08h6Cfr = new Paravit.OLVColumn();
+            this.Qbv0OFjQRo = new Paravit.OLVColumn();
+            this.imageListStatus = new System.Windows.Forms.ImageList(this.components);
+            this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.exportItemsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.panelProgress = new System.Windows.Forms.Panel();
+            this.loadingCircle = new MRG.Controls.UI.LoadingCircle();
+            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.kbSl7iLgrd = new System.Windows.Forms.Button();
+            this.webBrowser2 = new System.Windows.Forms.WebBrowser();
+            this.fileListView = new System.Windows.Forms.ListView();
+            this.tableHeader = new System.Windows.Forms.TableLayoutPanel();
+            this.FYp0A0Bp0S = new System.Windows.Forms.Label();
+            this.j1k01Pl7KT = new System.Windows.Forms.Label();
+            this.qvg0yJTf16 = new System.Windows.Forms.Label();
+            this.vPR0NqPOaY = new System.Windows.Forms.Label();
+            this.mnh0sgB2fa = new System.Windows.Forms.Label();
+            this.menuStrip1.SuspendLayout();
+            this.toolStrip1.SuspendLayout();
+            this.statusStrip1.SuspendLayout();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            this.splitContainer2.Panel1.SuspendLayout();
+            this.splitContainer2.Panel2.SuspendLayout();
+            this.splitContainer2.SuspendLayout();
+            this.panelProgress.SuspendLayout();
+            this.tableHeader.SuspendLayout();
+            this.SuspendLayout();
+            //
+            // menuStrip1
+            //
+            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.fileToolStripMenuItem, this.helpToolStripMenuItem });
+            this.menuStrip1.Name = "menuStrip1";
+            this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.browserOLMoutlookFormToolStripMenuItem, this.convertToolStripMenuItem, this.exitToolStripMenuItem });
+            this.fileToolStripMenuItem.Text = "&File";
+            this.browserOLMoutlookFormToolStripMenuItem.Text = "&Add OLM Files...";
+            this.browserOLMoutlookFormToolStripMenuItem.Click += new System.EventHandler(this.BrowserOLMoutlookFormToolStripMenuItem_Click);
+            this.convertToolStripMenuItem.Text = "&Convert...";
+            this.convertToolStripMenuItem.Click += new System.EventHandler(this.qg1YHxaACc);
+            this.exitToolStripMenuItem.Text = "E&xit";
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.adRY8NTEPW);
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.helpContentsToolStripMenuItem, this.buyNowToolStripMenuItem, this.aboutToolStripMenuItem });
+            this.helpToolStripMenuItem.Text = "&Help";
+            this.helpContentsToolStripMenuItem.Text = "&Help";
+            this.helpContentsToolStripMenuItem.Click += new System.EventHandler(this.z8jYXSey3p);
+            this.buyNowToolStripMenuItem.Text = "&Buy Now";
+            this.buyNowToolStripMenuItem.Click += new System.EventHandler(this.bSNY2kCj6s);
+            this.aboutToolStripMenuItem.Text = "&About";
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.uMnYOOSWPA);
+            //
+            // toolStrip1
+            //
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.btnSource, this.btnConvert, this.btnTarget, this.btnGmail, this.btnAbout, this.btnBuy, this.btnSupport, this.btnExit });
+            this.toolStrip1.Name = "toolStrip1";
+            this.btnSource.Text = "Add OLM";
+            this.btnSource.Click += new System.EventHandler(this.bIVYJwgriy);
+            this.btnConvert.Text = "Convert";
+            this.btnConvert.Click += new System.EventHandler(this.X7TYMLZWSQ);
+            this.btnTarget.Text = "Office 365";
+            this.btnTarget.Click += new System.EventHandler(this.qkAYj93qel);
+            this.btnGmail.Text = "Gmail / IMAP";
+            this.btnGmail.Click += new System.EventHandler(this.HF0Yef1XXC);
+            this.btnAbout.Text = "About";
+            this.btnAbout.Click += new System.EventHandler(this.bP3YdSPswN);
+            this.btnBuy.Text = "Buy Now";
+            this.btnBuy.Click += new System.EventHandler(this.sfxYgKTgvj);
+            this.btnSupport.Text = "Support";
+            this.btnSupport.Click += new System.EventHandler(this.MypYVoyfWT);
+            this.btnExit.Text = "Exit";
+            this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
+            //
+            // statusStrip1
+            //
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.labelStatus, this.panelProgressDetail });
+            this.statusStrip1.Name = "statusStrip1";
+            this.labelStatus.Name = "labelStatus";
+            this.panelProgressDetail.Name = "panelProgressDetail";
+            this.panelProgressDetail.Spring = true;
+            this.panelProgressDetail.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            //
+            // splitContainer1: folders | items and preview
+            //
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Panel1.Controls.Add(this.treeViewFolder);
+            this.splitContainer1.Panel1.Controls.Add(this.pgg0myOROe);
+            this.splitContainer1.Panel1.Controls.Add(this.EOS00JfYam);
+            this.splitContainer1.Panel2.Controls.Add(this.splitContainer2);
+            this.splitContainer1.Panel2.Controls.Add(this.panelProgress);
+            this.splitContainer1.SplitterDistance = 260;
+            this.pgg0myOROe.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pgg0myOROe.Name = "pgg0myOROe";
+            this.pgg0myOROe.Size = new System.Drawing.Size(260, 24);
+            this.pgg0myOROe.Text = "Folders";
+            this.pgg0myOROe.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.treeViewFolder.CheckBoxes = true;
+            this.treeViewFolder.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.treeViewFolder.HideSelection = false;
+            this.treeViewFolder.Name = "treeViewFolder";
+            this.treeViewFolder.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterCheck);
+            this.treeViewFolder.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.FolderTree_AfterSelect);
+            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Contacts", null));
+            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Mail", null));
+            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Calendar", null));
+            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Notes", null));
+            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Journal", null));
+            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Tasks", null));
+            this.EOS00JfYam.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.EOS00JfYam.Name = "EOS00JfYam";
+            this.EOS00JfYam.Size = new System.Drawing.Size(260, 192);
+            this.EOS00JfYam.ButtonClick += new OutlookStyleControls.OutlookBar.ButtonClickEventHandler(this.OutlookBar1_ButtonClick);
+            // folder icons (blank placeholders), indices 0-12 of GetFolderImageIndex
+            this.QlQ0IZ1HPQ.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.QlQ0IZ1HPQ.ImageSize = new System.Drawing.Size(16, 16);
+            for (int i = 0; i < 13; i++)
+            {
+                this.QlQ0IZ1HPQ.Images.Add(new System.Drawing.Bitmap(16, 16));
+            }
+            //
+            // splitContainer2: item list | preview
+            //
+            this.splitContainer2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer2.Name = "splitContainer2";
+            this.splitContainer2.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            this.splitContainer2.Panel1.Controls.Add(this.messageListView);
+            this.splitContainer2.Panel2.Controls.Add(this.webBrowser2);
+            this.splitContainer2.Panel2.Controls.Add(this.fileListView);
+            this.splitContainer2.Panel2.Controls.Add(this.tableHeader);
+            this.splitContainer2.SplitterDistance = 250;
+            //
+            // messageListView
+            //
+            this.messageListView.AllColumns.Add(this.olvColumnStatus);
+            this.messageListView.AllColumns.Add(this.olvColumnAttachment);
+            this.messageListView.AllColumns.Add(this.Q2c0H6xyHW);
+            this.messageListView.AllColumns.Add(this.m1Z08h6Cfr);
+            this.messageListView.AllColumns.Add(this.Qbv0OFjQRo);
+            this.messageListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.olvColumnStatus, this.olvColumnAttachment, this.Q2c0H6xyHW, this.m1Z08h6Cfr, this.Qbv0OFjQRo });
+            this.messageListView.CheckBoxes = true;
+            this.messageListView.ContextMenuStrip = this.contextMenuStrip1;
+            this.messageListView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.messageListView.FullRowSelect = true;
+            this.messageListView.HideSelection = false;
+            this.messageListView.Name = "messageListView";
+            this.messageListView.ShowImagesOnSubItems = true;
+            this.messageListView.SmallImageList = this.imageListStatus;
+            this.messageListView.View = System.Windows.Forms.View.Details;
+            this.messageListView.SelectionChanged += new System.EventHandler(this.ItemList_SelectionChanged);
+            this.olvColumnStatus.Width = 24;
+            this.olvColumnAttachment.Width = 24;
+            this.Q2c0H6xyHW.AspectName = "szSubject";
+            this.Q2c0H6xyHW.Text = "Subject";
+            this.Q2c0H6xyHW.Width = 300;
+            this.m1Z08h6Cfr.AspectName = "szFrom";
+            this.m1Z08h6Cfr.Text = "From";
+            this.m1Z08h6Cfr.Width = 200;
+            this.Qbv0OFjQRo.AspectName = "szDate";
+            this.Qbv0OFjQRo.Text = "Date";
+            this.Qbv0OFjQRo.Width = 140;
+            // status and attachment images of the item list (blank placeholders)
+            foreach (string key in new string[] { "6", "8", "10", StringTable.Get(22404), StringTable.Get(22428), StringTable.Get(22616), StringTable.Get(9708) })
+            {
+                this.imageListStatus.Images.Add(key, new System.Drawing.Bitmap(16, 16));
+            }
+            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.exportItemsToolStripMenuItem });
+            this.exportItemsToolStripMenuItem.Text = "Export Items...";
+            this.exportItemsToolStripMenuItem.Click += new System.EventHandler(this.ztJYcrBcar);
+            //
+            // panelProgress
+            //
+            this.panelProgress.Controls.Add(this.loadingCircle);
+            this.panelProgress.Controls.Add(this.progressBar);
+            this.panelProgress.Controls.Add(this.kbSl7iLgrd);
+            this.panelProgress.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelProgress.Name = "panelProgress";
+            this.panelProgress.Size = new System.Drawing.Size(700, 36);
+            this.panelProgress.Visible = false;
+            this.loadingCircle.Location = new System.Drawing.Point(4, 2);
+            this.loadingCircle.Name = "loadingCircle";
+            this.loadingCircle.Size = new System.Drawing.Size(32, 32);
+            this.progressBar.Location = new System.Drawing.Point(44, 8);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new System.Drawing.Size(300, 20);
+            this.kbSl7iLgrd.Location = new System.Drawing.Point(352, 6);
+            this.kbSl7iLgrd.Name = "kbSl7iLgrd";
+            this.kbSl7iLgrd.Size = new System.Drawing.Size(75, 24);
+            this.kbSl7iLgrd.Text = "Stop";
+            this.kbSl7iLgrd.Visible = false;
+            this.kbSl7iLgrd.Click += new System.EventHandler(this.xbVYh6Sxqr);
+            //
+            // mail header: From, Subject, To, Cc, Date
+            //
+            this.tableHeader.ColumnCount = 2;
+            this.tableHeader.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 70F));
+            this.tableHeader.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableHeader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.tableHeader.Name = "tableHeader";
+            this.tableHeader.Size = new System.Drawing.Size(700, 100);
+            Label[] values = new Label[] { this.FYp0A0Bp0S, this.j1k01Pl7KT, this.qvg0yJTf16, this.vPR0NqPOaY, this.mnh0sgB2fa };
+            string[] captions = new string[] { "From:", "Subject:", "To:", "Cc:", "Date:" };
+            for (int i = 0; i < values.Length; i++)
+            {
+                values[i].AutoSize = true;
+                this.tableHeader.Controls.Add(new Label { Text = captions[i], AutoSize = true }, 0, i);
+                this.tableHeader.Controls.Add(values[i], 1, i);
+            }
+            //
+            // fileListView (attachments), webBrowser2 (preview)
+            //
+            this.fileListView.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.fileListView.Name = "fileListView";
+            this.fileListView.Size = new System.Drawing.Size(700, 48);
+            this.fileListView.View = System.Windows.Forms.View.List;
+            this.webBrowser2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.webBrowser2.Name = "webBrowser2";
+            //
+            // Form1
+            //
+            this.ClientSize = new System.Drawing.Size(1000, 660);
+            this.Controls.Add(this.splitContainer1);
+            this.Controls.Add(this.toolStrip1);
+            this.Controls.Add(this.menuStrip1);
+            this.Controls.Add(this.statusStrip1);
+            this.MainMenuStrip = this.menuStrip1;
+            this.Name = "Form1";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "OLM Converter";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.YRSYnTbnN2);
+            this.Load += new System.EventHandler(this.Form1_Load);
+            this.menuStrip1.ResumeLayout(false);
+            this.menuStrip1.PerformLayout();
+            this.toolStrip1.ResumeLayout(false);
+            this.toolStrip1.PerformLayout();
+            this.statusStrip1.ResumeLayout(false);
+            this.statusStrip1.PerformLayout();
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            this.splitContainer1.ResumeLayout(false);
+            this.splitContainer2.Panel1.ResumeLayout(false);
+            this.splitContainer2.Panel2.ResumeLayout(false);
+            this.splitContainer2.ResumeLayout(false);
+            this.panelProgress.ResumeLayout(false);
+            this.tableHeader.ResumeLayout(false);
+            this.tableHeader.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.MenuStrip menuStrip1;
+        private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem browserOLMoutlookFormToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem convertToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem helpContentsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem buyNowToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+        private System.Windows.Forms.ToolStrip toolStrip1;
+        private System.Windows.Forms.ToolStripButton btnSource;
+        private System.Windows.Forms.ToolStripButton btnConvert;
+        private System.Windows.Forms.ToolStripButton btnTarget;
+        private System.Windows.Forms.ToolStripButton btnGmail;
+        private System.Windows.Forms.ToolStripButton btnAbout;
+        private System.Windows.Forms.ToolStripButton btnBuy;
+        private System.Windows.Forms.ToolStripButton btnSupport;
+        private System.Windows.Forms.ToolStripButton btnExit;
+        private System.Windows.Forms.StatusStrip statusStrip1;
+        private System.Windows.Forms.ToolStripStatusLabel labelStatus;
+        private System.Windows.Forms.ToolStripStatusLabel panelProgressDetail;
+        private System.Windows.Forms.SplitContainer splitContainer1;
+        private System.Windows.Forms.TreeView treeViewFolder;
+        private System.Windows.Forms.Label pgg0myOROe;
+        private OutlookStyleControls.OutlookBar EOS00JfYam;
+        private System.Windows.Forms.ImageList QlQ0IZ1HPQ;
+        private System.Windows.Forms.SplitContainer splitContainer2;
+        private Paravit.FastObjectListView messageListView;
+        private Paravit.OLVColumn olvColumnStatus;
+        private Paravit.OLVColumn olvColumnAttachment;
+        private Paravit.OLVColumn Q2c0H6xyHW;
+        private Paravit.OLVColumn m1Z08h6Cfr;
+        private Paravit.OLVColumn Qbv0OFjQRo;
+        private System.Windows.Forms.ImageList imageListStatus;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
+        private System.Windows.Forms.ToolStripMenuItem exportItemsToolStripMenuItem;
+        private System.Windows.Forms.Panel panelProgress;
+        private MRG.Controls.UI.LoadingCircle loadingCircle;
+        private System.Windows.Forms.ProgressBar progressBar;
+        private System.Windows.Forms.Button kbSl7iLgrd;
+        private System.Windows.Forms.WebBrowser webBrowser2;
+        private System.Windows.Forms.ListView fileListView;
+        private System.Windows.Forms.TableLayoutPanel tableHeader;
+        private System.Windows.Forms.Label FYp0A0Bp0S;
+        private System.Windows.Forms.Label j1k01Pl7KT;
+        private System.Windows.Forms.Label qvg0yJTf16;
+        private System.Windows.Forms.Label vPR0NqPOaY;
+        private System.Windows.Forms.Label mnh0sgB2fa;
+
+        // state of the window (licence, product, loaded archives, selected folder)
+        private string userName, registeredName, productCode, serialNumber, activationCode, registeredEmail, expireDate, registerDate, licenseMessage;
+        private string licenseType, programKey, registryKeyPath, tempPath, sourceFilePath;
+        private ImageList smallImageList, largeImageList;
+        private IconListManager iconListManager;
+        private sourceFileList currentSourceFile;
+        private List<sourceFileList> sourceFileListData;
+        private List<clsFolderList> folderList;
+        private Point lastLocation;
+        private FormWindowState lastWindowState;
+        private Lisense lc;
+        private Product pd;
+        private static string PdName;
+        private List<OLMFolderInfo> olmfolderInfo;
+        private List<OLMFileInfo> olmfileInfo;
+        private FolderDataProcessor folderProcessor;
+        private bool isLoaded;
+        private OLMParsing.OLMItemReader yUclOrqgqh = new OLMParsing.OLMItemReader();
+        private SevenZip.SevenZipExtractor opxlHpOZhD;
+        private string G2kl3BJwot, kLflkInpWA, csylEaLNNv, jLBlUUhcjD;
+        private List<SevenZip.ArchiveFileInfo> giflZGPekX;
+        private List<clsMessageHeader> pZhl82G7Ol;
+        private bool e5NlM5ofBm, WAtlJI72Tm, yeOlVhHxGu;
+    }
+}
