@@ -6,7 +6,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using tXg2sLUerb5tjrXGra;
 
 namespace GardaBex
 {
