@@ -366,11 +366,11 @@ namespace GardaBex
             string folderimage = "com.microsoft.__Events";
             if (foldernName == "Contacts" || foldernName == "OutlookFolder3")
             {
-                folderimage = "com.microsoft.__Events";
+                folderimage = "Contacts";
             }
             else if (foldernName == "com.microsoft.__Messages" || foldernName == "LiveComm")
             {
-                folderimage = "com.microsoft.__Events";
+                folderimage = "com.microsoft.__Mail";
             }
             else if (foldernName == "UnknownFolder")
             {
@@ -382,11 +382,11 @@ namespace GardaBex
             }
             else if (foldernName == "Inbox")
             {
-                folderimage = "com.microsoft.__Events";
+                folderimage = "com.microsoft.__Mail";
             }
-            else if (foldernName == "Tasks")
+            else if (foldernName == "Tasks" || foldernName == "Notes" || foldernName == "Journal")
             {
-                folderimage = "com.microsoft.__Events";
+                folderimage = foldernName;
             }
             else if (foldernName == "Localized Resources-ja")
             {
@@ -523,7 +523,7 @@ namespace GardaBex
                         {
                             string insertpath = "";
                             TreeNode resulttreeNod = null;
-                            if (temp.FullPath != null)
+                            if (temp.FullPath != null && temp.type.ToLower().Contains("contact"))
                             {
 
                                 string temppath = temp.FullPath;

@@ -143,6 +143,7 @@ namespace GardaBex
             this.splitContainer1.Panel1.Controls.Add(this.EOS00JfYam);
             this.splitContainer1.Panel2.Controls.Add(this.splitContainer2);
             this.splitContainer1.Panel2.Controls.Add(this.panelProgress);
+            this.splitContainer1.Size = new System.Drawing.Size(1000, 590);
             this.splitContainer1.SplitterDistance = 260;
             this.pgg0myOROe.Dock = System.Windows.Forms.DockStyle.Top;
             this.pgg0myOROe.Name = "pgg0myOROe";
@@ -182,6 +183,7 @@ namespace GardaBex
             this.splitContainer2.Panel2.Controls.Add(this.webBrowser2);
             this.splitContainer2.Panel2.Controls.Add(this.fileListView);
             this.splitContainer2.Panel2.Controls.Add(this.tableHeader);
+            this.splitContainer2.Size = new System.Drawing.Size(736, 590);
             this.splitContainer2.SplitterDistance = 250;
             //
             // messageListView

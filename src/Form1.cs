@@ -116,7 +116,7 @@ namespace GardaBex
 			if (obj != null)
 			{
 				var listObj = (clsMessageHeader)obj;
-				if (listObj.szTYPE.Contains("read.gif"))
+				if (listObj.szTYPE.Contains("read.gif") || listObj.szTYPE == StringTable.Get(9650))
 				{
 					// 읽음 표시
 					if (listObj.isRead)

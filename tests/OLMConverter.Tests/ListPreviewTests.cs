@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GardaBex;
+using OutlookStyleControls;
+using Xunit;
+
+namespace OLMConverter.Tests
+{
+    [Collection("MainWindow")]
+    public class ListPreviewTests
+    {
+        private const string Inbox = @"Accounts\bob@example.com\com.microsoft.__Messages\Inbox";
+        private readonly MainWindow window;
+
+        public ListPreviewTests(MainWindow window)
+        {
+            this.window = window;
+            window.Load();
+        }
+
+        private T Get<T>(string field)
+        {
+            return window.OnUi(() => MainWindow.Get<T>(window.Form, field));
+        }
+
+        // Clicks the folder and waits for its listing; returns the listed rows.
+        private List<clsMessageHeader> List(string folder, int rows)
+        {
+            TreeNode node = window.Node(folder);
+            window.OnUi(() =>
+            {
+                MainWindow.Get<Paravit.FastObjectListView>(window.Form, "messageListView").ClearObjects();
+                return MainWindow.Get<TreeView>(window.Form, "treeViewFolder").SelectedNode = node;
+            });
+            // the worker disables the tree before it lists the first item and enables it after the last
+            MainWindow.WaitFor(() => window.OnUi(() => MainWindow.Get<TreeView>(window.Form, "treeViewFolder").Enabled
+                && MainWindow.Get<Paravit.FastObjectListView>(window.Form, "messageListView").Items.Count == rows));
+            return window.OnUi(() => MainWindow.Get<Paravit.FastObjectListView>(window.Form, "messageListView").Objects.Cast<clsMessageHeader>().ToList());
+        }
+
+        private void Select(int row)
+        {
+            window.OnUi(() => MainWindow.Get<Paravit.FastObjectListView>(window.Form, "messageListView").Items[row].Selected = true);
+        }
+
+        [Fact]
+        public void ClickingAFolder_ListsItsItems()
+        {
+            List<clsMessageHeader> mails = List(Inbox, 2);
+            Assert.Equal(new[] { "Quarterly report & plan", "Lunch on Friday?" }, mails.Select(m => m.szSubject));
+            Assert.Equal("Alice Sender (alice@example.com)", mails[0].szFrom);
+            Assert.Equal(new DateTime(2024, 3, 5, 10, 15, 0).ToString(), mails[0].szDate);
+            Assert.Equal(new[] { true, false }, mails.Select(m => m.Att));
+            Assert.Equal(new[] { "8", "6" }, window.OnUi(() => MainWindow.Get<Paravit.FastObjectListView>(window.Form, "messageListView").Items.Cast<ListViewItem>().Select(i => i.ImageKey).ToArray()));
+            Assert.Equal("Subject", Get<Paravit.OLVColumn>("Q2c0H6xyHW").Text);
+
+            foreach (string[] folder in new[] { new[] { @"Local\Contacts", "Contact First Name", "Erin" }, new[] { @"Local\Calendar", "Calendar Event Subject", "Room 4" },
+                new[] { @"Local\Tasks", "Task Name", "" }, new[] { @"Local\Notes", "Note Creation Date", "Shopping list" } })
+            {
+                Assert.Equal(folder[2], Assert.Single(List(folder[0], 1)).szSubject);
+                Assert.Equal(folder[1], Get<Paravit.OLVColumn>("Q2c0H6xyHW").Text);
+            }
+        }
+
+        [Fact]
+        public void SelectingAMail_FillsTheHeaderWritesTheBodyAndListsAttachments()
+        {
+            List(Inbox, 2);
+            Select(0);
+
+            MainWindow.WaitFor(() => Get<ListView>("fileListView").Items.Count == 1);
+            Assert.Equal("Alice Sender (alice@example.com)", Get<Label>("FYp0A0Bp0S").Text);
+            Assert.Equal("Quarterly report & plan", Get<Label>("j1k01Pl7KT").Text);
+            Assert.Equal("Bob Receiver (bob@example.com)", Get<Label>("qvg0yJTf16").Text);
+            Assert.Equal("report.txt", window.OnUi(() => MainWindow.Get<ListView>(window.Form, "fileListView").Items[0].Text));
+            string body = Path.Combine(Get<string>("tempPath"), "message.html");
+            Assert.Contains("The report is attached.", File.ReadAllText(body));
+        }
+
+        [Theory]
+        [InlineData(@"Local\Contacts", "stats.xml", "erin@example.com")]
+        [InlineData(@"Local\Calendar", @"TempAppointment\myemail.txt", "Room 4")]
+        [InlineData(@"Local\Tasks", "note.html", "Send the invoice")]
+        [InlineData(@"Local\Notes", "note.html", "Milk, bread, eggs")]
+        public void SelectingAnItem_WritesItsPreviewFile(string folder, string file, string text)
+        {
+            string path = Path.Combine(Get<string>("tempPath"), file.Replace('\\', Path.DirectorySeparatorChar));
+            File.Delete(path);
+            List(folder, 1);
+            Select(0);
+
+            MainWindow.WaitFor(() => File.Exists(path));
+            Assert.Contains(text, File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void OutlookBarButtons_ShowTheFoldersOfTheirCategory()
+        {
+            string[] expected = { "Local\\Contacts", Inbox, "Local\\Calendar", "Local\\Notes", null, "Local\\Tasks" };
+            string[] captions = { "Contacts", "Mail", "Calendar", "Notes", "Journal", "Task" };
+            for (int i = 0; i < 6; i++)
+            {
+                window.OnUi(() =>
+                {
+                    OutlookBar bar = MainWindow.Get<OutlookBar>(window.Form, "EOS00JfYam");
+                    return MainWindow.Call(window.Form, "OutlookBar1_ButtonClick", bar, new OutlookBar.ButtonClickEventArgs(bar.Buttons[i]));
+                });
+
+                Assert.Equal(captions[i], Get<Label>("pgg0myOROe").Text);
+                List<string> tree = window.Tree();
+                Assert.Equal(expected[i] == null ? "" : expected[i] + " [ ]", tree.LastOrDefault() ?? "");
+                Assert.Equal(expected[i] == null ? 0 : expected[i].Split('\\').Length, tree.Count);
+            }
+        }
+    }
+}
