@@ -5,7 +5,6 @@ using Aspose.Email;
 using Aspose.Email.Mapi;
 using SevenZip;
 using GardaBex;
-using OLMStrings;
 
 namespace OLMParsing
 {
