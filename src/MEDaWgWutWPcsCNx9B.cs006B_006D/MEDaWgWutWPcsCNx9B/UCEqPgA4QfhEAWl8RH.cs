@@ -5,6 +5,7 @@ using Aspose.Email;
 using Aspose.Email.Mapi;
 using SevenZip;
 using GardaBex;
+using LumiSoft.Net.Mime;
 
 namespace OLMParsing
 {
@@ -591,7 +592,7 @@ namespace OLMParsing
         {
             MapiMessage message = new MapiMessage();
             string mimeFile = WorkingFolder + StringTable.Get(12) + GetUniqueName() + StringTable.Get(18);
-            WriteMimeHeaders(mimeFile, item.MessageInfo.FromEmailAddress, item.MessageInfo.ToEmailAddress, item.MessageInfo.BCCEmailAddress, item.MessageInfo.CcEmailAddress, item.MessageInfo.ReceivedTime, item.MessageInfo.Subject);
+            WriteMimeHeaders(mimeFile, item.MessageInfo.FromEmailAddress, item.MessageInfo.ToEmailAddress, item.MessageInfo.BCCEmailAddress, item.MessageInfo.CcEmailAddress, item.MessageInfo.ReceivedTime, UnescapeText(item.MessageInfo.Subject));
             Aspose.Email.MailMessage mailMessage = Aspose.Email.MailMessage.Load(mimeFile);
             if (((item.MessageInfo.EmailAttachments != null) 
                         && (item.MessageInfo.EmailAttachments.Count > 0)))
@@ -697,20 +698,21 @@ namespace OLMParsing
             {
                 foreach(OLMFileInfo file in fileList)
                 {
-                    if (((file.FullFilePath.Replace(StringTable.Get(12), "").Replace(StringTable.Get(164), "") 
-                                == archivePath.Replace(StringTable.Get(12), "").Replace(StringTable.Get(164), ""))))
+                    if (((file.FullFilePath.Replace("\\", "").Replace(StringTable.Get(164), "") 
+                                == archivePath.Replace("\\", "").Replace(StringTable.Get(164), ""))))
                     {
+                        string entryPath = file.entry.FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                         try
                         {
-                            if (System.IO.Directory.Exists(path + StringTable.Get(12) + file.entry.FileName))
+                            if (System.IO.Directory.Exists(path + StringTable.Get(12) + entryPath))
                             {
-                                System.IO.Directory.Delete(path + StringTable.Get(12) + file.entry.FileName);
+                                System.IO.Directory.Delete(path + StringTable.Get(12) + entryPath);
                             }
-                            if ((System.IO.File.Exists(path + StringTable.Get(12) + file.entry.FileName) == false))
+                            if ((System.IO.File.Exists(path + StringTable.Get(12) + entryPath) == false))
                             {
                                 Extractor.ExtractFiles(WorkingFolder, file.entry.FileName);
                             }
-                            path = (path + (StringTable.Get(12) + file.entry.FileName));
+                            path = (path + (StringTable.Get(12) + entryPath));
                             break;
                         } catch (System.Exception)
                         {
@@ -2135,6 +2137,16 @@ namespace OLMParsing
                 result = string.Join(StringTable.Get(9610), parts.ToArray());
             }
             return result;
+        }
+
+        public string RemoveSpecialCharacters(List<OLMEmailAddress> addresses)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(FormatAddresses(addresses), "[^a-zA-Z0-9_.]+", " ");
+        }
+
+        public string ConvertHtmlToText(string source)
+        {
+            return RightExportItems.ConvertHtmlToText(UnescapeText(source));
         }
 
         public OLMMessageInfo LoadMessage(SevenZip.ArchiveFileInfo entry, string path)
