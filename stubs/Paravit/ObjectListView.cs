@@ -1,6 +1,7 @@
 // Stand-in for ObjectListView (renamed Paravit here): a System.Windows.Forms.ListView that shows model objects.
 // Each row is an OLVListItem holding its model; each OLVColumn shows the model's AspectName property or field,
-// and the first column the image its ImageGetter gives. Rows are real ListView items: VirtualMode is only kept.
+// and the image its ImageGetter gives (an index or a key of SmallImageList; the list draws the cells of the
+// other columns that have one). Rows are real ListView items: VirtualMode is only kept.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -225,6 +226,7 @@ namespace Paravit
             {
                 return;
             }
+            UseOwnerDrawForCellImages();
             foreach (object modelObject in collection)
             {
                 OLVListItem item = new OLVListItem(modelObject);
@@ -274,6 +276,62 @@ namespace Paravit
                 }
             }
             return null;
+        }
+
+        // Images of the other columns: such a list draws those cells itself, the rest as ListView does.
+        private void UseOwnerDrawForCellImages()
+        {
+            for (int i = 1; i < Columns.Count; i++)
+            {
+                OLVColumn column = Columns[i] as OLVColumn;
+                if (column != null && column.ImageGetter != null)
+                {
+                    OwnerDraw = true;
+                }
+            }
+        }
+
+        protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
+        {
+            e.DrawDefault = true;
+            base.OnDrawColumnHeader(e);
+        }
+
+        protected override void OnDrawItem(DrawListViewItemEventArgs e)
+        {
+            e.DrawDefault = View != View.Details;
+            base.OnDrawItem(e);
+        }
+
+        protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
+        {
+            base.OnDrawSubItem(e);
+            OLVColumn column = e.Header as OLVColumn;
+            object key = e.ColumnIndex > 0 && column != null && column.ImageGetter != null && SmallImageList != null
+                ? column.ImageGetter(((OLVListItem)e.Item).RowObject) : null;
+            Image image = null;
+            if (key is int && (int)key >= 0 && (int)key < SmallImageList.Images.Count)
+            {
+                image = SmallImageList.Images[(int)key];
+            }
+            else if (key is string)
+            {
+                image = SmallImageList.Images[(string)key];
+            }
+            if (image == null)
+            {
+                e.DrawDefault = true;
+                return;
+            }
+            bool selected = e.Item.Selected && (FullRowSelect || e.ColumnIndex == 0);
+            using (Brush back = new SolidBrush(selected ? SystemColors.Highlight : e.Item.BackColor))
+            {
+                e.Graphics.FillRectangle(back, e.Bounds);
+            }
+            e.Graphics.DrawImage(image, e.Bounds.X + 2, e.Bounds.Y + (e.Bounds.Height - image.Height) / 2);
+            Rectangle textBounds = new Rectangle(e.Bounds.X + image.Width + 4, e.Bounds.Y, Math.Max(0, e.Bounds.Width - image.Width - 4), e.Bounds.Height);
+            TextRenderer.DrawText(e.Graphics, e.SubItem.Text, Font, textBounds, selected ? SystemColors.HighlightText : e.Item.ForeColor,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
         }
 
         // One SelectionChanged after the ListView's SelectedIndexChanged events of one change.
