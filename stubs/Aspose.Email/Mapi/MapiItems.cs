@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using Aspose.Email.Calendar;
 
 namespace Aspose.Email.Mapi
@@ -171,14 +172,40 @@ namespace Aspose.Email.Mapi
             SaveMsg(fileName);
         }
 
-        // MsgKit has no sticky-note item: an e-mail item whose message class is IPM.StickyNote.
+        // MsgKit has no sticky-note item: an e-mail item whose message class stream (and its size in the
+        // property stream) is then rewritten to IPM.StickyNote.
         internal override void WriteMsg(Stream stream)
         {
-            using (MsgKit.Email email = new MsgKit.Email(Sender("", ""), Subject, false, false, false))
+            using (MemoryStream msg = new MemoryStream())
             {
-                email.BodyText = Body;
-                email.AddProperty(MsgKit.PropertyTags.PR_MESSAGE_CLASS_W, MessageClass, MsgKit.Enums.PropertyFlags.PROPATTR_READABLE | MsgKit.Enums.PropertyFlags.PROPATTR_WRITABLE);
-                email.Save(stream);
+                using (MsgKit.Email email = new MsgKit.Email(Sender("", ""), Subject, false, false, false))
+                {
+                    email.BodyText = Body;
+                    email.Save(msg);
+                }
+                using (OpenMcdf.RootStorage root = OpenMcdf.RootStorage.Open(msg, OpenMcdf.StorageModeFlags.LeaveOpen))
+                {
+                    byte[] value = Encoding.Unicode.GetBytes(MessageClass);
+                    using (OpenMcdf.CfbStream messageClass = root.OpenStream("__substg1.0_001A001F"))
+                    {
+                        messageClass.SetLength(0);
+                        messageClass.Write(value, 0, value.Length);
+                    }
+                    using (OpenMcdf.CfbStream properties = root.OpenStream("__properties_version1.0"))
+                    {
+                        byte[] entries = new byte[properties.Length];
+                        properties.Read(entries, 0, entries.Length);
+                        for (int i = 32; i + 16 <= entries.Length; i += 16)
+                        {
+                            if (BitConverter.ToUInt32(entries, i) == 0x001A001F)
+                            {
+                                properties.Position = i + 8;
+                                properties.Write(BitConverter.GetBytes(value.Length + 2), 0, 4);
+                            }
+                        }
+                    }
+                }
+                msg.WriteTo(stream);
             }
         }
     }

@@ -48,7 +48,8 @@ namespace Aspose.Email.Storage.Mbox
             }
             string sender = message.From == null || String.IsNullOrEmpty(message.From.Address) ? "MAILER-DAEMON" : message.From.Address;
             DateTime date = message.Date == DateTime.MinValue ? DateTime.Now : message.Date;
-            string separator = "From " + sender + " " + date.ToUniversalTime().ToString("ddd MMM d HH:mm:ss yyyy", CultureInfo.InvariantCulture) + "\n";
+            date = date.ToUniversalTime();
+            string separator = "From " + sender + " " + date.ToString("ddd MMM ", CultureInfo.InvariantCulture) + date.Day.ToString().PadLeft(2) + date.ToString(" HH:mm:ss yyyy", CultureInfo.InvariantCulture) + "\n";
             byte[] bytes = Encoding.UTF8.GetBytes(separator + text + "\n");
             Stream.Write(bytes, 0, bytes.Length);
         }
