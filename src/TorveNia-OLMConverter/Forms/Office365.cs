@@ -6,10 +6,9 @@ using System.Drawing;
 using System.IO;
 using System.Management;
 using System.Windows.Forms;
-using GardaBex.Code;
 using Aspose.Email.Mapi;
 using Microsoft.Exchange.WebServices.Data;
-using WinConClient.Code;
+using OLMParsing;
 using System.Linq;
 using SevenZip;
 
@@ -30,7 +29,7 @@ namespace GardaBex
         private volatile bool conn_done = false;
         private Aspose.Email.Storage.Pst.PersonalStorage storage_file;
         private Folder destinationfolder;
-        private MsgConvert createMail;
+        private OLMItemReader createMail;
         private string tempdestinationopath;
         private bool errflag;
         public static ExchangeService exservices = new ExchangeService();
@@ -103,11 +102,11 @@ namespace GardaBex
             tvFolders.ExpandAll();
             int index = cmbVersion.FindString("2010");
             cmbVersion.SelectedIndex = index;
-            createMail = new MsgConvert();
-            createMail.TempPath = tempPath;
-            createMail.File_OLMFile = this.olmfileInfo;
-            createMail.File_OLMFolder = this.olmfolderInfo;
-            createMail.File_ZipFile = this.zipfile;
+            createMail = new OLMItemReader();
+            createMail.WorkingFolder = tempPath;
+            createMail.Files = this.olmfileInfo;
+            createMail.Folders = this.olmfolderInfo;
+            createMail.Extractor = this.zipfile;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -470,6 +469,7 @@ namespace GardaBex
                 else
                 {
                     Cursor = Cursors.WaitCursor;
+                    LD_type = "Office 365";
                     lblStatus.Visible = true;
                     lblStatus.Text = "Checking Credential";
                     CheckConnection(txtEmail.Text, txtPassword.Text, cmbVersion.Text, "");
@@ -800,15 +800,15 @@ namespace GardaBex
                         }
                         else if (messageClass == "Calendar" || messageClass == ".draft")
                         {
-                            UploadAppointment(mFolder.Id, message);
+                            UploadAppointment(mFolder.Id, (MapiCalendar)message.ToMapiMessageItem());
                         }
                         else if (messageClass == "IPF.Task" || messageClass == "ipm.contact")
                         {
-                            UploadTask(mFolder.Id, message);
+                            UploadTask(mFolder.Id, (MapiTask)message.ToMapiMessageItem());
                         }
                         else if (messageClass == "IPF.StickyNote" || messageClass == "IPF.Journal")
                         {
-                            UploadNote(mFolder.Id, message);
+                            UploadNote(mFolder.Id, (MapiNote)message.ToMapiMessageItem());
                         }
                         else
                         {
@@ -889,7 +889,7 @@ namespace GardaBex
                     string title = mapiContact.ProfessionalInfo.Title;
                     if (!string.IsNullOrEmpty(title))
                     {
-                        contact.Surname = title;
+                        contact.JobTitle = title;
                     }
                     string assistant = mapiContact.ProfessionalInfo.Assistant;
                     if (!string.IsNullOrEmpty(assistant))
@@ -1190,7 +1190,7 @@ namespace GardaBex
             }
         }
 
-        private static void UploadAppointment(FolderId folderId, MapiMessage message)
+        private static void UploadAppointment(FolderId folderId, MapiCalendar message)
         {
             try
             {
@@ -1198,7 +1198,7 @@ namespace GardaBex
                 MapiCalendar calendar = new MapiCalendar();
                 try
                 {
-                    calendar = (MapiCalendar)message.ToMapiMessageItem();
+                    calendar = message;
                     appointment.Body = calendar.Body;
                     if (calendar.Attachments.Count > 0)
                     {
@@ -1234,7 +1234,7 @@ namespace GardaBex
             }
         }
 
-        private static void UploadNote(FolderId folderId, MapiMessage message)
+        private static void UploadNote(FolderId folderId, MapiNote message)
         {
             try
             {
@@ -1242,7 +1242,7 @@ namespace GardaBex
                 try
                 {
                     note.Body = new MessageBody(BodyType.Text, message.Body);
-                    note.ItemClass = "IPF.Journal";
+                    note.ItemClass = "IPM.StickyNote";
                     note.Subject = message.Subject;
                 }
                 catch
@@ -1304,13 +1304,13 @@ namespace GardaBex
             }
         }
 
-        private static void UploadTask(FolderId folderId, MapiMessage message)
+        private static void UploadTask(FolderId folderId, MapiTask message)
         {
             try
             {
                 Task task = new Task(exservices);
                 MapiTask mapiTask = new MapiTask();
-                mapiTask = (MapiTask)message.ToMapiMessageItem();
+                mapiTask = message;
                 try
                 {
                     task.Body = mapiTask.Body;
@@ -1352,7 +1352,7 @@ namespace GardaBex
             Folder result;
             try
             {
-                string[] parts = path.Split(Path.DirectorySeparatorChar);
+                string[] parts = path.Split('\\');
                 if (folderClass == ".appointment" || folderClass == ".task")
                 {
                     folderClass = "Calendar";
@@ -1492,7 +1492,7 @@ namespace GardaBex
                 {
                     try
                     {
-                        if (messageClass == "IPF.Contact" || messageClass == "Contacts_MessageClass")
+                        if (messageClass == "IPM.Contact" || messageClass == "Contacts_MessageClass")
                         {
                             UploadContact(mFolder.Id, contact);
                         }
@@ -1512,7 +1512,7 @@ namespace GardaBex
             List<ArchiveFileInfo> files = new List<ArchiveFileInfo>();
             foreach (OLMFileInfo fileInfo in olmfileInfo)
             {
-                if (folderPath == fileInfo.FolderPath && fileInfo.FileName.ToLower().Contains(".opf"))
+                if (folderPath == fileInfo.FolderPath && fileInfo.FileName.ToLower().Contains(".xml"))
                 {
                     files.Add(fileInfo.entry);
                 }
@@ -1538,14 +1538,14 @@ namespace GardaBex
                 foreach (sourceFileList source in this.sourceFileListData)
                 {
                     this.FolderList = source.FolderList;
-                    createMail.TempPath = tempPath = source.tempPath;
-                    createMail.File_OLMFolder = olmfolderInfo = source.olmfolderInfo;
-                    createMail.File_OLMFile = olmfileInfo = source.olmfileInfo;
-                    createMail.File_ZipFile = zipfile = source.zipfile;
+                    createMail.WorkingFolder = tempPath = source.tempPath;
+                    createMail.Folders = olmfolderInfo = source.olmfolderInfo;
+                    createMail.Files = olmfileInfo = source.olmfileInfo;
+                    createMail.Extractor = zipfile = source.zipfile;
                     this.DestinationStoreName = source.FileName;
                     foreach (OLMFolderInfo folderInfo in this.olmfolderInfo)
                     {
-                        if (folderInfo.TreeNode.Checked)
+                        if (IsNodeChecked(folderInfo.TreeNode.FullPath))
                         {
                             try
                             {
@@ -1586,14 +1586,14 @@ namespace GardaBex
                                         count = 0;
                                         foreach (ArchiveFileInfo entry in fileList)
                                         {
-                                            OLMMessageInfo tempMessage = createMail.SetMessageStructure(entry, entry.FileName);
-                                            if (tempMessage.messagetype == "Mail")
+                                            OLMMessageInfo tempMessage = createMail.LoadMessage(entry, entry.FileName);
+                                            if (tempMessage.messagetype == "email")
                                             {
                                                 if (SoftwareAs.ToLower() != "destination" && count > 29)
                                                 {
                                                     break;
                                                 }
-                                                MapiMessage message = createMail.CreateMapiMessage(tempMessage);
+                                                MapiMessage message = createMail.ConvertMessage(tempMessage);
 
                                                 SaveItem(message.MessageClass, message);
                                                 count++;
@@ -1630,7 +1630,7 @@ namespace GardaBex
                                                     }
                                                 }
                                             }
-                                            else if (tempMessage.messagetype == ".contact")
+                                            else if (tempMessage.messagetype == "contact")
                                             {
                                                 if (lblEmail.InvokeRequired)
                                                 {
@@ -1652,7 +1652,7 @@ namespace GardaBex
                                                         {
                                                             break;
                                                         }
-                                                        MapiContact contact = createMail.CreateMapiContact(contactInfo);
+                                                        MapiContact contact = createMail.ConvertContact(contactInfo);
                                                         SaveContact(contact.MessageClass, contact);
                                                         count++;
                                                         if (lblEmail.InvokeRequired)
@@ -1685,7 +1685,7 @@ namespace GardaBex
                                                     }
                                                 }
                                             }
-                                            else if (tempMessage.messagetype == ".activity")
+                                            else if (tempMessage.messagetype == "appointment")
                                             {
                                                 if (tempMessage.appointmentList != null)
                                                 {
@@ -1695,7 +1695,7 @@ namespace GardaBex
                                                         {
                                                             break;
                                                         }
-                                                        createMail.CreateMapiAppointment(appointmentInfo);
+                                                        UploadAppointment(mFolder.Id, createMail.ConvertAppointment(appointmentInfo));
                                                         count++;
                                                         if (lblEmail.InvokeRequired)
                                                         {
@@ -1727,7 +1727,7 @@ namespace GardaBex
                                                     }
                                                 }
                                             }
-                                            else if (tempMessage.messagetype == ".note")
+                                            else if (tempMessage.messagetype == "task")
                                             {
                                                 if (tempMessage.taskList != null)
                                                 {
@@ -1737,7 +1737,7 @@ namespace GardaBex
                                                         {
                                                             break;
                                                         }
-                                                        createMail.CreateMapiTask(taskInfo);
+                                                        UploadTask(mFolder.Id, createMail.ConvertTask(taskInfo));
                                                         count++;
                                                         if (lblEmail.InvokeRequired)
                                                         {
@@ -1769,7 +1769,7 @@ namespace GardaBex
                                                     }
                                                 }
                                             }
-                                            else if (tempMessage.messagetype == "IPF.Note" && tempMessage.noteList != null)
+                                            else if (tempMessage.messagetype == "note" && tempMessage.noteList != null)
                                             {
                                                 foreach (NoteInfoData noteInfo in tempMessage.noteList)
                                                 {
@@ -1777,7 +1777,7 @@ namespace GardaBex
                                                     {
                                                         break;
                                                     }
-                                                    createMail.CreateMapiNotes(noteInfo);
+                                                    UploadNote(mFolder.Id, createMail.ConvertNote(noteInfo));
                                                     count++;
                                                     if (lblEmail.InvokeRequired)
                                                     {
