@@ -32,13 +32,13 @@ namespace GardaBex
             treeData.Enabled = true;
             groupBox1.Enabled = true;
             ckbFileName.Enabled = true;
-            prbStatus.Value = 0;
-            lblFilename.Text = "";
-            panel2.Visible = false;
-            loadingCircle1.Active = false;
-            lblStatus.Text = Constants.SuccessText;
+            progressBar1.Value = 0;
+            label1.Text = "";
+            reset.Visible = false;
+            circularProgress1.Active = false;
+            label2.Text = Constants.SuccessText;
             MessageBox.Show(Constants.SuccessText, pd.pd_title);
-            Process.Start(tmpresult);
+            Process.Start(FilePath);
 
         }
         #endregion

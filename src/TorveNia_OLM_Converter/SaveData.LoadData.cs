@@ -10,10 +10,8 @@ using Aspose.Email;
 using System.Diagnostics;
 using MRG.Controls.UI;
 using SevenZip;
-using Earlot;
 using Aspose.Email.Storage.Mbox;
 using Aspose.Email.Storage.Pst;
-using TorveNia_OLM_Converter;
 using System.Runtime;
 
 namespace GardaBex
@@ -52,11 +50,11 @@ namespace GardaBex
 
                     foreach (sourceFileList p in sourceFileListData)
                     {
-                        olmTaskHelper.SetTempPath(tempPath = p.tempPath);
+                        olmTaskHelper.WorkingFolder = tempPath = p.tempPath;
 
-                        olmTaskHelper.SetFolderInfo(olmfolderInfo = p.olmfolderInfo);
-                        olmTaskHelper.SetFileInfo(olmfileInfo = p.olmfileInfo);
-                        olmTaskHelper.SetZipFile(zipfile = p.zipfile);
+                        olmTaskHelper.Folders = olmfolderInfo = p.olmfolderInfo;
+                        olmTaskHelper.Files = olmfileInfo = p.olmfileInfo;
+                        olmTaskHelper.Extractor = zipfile = p.zipfile;
 
                         DestinationStoreName = p.FileName;
 
@@ -132,10 +130,10 @@ namespace GardaBex
                                                 foreach (ArchiveFileInfo file in FileList)
                                                 {
 
-                                                    OLMMessageInfo tempMessage = olmTaskHelper.ParseMessageFromFile(file, file.FileName);
+                                                    OLMMessageInfo tempMessage = olmTaskHelper.LoadMessage(file, file.FileName);
 
 
-                                                    if (tempMessage.messagetype == "mail")
+                                                    if (tempMessage.messagetype == "email")
                                                     {
 
                                                         if (SoftwareAs.ToLower() != "premium" && i > 29)
@@ -143,7 +141,7 @@ namespace GardaBex
                                                             break;
                                                         }
 
-                                                        var message = olmTaskHelper.parseEmail(tempMessage);
+                                                        var message = olmTaskHelper.ConvertMessage(tempMessage);
 
 
                                                         var isfilter = false;
@@ -209,7 +207,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.parseContact(contacts);
+                                                                var message = olmTaskHelper.ConvertContact(contacts);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 i++;
@@ -228,13 +226,13 @@ namespace GardaBex
                                                     }
 
 
-                                                    else if (tempMessage.messagetype == "calendar")
+                                                    else if (tempMessage.messagetype == "appointment")
                                                     {
                                                         i = 0;
                                                         if (pstFolder.ContainerClass != "IPF.Note")
                                                         {
                                                             path = path + @"\" + "Calendar";
-                                                            AddFolder(path, "calendar");
+                                                            AddFolder(path, "appointment");
                                                             pstFolder = getSqlitePath(path.ToString());
                                                         }
 
@@ -262,7 +260,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.parseAppointment(appointment);
+                                                                var message = olmTaskHelper.ConvertAppointment(appointment);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 
@@ -299,7 +297,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.parseTask(task);
+                                                                var message = olmTaskHelper.ConvertTask(task);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 i++;
@@ -307,7 +305,7 @@ namespace GardaBex
 
                                                                 this.Invoke((MethodInvoker)delegate
                                                                 {
-                                                                    progressBar1.Value = i;
+                                                                    progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                                     if (message.Subject != null)
                                                                         label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
                                                                 });
@@ -326,14 +324,14 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.parseNote(note);
+                                                                var message = olmTaskHelper.ConvertNote(note);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 i++;
 
                                                                 this.Invoke((MethodInvoker)delegate
                                                                 {
-                                                                    progressBar1.Value = i;
+                                                                    progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                                     if (message.Subject != null)
                                                                         label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
                                                                 });
@@ -401,7 +399,7 @@ namespace GardaBex
                                         if (!folder.FolderPath.Contains(@"\Calendar") & !String.IsNullOrEmpty(path))
                                         {
 
-                                            string filename = FilePath + Convert.ToChar(92) + ToBase64(path);
+                                            string filename = FilePath + Path.DirectorySeparatorChar + ToBase64(path);
 
                                             Directory.CreateDirectory(filename);
 
@@ -436,10 +434,10 @@ namespace GardaBex
                                                 foreach (ArchiveFileInfo file in FileList)
                                                 {
 
-                                                    OLMMessageInfo tempMessage = olmTaskHelper.ParseMessageFromFile(file, file.FileName);
+                                                    OLMMessageInfo tempMessage = olmTaskHelper.LoadMessage(file, file.FileName);
 
 
-                                                    if (tempMessage.messagetype == "mail")
+                                                    if (tempMessage.messagetype == "email")
                                                     {
 
                                                         if (SoftwareAs.ToLower() != "premium" && i > 29)
@@ -447,7 +445,7 @@ namespace GardaBex
                                                             break;
                                                         }
 
-                                                        var message = olmTaskHelper.parseEmail(tempMessage);
+                                                        var message = olmTaskHelper.ConvertMessage(tempMessage);
 
 
                                                         var isfilter = false;
@@ -471,29 +469,29 @@ namespace GardaBex
                                                             if (radioButton9.Checked == true)
                                                             {
 
-                                                                message.Save(filename + Convert.ToChar(92) + i.ToString() + ".pdf");
+                                                                message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".msg");
                                                                 i++;
                                                             }
 
                                                             else if (radioButton6.Checked == true)
                                                             {
-                                                                message.Save(filename + Convert.ToChar(92) + i.ToString() + ".eml", SaveOptions.DefaultEml);
+                                                                message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".eml", SaveOptions.DefaultEml);
                                                                 i++;
                                                             }
 
                                                             else if (radioButton7.Checked == true)
                                                             {
-                                                                message.Save(filename + Convert.ToChar(92) + i.ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                                                                message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                                                 i++;
                                                             }
                                                             else if (radioButton10.Checked == true)
                                                             {
-                                                                message.Save(filename + Convert.ToChar(92) + i.ToString() + ".html", SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+                                                                message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".html", SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
                                                                 i++;
                                                             }
                                                             else if (radioButton11.Checked == true)
                                                             {
-                                                                message.Save(filename + Convert.ToChar(92) + i.ToString() + ".mhtml", SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
+                                                                message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".mhtml", SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
                                                                 i++;
                                                             }
 
@@ -530,16 +528,16 @@ namespace GardaBex
                                                                 {
                                                                     break;
                                                                 }
-                                                                var message = olmTaskHelper.parseContact(contacts);
+                                                                var message = olmTaskHelper.ConvertContact(contacts);
 
                                                                 if(radioButton9.Checked==true)
                                                                 {
-                                                                    message.Save(filename + Convert.ToChar(92) + i.ToString() + ".vcard", Aspose.Email.Mapi.ContactSaveFormat.Msg);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".msg", Aspose.Email.Mapi.ContactSaveFormat.Msg);
                                                                     i++;
                                                                 }
                                                                 else if (radioButton3.Checked == true)
                                                                 {
-                                                                    message.Save(filename + Convert.ToChar(92) + i.ToString() + ".html", Aspose.Email.Mapi.ContactSaveFormat.VCard);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".vcf", Aspose.Email.Mapi.ContactSaveFormat.VCard);
                                                                     i++;
                                                                 }
 
@@ -562,7 +560,7 @@ namespace GardaBex
                                                     }
 
 
-                                                    else if (tempMessage.messagetype == "calendar")
+                                                    else if (tempMessage.messagetype == "appointment")
                                                     {
 
                                                         if (tempMessage.appointmentList != null)
@@ -574,17 +572,17 @@ namespace GardaBex
                                                                 {
                                                                     break;
                                                                 }
-                                                                var message = olmTaskHelper.parseAppointment(appointment);
+                                                                var message = olmTaskHelper.ConvertAppointment(appointment);
 
                                                                 if (radioButton9.Checked == true)
                                                                 {
-                                                                    message.Save(filename + Convert.ToChar(92) + i.ToString() + ".ics", AppointmentSaveFormat.Msg);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".msg", AppointmentSaveFormat.Msg);
                                                                     i++;
                                                                 }
                                                                 else if (radioButton5.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Convert.ToChar(92) + i.ToString() + ".html", AppointmentSaveFormat.Ics);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".ics", AppointmentSaveFormat.Ics);
                                                                     i++;
                                                                 }
 
@@ -617,12 +615,12 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.parseTask(task);
+                                                                var message = olmTaskHelper.ConvertTask(task);
 
                                                                 if (radioButton9.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Convert.ToChar(92) + i.ToString() + ".ics", Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".msg", Aspose.Email.Mapi.TaskSaveFormat.Msg);
                                                                     i++;
                                                                 }
 
@@ -652,12 +650,12 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.parseNote(task);
+                                                                var message = olmTaskHelper.ConvertNote(task);
                                                                 
                                                                 if (radioButton9.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Convert.ToChar(92) + i.ToString() + ".rtf", Aspose.Email.Mapi.NoteSaveFormat.Msg);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".msg", Aspose.Email.Mapi.NoteSaveFormat.Msg);
                                                                     i++;
                                                                 }
 
@@ -718,12 +716,13 @@ namespace GardaBex
                         else if (radioButton8.Checked == true)
                         {
 
-                            string filename = FilePath + Convert.ToChar(92) + "Mbox" + Convert.ToChar(92) + "default" + ".mbox";
+                            string filename = FilePath + Path.DirectorySeparatorChar + "Mbox" + Path.DirectorySeparatorChar + "default" + ".mbox";
 
                             var writer = null as MboxStorageWriter;
 
                             if (checkBox2.Checked == true)
                             {
+                                Directory.CreateDirectory(Path.GetDirectoryName(filename));
                                 writer = new MboxrdStorageWriter(filename, false);
                             }
 
@@ -733,6 +732,7 @@ namespace GardaBex
 
                                 try
                                 {
+                                    folder.TreeNode.Checked = GetSomeCheckStatus(folder.TreeNode);
 
                                     EraseDirectory(tempPath, true);
                                     Directory.CreateDirectory(tempPath);
@@ -758,7 +758,7 @@ namespace GardaBex
                                         if (!folder.FolderPath.Contains(@"\Calendar") & !String.IsNullOrEmpty(path))
                                         {
 
-                                            string foldermbox = FilePath + Convert.ToChar(92) + path;
+                                            string foldermbox = FilePath + Path.DirectorySeparatorChar + path.Replace('\\', Path.DirectorySeparatorChar);
 
                                             if (!IsInsideFolder(FilePath, foldermbox))
                                             {
@@ -769,7 +769,7 @@ namespace GardaBex
 
                                             var folderName = new DirectoryInfo(foldermbox).Name;
 
-                                            filename = foldermbox + Convert.ToChar(92) + folderName + ".mbox";
+                                            filename = foldermbox + Path.DirectorySeparatorChar + folderName + ".mbox";
 
                                             if(checkBox2.Checked==false)
                                             { 
@@ -807,10 +807,10 @@ namespace GardaBex
                                                 foreach (ArchiveFileInfo file in FileList)
                                                 {
 
-                                                    OLMMessageInfo tempMessage = olmTaskHelper.ParseMessageFromFile(file, file.FileName);
+                                                    OLMMessageInfo tempMessage = olmTaskHelper.LoadMessage(file, file.FileName);
 
 
-                                                    if (tempMessage.messagetype == "mail")
+                                                    if (tempMessage.messagetype == "email")
                                                     {
 
                                                         if (SoftwareAs.ToLower() != "premium" && i > 29)
@@ -821,7 +821,7 @@ namespace GardaBex
                                                         try
                                                         {
 
-                                                            var message = olmTaskHelper.parseEmail(tempMessage);
+                                                            var message = olmTaskHelper.ConvertMessage(tempMessage);
 
 
                                                             var isfilter = false;
@@ -841,7 +841,7 @@ namespace GardaBex
 
                                                             if (isfilter == false)
                                                             {
-                                                                var tempstring1 = tempPath + Convert.ToChar(92) + i.ToString() + ".eml";
+                                                                var tempstring1 = tempPath + Path.DirectorySeparatorChar + i.ToString() + ".eml";
 
                                                                 message.Save(tempstring1, SaveOptions.DefaultEml);
                                                                 writer.WriteMessage(MailMessage.Load(tempstring1));
@@ -921,7 +921,7 @@ namespace GardaBex
                         label2.Text = "Process Completed";
 
                         MessageBox.Show("Process Completed", pd.pd_title);
-                        Process.Start(FilePath);
+                        try { Process.Start(FilePath); } catch { Process.Start("xdg-open", FilePath); }
 
                     });
 
@@ -944,6 +944,153 @@ namespace GardaBex
             }
             string full = Path.GetFullPath(candidate).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
             return full.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool GetSomeCheckStatus(TreeNode node)
+        {
+            foreach (TreeNode checkNode in LnGbSkerK4)
+            {
+                if (checkNode.TreeView != null && checkNode.FullPath == node.FullPath)
+                {
+                    return checkNode.Checked;
+                }
+            }
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private List<ArchiveFileInfo> GetFilesFromOLM(string path)
+        {
+            List<ArchiveFileInfo> entrys = new List<ArchiveFileInfo>();
+            foreach (OLMFileInfo temp in olmfileInfo)
+            {
+                if (path == temp.FolderPath)
+                {
+                    if (temp.FileName.ToLower().Contains(".xml"))
+                    {
+                        entrys.Add(temp.entry);
+                    }
+                }
+            }
+            return entrys;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool CompareDateTime(DateTime value, DateTime begin, DateTime end)
+        {
+            return begin <= value && value <= end;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string ToBase64(string path)
+        {
+            return Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(path)).Replace('/', '_');
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool EraseDirectory(string folderPath, bool recursive)
+        {
+            return Form1.EraseDirectory(folderPath, recursive);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void CreatePST(string Path, string PSTStoreName)
+        {
+            if (!File.Exists(Path))
+            {
+                pstStorage = PersonalStorage.Create(Path, FileFormatVersion.Unicode);
+            }
+            else
+            {
+                pstStorage = PersonalStorage.FromFile(Path, true);
+            }
+            if (PSTStoreName != "")
+            {
+                pstStorage.Store.ChangeDisplayName(PSTStoreName);
+                try
+                {
+                    pstStorage.CreatePredefinedFolder("Deleted Items", StandardIpmFolder.DeletedItems);
+                    pstStorage.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
+                    pstStorage.CreatePredefinedFolder("Calendar", StandardIpmFolder.Appointment);
+                    pstStorage.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
+                    pstStorage.CreatePredefinedFolder("Sent Items", StandardIpmFolder.SentItems);
+                    pstStorage.CreatePredefinedFolder("Journal", StandardIpmFolder.Journal);
+                    pstStorage.CreatePredefinedFolder("Note", StandardIpmFolder.Notes);
+                }
+                catch { }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ReleaseStore()
+        {
+            try
+            {
+                pstStorage.Dispose();
+            }
+            catch { }
+            pstStorage = null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string AddFolder(string folderPath, string FolderType)
+        {
+            if (FolderType == "appointment")
+            {
+                FolderType = Constant.FolderTypes.APPOINTMENT;
+            }
+            else if (FolderType == "contact")
+            {
+                FolderType = Constant.FolderTypes.CONTACT;
+            }
+            FolderInfo folderInfo = pstStorage.RootFolder;
+            foreach (string tmpFolderType in folderPath.Split('\\'))
+            {
+                if (tmpFolderType == "")
+                {
+                    continue;
+                }
+                FolderInfo innerFolder = FindSubFolder(folderInfo, tmpFolderType);
+                if (innerFolder == null)
+                {
+                    string type = FolderType;
+                    if (type == "")
+                    {
+                        type = tmpFolderType == "Contacts" ? Constant.FolderTypes.CONTACT : tmpFolderType == "Calendar" ? Constant.FolderTypes.APPOINTMENT : tmpFolderType == "Notes" ? Constant.FolderTypes.NOTE : tmpFolderType == "Tasks" ? Constant.FolderTypes.TASK : Constant.FolderTypes.ANY_TYPE;
+                    }
+                    innerFolder = folderInfo.AddSubFolder(tmpFolderType, type);
+                }
+                folderInfo = innerFolder;
+            }
+            return pstStorage.RootFolder.RetrieveFullPath();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private FolderInfo getSqlitePath(string folderType)
+        {
+            FolderInfo folderInfo = pstStorage.RootFolder;
+            foreach (string tmpFolderType in folderType.Split('\\'))
+            {
+                if (tmpFolderType != "")
+                {
+                    folderInfo = FindSubFolder(folderInfo, tmpFolderType) ?? folderInfo.AddSubFolder(tmpFolderType);
+                }
+            }
+            return folderInfo;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private FolderInfo FindSubFolder(FolderInfo parent, string name)
+        {
+            foreach (FolderInfo innerFolder in parent.EnumerateFolders())
+            {
+                if (innerFolder.DisplayName == name)
+                {
+                    return innerFolder;
+                }
+            }
+            return null;
         }
         
 	}

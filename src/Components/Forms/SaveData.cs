@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using MEDaWgWutWPcsCNx9B;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms.Design;
 using System.Threading;
@@ -20,27 +19,27 @@ namespace GardaBex
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
 		public string getPSTPath(string SelectedFolder)
 		{
-			if (i8HbJd8O42.Checked)
+			if (ckbFileName.Checked)
 			{
 				Fk2vpqW2bF = DestinationStoreName;
-				Fk2vpqW2bF = Fk2vpqW2bF.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16894), "");
-				Fk2vpqW2bF = Fk2vpqW2bF.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16906), "");
-				Fk2vpqW2bF = Fk2vpqW2bF + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(13932) + BaSvqJLTHT.ToString() + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(13938);
+				Fk2vpqW2bF = Fk2vpqW2bF.Replace(StringTable.Get(16894), "");
+				Fk2vpqW2bF = Fk2vpqW2bF.Replace(StringTable.Get(16906), "");
+				Fk2vpqW2bF = Fk2vpqW2bF + StringTable.Get(13932) + BaSvqJLTHT.ToString() + StringTable.Get(13938);
 				BaSvqJLTHT++;
 			}
 			else
 			{
 				Fk2vpqW2bF = DestinationStoreName;
 			}
-			string text = QvDvwqwFkc + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12) + Fk2vpqW2bF + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16918);
+			string text = FilePath + StringTable.Get(12) + Fk2vpqW2bF + StringTable.Get(16918);
 			if (File.Exists(text))
 			{
 				string text2 = DateTime.Now.ToString();
-				text2 = text2.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15386), "");
-				text2 = text2.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12), "");
-				text2 = text2.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(164), "");
-				text2 = text2.Replace(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15398), "");
-				text = QvDvwqwFkc + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12) + Fk2vpqW2bF + text2 + tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16918);
+				text2 = text2.Replace(StringTable.Get(15386), "");
+				text2 = text2.Replace(StringTable.Get(12), "");
+				text2 = text2.Replace(StringTable.Get(164), "");
+				text2 = text2.Replace(StringTable.Get(15398), "");
+				text = FilePath + StringTable.Get(12) + Fk2vpqW2bF + text2 + StringTable.Get(16918);
 			}
 			YZ6b90eKuK = text;
 			return text;
@@ -65,7 +64,7 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void SaveForm_Shown(object sender, EventArgs e)
 		{
-			DialogResult button = MessageBox.Show(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16930), pd.pd_title, MessageBoxButtons.YesNo);
+			DialogResult button = MessageBox.Show(StringTable.Get(16930), pd.pd_title, MessageBoxButtons.YesNo);
 			if (button == DialogResult.Yes)
 			{
 				qyGb7qPZng = 1;
@@ -92,67 +91,67 @@ namespace GardaBex
 			{
 				i = 0;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12182) || sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12196))
+			else if (sItemType == StringTable.Get(12182) || sItemType == StringTable.Get(12196))
 			{
 				i = 3;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12226) || sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12238))
+			else if (sItemType == StringTable.Get(12226) || sItemType == StringTable.Get(12238))
 			{
 				i = 10;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12262))
+			else if (sItemType == StringTable.Get(12262))
 			{
 				i = 9;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12306))
+			else if (sItemType == StringTable.Get(12306))
 			{
 				i = 7;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12158))
+			else if (sItemType == StringTable.Get(12158))
 			{
 				i = 5;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12326))
+			else if (sItemType == StringTable.Get(12326))
 			{
 				i = 10;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12348))
+			else if (sItemType == StringTable.Get(12348))
 			{
 				i = 4;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12364) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12384)) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12410)))
+			else if (sItemType == StringTable.Get(12364) || sTypeDisplayName.Contains(StringTable.Get(12384)) || sTypeDisplayName.Contains(StringTable.Get(12410)))
 			{
 				i = 2;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12436) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12456)) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12490)))
+			else if (sItemType == StringTable.Get(12436) || sTypeDisplayName.Contains(StringTable.Get(12456)) || sTypeDisplayName.Contains(StringTable.Get(12490)))
 			{
 				i = 1;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12524) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12538)) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12570)))
+			else if (sItemType == StringTable.Get(12524) || sTypeDisplayName.Contains(StringTable.Get(12538)) || sTypeDisplayName.Contains(StringTable.Get(12570)))
 			{
 				i = 8;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12602) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12620)) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12646)))
+			else if (sItemType == StringTable.Get(12602) || sTypeDisplayName.Contains(StringTable.Get(12620)) || sTypeDisplayName.Contains(StringTable.Get(12646)))
 			{
 				i = 6;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12172))
+			else if (sItemType == StringTable.Get(12172))
 			{
 				i = 10;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12672) || sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12690) || sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12706) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12718)) || sTypeDisplayName.Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12738)))
+			else if (sItemType == StringTable.Get(12672) || sItemType == StringTable.Get(12690) || sItemType == StringTable.Get(12706) || sTypeDisplayName.Contains(StringTable.Get(12718)) || sTypeDisplayName.Contains(StringTable.Get(12738)))
 			{
 				i = 9;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12758))
+			else if (sItemType == StringTable.Get(12758))
 			{
 				i = 10;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12778))
+			else if (sItemType == StringTable.Get(12778))
 			{
 				i = 10;
 			}
-			else if (sItemType == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12802))
+			else if (sItemType == StringTable.Get(12802))
 			{
 				i = 10;
 			}
@@ -167,18 +166,18 @@ namespace GardaBex
 		private void LoadFolderList(string type)
 		{
 			char c = '\\';
-			Y0qbRT5Aek.Nodes.Clear();
+			treeData.Nodes.Clear();
 			foreach (sourceFileList iList in sourceFileListData)
 			{
 				int folderImageIndex = 10;
 				FolderList = iList.FolderList;
 				string filePath = iList.FilePath;
-				TreeNode rootNode = Y0qbRT5Aek.Nodes.Add(filePath, filePath, folderImageIndex, folderImageIndex);
+				TreeNode rootNode = treeData.Nodes.Add(filePath, filePath, folderImageIndex, folderImageIndex);
 				if (FolderList != null)
 				{
 					foreach (clsFolderList lst in FolderList)
 					{
-						if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12172))
+						if (type == StringTable.Get(12172))
 						{
 							string key = "";
 							TreeNode nodeFolder = null;
@@ -221,12 +220,12 @@ namespace GardaBex
 								}
 							}
 						}
-						else if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(9664))
+						else if (type == StringTable.Get(9664))
 						{
 							string key2 = "";
 							TreeNode nodeFolder2 = null;
 							string fullPath2 = lst.FullPath;
-							if (fullPath2 != null && lst.type.ToLower().Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(9664)))
+							if (fullPath2 != null && lst.type.ToLower().Contains(StringTable.Get(9664)))
 							{
 								fullPath2 = fullPath2.Replace(filePath, "");
 								string[] array4 = fullPath2.Split(new char[]
@@ -264,12 +263,12 @@ namespace GardaBex
 								}
 							}
 						}
-						else if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12824))
+						else if (type == StringTable.Get(12824))
 						{
 							string key3 = "";
 							TreeNode nodeFolder3 = null;
 							string fullPath3 = lst.FullPath;
-							if (fullPath3 != null && lst.type.ToLower().Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(9682)))
+							if (fullPath3 != null && lst.type.ToLower().Contains(StringTable.Get(9682)))
 							{
 								fullPath3 = fullPath3.Replace(filePath, "");
 								string[] array6 = fullPath3.Split(new char[]
@@ -307,12 +306,12 @@ namespace GardaBex
 								}
 							}
 						}
-						else if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12844))
+						else if (type == StringTable.Get(12844))
 						{
 							string key4 = "";
 							TreeNode nodeFolder4 = null;
 							string fullPath4 = lst.FullPath;
-							if (fullPath4 != null && lst.type.ToLower().Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12858)))
+							if (fullPath4 != null && lst.type.ToLower().Contains(StringTable.Get(12858)))
 							{
 								fullPath4 = fullPath4.Replace(filePath, "");
 								string[] array8 = fullPath4.Split(new char[]
@@ -350,12 +349,12 @@ namespace GardaBex
 								}
 							}
 						}
-						else if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(9708))
+						else if (type == StringTable.Get(9708))
 						{
 							string key5 = "";
 							TreeNode nodeFolder5 = null;
 							string fullPath5 = lst.FullPath;
-							if (fullPath5 != null && lst.type.ToLower().Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(9708)))
+							if (fullPath5 != null && lst.type.ToLower().Contains(StringTable.Get(9708)))
 							{
 								fullPath5 = fullPath5.Replace(filePath, "");
 								string[] array10 = fullPath5.Split(new char[]
@@ -393,12 +392,12 @@ namespace GardaBex
 								}
 							}
 						}
-						else if (type == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12882))
+						else if (type == StringTable.Get(12882))
 						{
 							string key6 = "";
 							TreeNode nodeFolder6 = null;
 							string fullPath6 = lst.FullPath;
-							if (fullPath6 != null && lst.type.ToLower().Contains(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12882)))
+							if (fullPath6 != null && lst.type.ToLower().Contains(StringTable.Get(12882)))
 							{
 								fullPath6 = fullPath6.Replace(filePath, "");
 								string[] array12 = fullPath6.Split(new char[]
@@ -447,113 +446,152 @@ namespace GardaBex
 		{
 			Close();
 		}
+
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		public SaveData()
+		{
+			InitializeComponent();
+		}
+
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void button1_Click(object sender, EventArgs e)
+		{
+			FolderBrowserDialog folderBCPC = new FolderBrowserDialog();
+			if (folderBCPC.ShowDialog() == DialogResult.OK)
+			{
+				FilePath = folderBCPC.SelectedPath;
+				txtDestination.Text = FilePath;
+			}
+		}
+
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void button2_Click(object sender, EventArgs e)
+		{
+			if (String.IsNullOrEmpty(FilePath))
+			{
+				MessageBox.Show("Please Select Destination Folder", pd.pd_title);
+				return;
+			}
+			System.ComponentModel.BackgroundWorker bw = new System.ComponentModel.BackgroundWorker();
+			bw.DoWork += new System.ComponentModel.DoWorkEventHandler(LoadData);
+			bw.RunWorkerAsync();
+		}
+
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void treeData_AfterCheck(object sender, TreeViewEventArgs e)
+		{
+			foreach (TreeNode child in e.Node.Nodes)
+			{
+				child.Checked = e.Node.Checked;
+			}
+		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void SaveForm_Load(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(14350);
-			LoadFolderList(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12172));
-			Y0qbRT5Aek.ExpandAll();
+			cfNvtS0CFS = StringTable.Get(14350);
+			LoadFolderList(StringTable.Get(12172));
+			treeData.ExpandAll();
 			arVbXDhb9J.Enabled = false;
-			moWbL85uRb = new MEDaWgWutWPcsCNx9B.UCEqPgA4QfhEAWl8RH();
-			moWbL85uRb.T2WWWrwl2n(tempPath);
-			moWbL85uRb.jbeWlRIVpJ(olmfileInfo);
-			moWbL85uRb.siEWxlW07W(olmfolderInfo);
-			moWbL85uRb.bgVWbpUv5q(zipfile);
-			int index = B84b2X8HrZ.FindString(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(0));
-			B84b2X8HrZ.SelectedIndex = index;
+			olmTaskHelper = new OLMParsing.OLMItemReader();
+			olmTaskHelper.WorkingFolder = tempPath;
+			olmTaskHelper.Files = olmfileInfo;
+			olmTaskHelper.Folders = olmfolderInfo;
+			olmTaskHelper.Extractor = zipfile;
+			int index = textFileSize.FindString(StringTable.Get(0));
+			textFileSize.SelectedIndex = index;
 			ExportDataOption item = new ExportDataOption();
 			item.exportcheck = true;
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16978);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(16988);
+			item.ExportOption = StringTable.Get(16978);
+			item.ExportDesc = StringTable.Get(16988);
 			fiSbx8LVXh.Add(item);
 			item = new ExportDataOption();
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17034);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17044);
+			item.ExportOption = StringTable.Get(17034);
+			item.ExportDesc = StringTable.Get(17044);
 			fiSbx8LVXh.Add(item);
 			item = new ExportDataOption();
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17108);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17120);
+			item.ExportOption = StringTable.Get(17108);
+			item.ExportDesc = StringTable.Get(17120);
 			fiSbx8LVXh.Add(item);
 			item = new ExportDataOption();
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17176);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17186);
+			item.ExportOption = StringTable.Get(17176);
+			item.ExportDesc = StringTable.Get(17186);
 			fiSbx8LVXh.Add(item);
 			item = new ExportDataOption();
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17240);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17252);
+			item.ExportOption = StringTable.Get(17240);
+			item.ExportDesc = StringTable.Get(17252);
 			fiSbx8LVXh.Add(item);
 			item = new ExportDataOption();
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17300);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17312);
+			item.ExportOption = StringTable.Get(17300);
+			item.ExportDesc = StringTable.Get(17312);
 			fiSbx8LVXh.Add(item);
 			item = new ExportDataOption();
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17358);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17368);
+			item.ExportOption = StringTable.Get(17358);
+			item.ExportDesc = StringTable.Get(17368);
 			fiSbx8LVXh.Add(item);
 			item = new ExportDataOption();
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17418);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17428);
+			item.ExportOption = StringTable.Get(17418);
+			item.ExportDesc = StringTable.Get(17428);
 			fiSbx8LVXh.Add(item);
 			item = new ExportDataOption();
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17476);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17486);
+			item.ExportOption = StringTable.Get(17476);
+			item.ExportDesc = StringTable.Get(17486);
 			fiSbx8LVXh.Add(item);
 			item = new ExportDataOption();
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17532);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17542);
+			item.ExportOption = StringTable.Get(17532);
+			item.ExportDesc = StringTable.Get(17542);
 			fiSbx8LVXh.Add(item);
 			item = new ExportDataOption();
-			item.ExportOption = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17588);
-			item.ExportDesc = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17598);
+			item.ExportOption = StringTable.Get(17588);
+			item.ExportDesc = StringTable.Get(17598);
 			fiSbx8LVXh.Add(item);
 			ME8bfkwgsM.AddObjects(fiSbx8LVXh);
 			ME8bfkwgsM.SelectedIndex = 0;
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(14350);
-			LoadFolderList(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(12172));
-			Y0qbRT5Aek.ExpandAll();
+			cfNvtS0CFS = StringTable.Get(14350);
+			LoadFolderList(StringTable.Get(12172));
+			treeData.ExpandAll();
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat1_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(14350);
-			VqDb8l1wqI.Enabled = true;
+			cfNvtS0CFS = StringTable.Get(14350);
+			chmPST.Enabled = true;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat2_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15046);
-			VqDb8l1wqI.Enabled = false;
+			cfNvtS0CFS = StringTable.Get(15046);
+			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat3_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15056);
-			VqDb8l1wqI.Enabled = false;
+			cfNvtS0CFS = StringTable.Get(15056);
+			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat4_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15016);
-			VqDb8l1wqI.Enabled = false;
+			cfNvtS0CFS = StringTable.Get(15016);
+			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat5_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15068);
-			VqDb8l1wqI.Enabled = false;
+			cfNvtS0CFS = StringTable.Get(15068);
+			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat6_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15314);
-			VqDb8l1wqI.Enabled = false;
+			cfNvtS0CFS = StringTable.Get(15314);
+			chmPST.Enabled = false;
 			if (qxybihaRLA.Checked)
 			{
 				arVbXDhb9J.Enabled = true;
@@ -572,15 +610,15 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat8_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15026);
-			VqDb8l1wqI.Enabled = false;
+			cfNvtS0CFS = StringTable.Get(15026);
+			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat9_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15036);
-			VqDb8l1wqI.Enabled = false;
+			cfNvtS0CFS = StringTable.Get(15036);
+			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -588,18 +626,18 @@ namespace GardaBex
 		{
             try
             {
-                if (B84b2X8HrZ.Text != "" && Convert.ToInt32(B84b2X8HrZ.Text) < 0)
+                if (textFileSize.Text != "" && Convert.ToInt32(textFileSize.Text) < 0)
                 {
-                    MessageBox.Show(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17634), tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17694));
-                    B84b2X8HrZ.Text = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17720);
-                    B84b2X8HrZ.Focus();
+                    MessageBox.Show(StringTable.Get(17634), StringTable.Get(17694));
+                    textFileSize.Text = StringTable.Get(17720);
+                    textFileSize.Focus();
                 }
             }
             catch
             {
-                MessageBox.Show(tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17726), tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17694));
-                B84b2X8HrZ.Text = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(17720);
-                B84b2X8HrZ.Focus();
+                MessageBox.Show(StringTable.Get(17726), StringTable.Get(17694));
+                textFileSize.Text = StringTable.Get(17720);
+                textFileSize.Focus();
             }
         }
 		
@@ -616,8 +654,8 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat10_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(15016);
-			VqDb8l1wqI.Enabled = false;
+			cfNvtS0CFS = StringTable.Get(15016);
+			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -651,13 +689,13 @@ namespace GardaBex
 			}
 			ExportDataOption item = (ExportDataOption)selectedObject;
 			cfNvtS0CFS = item.ExportOption.ToLower();
-			if (cfNvtS0CFS == tXg2sLUerb5tjrXGra.XWkicgCLHX8VS8YdrI.IK9kX3wMML(14350))
+			if (cfNvtS0CFS == StringTable.Get(14350))
 			{
-				VqDb8l1wqI.Enabled = true;
+				chmPST.Enabled = true;
 			}
 			else
 			{
-				VqDb8l1wqI.Enabled = false;
+				chmPST.Enabled = false;
 			}
 		}
 		
@@ -668,9 +706,9 @@ namespace GardaBex
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (W8LbYFQ5EK != null))
+            if (disposing && (components != null))
             {
-                W8LbYFQ5EK.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
