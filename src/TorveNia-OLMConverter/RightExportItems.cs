@@ -296,7 +296,7 @@ namespace GardaBex
                                 path = path.Replace(@"\Notes", "");
                                 path = path.Replace(@"\Contacts", "");
                                 path = path.Replace(@"\Calendar", "");
-                                path = path.Replace(@"\Task", "");
+                                path = path.Replace(@"\Tasks", "");
                                 AddFolder(path, "");
                                 pstFolder = GetPstFolder(path.ToString());
                                 try
@@ -331,13 +331,13 @@ namespace GardaBex
                                     foreach (int itempos in ExportItemIndex)
                                     {
                                         ArchiveFileInfo item = FileList[itempos];
-                                        OLMMessageInfo TempMessage = olmReader.ElOW9ePvhV(item, item.FileName);
+                                        OLMMessageInfo TempMessage = olmReader.LoadMessage(item, item.FileName);
 
-                                        if (TempMessage.messagetype == "Message")
+                                        if (TempMessage.messagetype == "email")
                                         {
                                             if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
-                                            MapiMessage message = olmReader.WDATINJP3W(TempMessage);
+                                            MapiMessage message = olmReader.ConvertMessage(TempMessage);
                                             pstFolder.AddMessage(message);
                                             i++;
                                             if (lblStatus.InvokeRequired)
@@ -359,7 +359,7 @@ namespace GardaBex
                                                 }
                                             }
                                         }
-                                        else if (TempMessage.messagetype == "Contact")
+                                        else if (TempMessage.messagetype == "contact")
                                         {
                                             i = 0;
                                             if (lblStatus.InvokeRequired)
@@ -379,7 +379,7 @@ namespace GardaBex
                                                 {
                                                     if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
-                                                    Aspose.Email.Mapi.MapiContact message = olmReader.Fy3TXY8bvs(ContactItem);
+                                                    Aspose.Email.Mapi.MapiContact message = olmReader.ConvertContact(ContactItem);
                                                     pstFolder.AddMapiMessageItem(message);
                                                     i++;
                                                     if (lblStatus.InvokeRequired)
@@ -398,7 +398,7 @@ namespace GardaBex
                                                 }
                                             }
                                         }
-                                        else if (TempMessage.messagetype == "Appointment")
+                                        else if (TempMessage.messagetype == "appointment")
                                         {
                                             i = 0;
                                             if (TempMessage.appointmentList != null)
@@ -407,7 +407,7 @@ namespace GardaBex
                                                 {
                                                     if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
-                                                    Aspose.Email.Mapi.MapiCalendar message = olmReader.ur2T2V1kg0(ApptItem);
+                                                    Aspose.Email.Mapi.MapiCalendar message = olmReader.ConvertAppointment(ApptItem);
                                                     pstFolder.AddMapiMessageItem(message);
                                                     i++;
                                                     if (lblStatus.InvokeRequired)
@@ -426,7 +426,7 @@ namespace GardaBex
                                                 }
                                             }
                                         }
-                                        else if (TempMessage.messagetype == "Task")
+                                        else if (TempMessage.messagetype == "task")
                                         {
                                             i = 0;
                                             if (TempMessage.taskList != null)
@@ -435,7 +435,7 @@ namespace GardaBex
                                                 {
                                                     if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
-                                                    Aspose.Email.Mapi.MapiTask message = olmReader.fxGTOuoIGs(TaskItem);
+                                                    Aspose.Email.Mapi.MapiTask message = olmReader.ConvertTask(TaskItem);
                                                     pstFolder.AddMapiMessageItem(message);
                                                     i++;
                                                     if (lblStatus.InvokeRequired)
@@ -454,7 +454,7 @@ namespace GardaBex
                                                 }
                                             }
                                         }
-                                        else if (TempMessage.messagetype == "Note")
+                                        else if (TempMessage.messagetype == "note")
                                         {
                                             i = 0;
                                             if (TempMessage.noteList != null)
@@ -463,7 +463,7 @@ namespace GardaBex
                                                 {
                                                     if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
-                                                    Aspose.Email.Mapi.MapiNote message = olmReader.U9yT8jI7b7(NoteItem);
+                                                    Aspose.Email.Mapi.MapiNote message = olmReader.ConvertNote(NoteItem);
                                                     pstFolder.AddMapiMessageItem(message);
                                                     i++;
                                                     if (lblStatus.InvokeRequired)
@@ -502,8 +502,8 @@ namespace GardaBex
                                 path = path.Replace(@"\Notes", "");
                                 path = path.Replace(@"\Contacts", "");
                                 path = path.Replace(@"\Calendar", "");
-                                path = path.Replace(@"\Task", "");
-                                string exportFolder = DestinationPath + "\\" + CleanFolderName(path);
+                                path = path.Replace(@"\Tasks", "");
+                                string exportFolder = DestinationPath + System.IO.Path.DirectorySeparatorChar + CleanFolderName(path);
                                 Directory.CreateDirectory(exportFolder);
                                 try
                                 {
@@ -537,36 +537,36 @@ namespace GardaBex
                                     foreach (int itempos in ExportItemIndex)
                                     {
                                         ArchiveFileInfo item = FileList[itempos];
-                                        OLMMessageInfo TempMessage = olmReader.ElOW9ePvhV(item, item.FileName);
+                                        OLMMessageInfo TempMessage = olmReader.LoadMessage(item, item.FileName);
 
-                                        if (TempMessage.messagetype == "Message")
+                                        if (TempMessage.messagetype == "email")
                                         {
                                             if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
-                                            MapiMessage message = olmReader.WDATINJP3W(TempMessage);
+                                            MapiMessage message = olmReader.ConvertMessage(TempMessage);
                                             if (ExportAs == Constant.Product.MSG)
                                             {
-                                                message.Save(exportFolder + "\\" + i.ToString() + ".msg");
+                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".msg");
                                                 i++;
                                             }
                                             else if (ExportAs == Constant.Product.EML)
                                             {
-                                                message.Save(exportFolder + "\\" + i.ToString() + ".eml", Aspose.Email.SaveOptions.DefaultEml);
+                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".eml", Aspose.Email.SaveOptions.DefaultEml);
                                                 i++;
                                             }
                                             else if (ExportAs == Constant.Product.EMLX)
                                             {
-                                                message.Save(exportFolder + "\\" + i.ToString() + ".emlx", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".emlx", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                                 i++;
                                             }
                                             else if (ExportAs == Constant.Product.HTML)
                                             {
-                                                message.Save(exportFolder + "\\" + i.ToString() + ".html", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".html", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
                                                 i++;
                                             }
                                             else if (ExportAs == Constant.Product.MHTML)
                                             {
-                                                message.Save(exportFolder + "\\" + i.ToString() + ".mhtml", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
+                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".mhtml", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
                                                 i++;
                                             }
                                             if (lblStatus.InvokeRequired)
@@ -588,7 +588,7 @@ namespace GardaBex
                                                 }
                                             }
                                         }
-                                        else if (TempMessage.messagetype == "Contact")
+                                        else if (TempMessage.messagetype == "contact")
                                         {
                                             if (lblStatus.InvokeRequired)
                                             {
@@ -608,15 +608,15 @@ namespace GardaBex
                                                 {
                                                     if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
-                                                    Aspose.Email.Mapi.MapiContact message = olmReader.Fy3TXY8bvs(ContactItem);
+                                                    Aspose.Email.Mapi.MapiContact message = olmReader.ConvertContact(ContactItem);
                                                     if (ExportAs == Constant.Product.MSG)
                                                     {
-                                                        message.Save(exportFolder + "\\" + i.ToString() + ".msg", ContactSaveFormat.Msg);
+                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".msg", ContactSaveFormat.Msg);
                                                         i++;
                                                     }
                                                     else if (ExportAs == Constant.Product.VCF)
                                                     {
-                                                        message.Save(exportFolder + "\\" + i.ToString() + ".vcf", ContactSaveFormat.VCard);
+                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".vcf", ContactSaveFormat.VCard);
                                                         i++;
                                                     }
                                                     if (lblStatus.InvokeRequired)
@@ -643,7 +643,7 @@ namespace GardaBex
                                                 }
                                             }
                                         }
-                                        else if (TempMessage.messagetype == "Appointment")
+                                        else if (TempMessage.messagetype == "appointment")
                                         {
                                             if (TempMessage.appointmentList != null)
                                             {
@@ -651,15 +651,15 @@ namespace GardaBex
                                                 {
                                                     if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
-                                                    Aspose.Email.Mapi.MapiCalendar message = olmReader.ur2T2V1kg0(ApptItem);
+                                                    Aspose.Email.Mapi.MapiCalendar message = olmReader.ConvertAppointment(ApptItem);
                                                     if (ExportAs == Constant.Product.MSG)
                                                     {
-                                                        message.Save(exportFolder + "\\" + i.ToString() + ".msg", Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".msg", Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
                                                         i++;
                                                     }
                                                     else if (ExportAs == Constant.Product.ICS)
                                                     {
-                                                        message.Save(exportFolder + "\\" + i.ToString() + ".ics", Aspose.Email.Calendar.AppointmentSaveFormat.Ics);
+                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".ics", Aspose.Email.Calendar.AppointmentSaveFormat.Ics);
                                                         i++;
                                                     }
                                                     if (lblStatus.InvokeRequired)
@@ -686,7 +686,7 @@ namespace GardaBex
                                                 }
                                             }
                                         }
-                                        else if (TempMessage.messagetype == "Task")
+                                        else if (TempMessage.messagetype == "task")
                                         {
                                             if (TempMessage.taskList != null)
                                             {
@@ -694,10 +694,10 @@ namespace GardaBex
                                                 {
                                                     if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
-                                                    Aspose.Email.Mapi.MapiTask task = olmReader.fxGTOuoIGs(TaskItem);
+                                                    Aspose.Email.Mapi.MapiTask task = olmReader.ConvertTask(TaskItem);
                                                     if (ExportAs == Constant.Product.MSG)
                                                     {
-                                                        task.Save(exportFolder + "\\" + i.ToString() + ".msg", TaskSaveFormat.Msg);
+                                                        task.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".msg", TaskSaveFormat.Msg);
                                                         i++;
                                                     }
                                                     if (lblStatus.InvokeRequired)
@@ -724,16 +724,16 @@ namespace GardaBex
                                                 }
                                             }
                                         }
-                                        else if (TempMessage.messagetype == "Note" && TempMessage.noteList != null)
+                                        else if (TempMessage.messagetype == "note" && TempMessage.noteList != null)
                                         {
                                             foreach (NoteInfoData NoteItem in TempMessage.noteList)
                                             {
                                                 if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
-                                                Aspose.Email.Mapi.MapiNote note = olmReader.U9yT8jI7b7(NoteItem);
+                                                Aspose.Email.Mapi.MapiNote note = olmReader.ConvertNote(NoteItem);
                                                 if (ExportAs == Constant.Product.MSG)
                                                 {
-                                                    note.Save(exportFolder + "\\" + i.ToString() + ".msg", NoteSaveFormat.Msg);
+                                                    note.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".msg", NoteSaveFormat.Msg);
                                                     i++;
                                                 }
                                                 if (lblStatus.InvokeRequired)
@@ -788,11 +788,11 @@ namespace GardaBex
                                 path = path.Replace(@"\Notes", "");
                                 path = path.Replace(@"\Contacts", "");
                                 path = path.Replace(@"\Calendar", "");
-                                path = path.Replace(@"\Task", "");
-                                string mboxFolder = DestinationPath + "\\" + path;
+                                path = path.Replace(@"\Tasks", "");
+                                string mboxFolder = DestinationPath + System.IO.Path.DirectorySeparatorChar + path;
                                 Directory.CreateDirectory(mboxFolder);
                                 string folderName = new DirectoryInfo(mboxFolder).Name;
-                                string mboxFile = mboxFolder + "\\" + folderName + ".mbox";
+                                string mboxFile = mboxFolder + System.IO.Path.DirectorySeparatorChar + folderName + ".mbox";
                                 MboxStorageWriter mboxWriter = new MboxrdStorageWriter(mboxFile, false);
                                 try
                                 {
@@ -826,15 +826,15 @@ namespace GardaBex
                                     foreach (int itempos in ExportItemIndex)
                                     {
                                         ArchiveFileInfo item = FileList[itempos];
-                                        OLMMessageInfo TempMessage = olmReader.ElOW9ePvhV(item, item.FileName);
+                                        OLMMessageInfo TempMessage = olmReader.LoadMessage(item, item.FileName);
 
-                                        if (TempMessage.messagetype == "Message")
+                                        if (TempMessage.messagetype == "email")
                                         {
                                             if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
 
                                             try
                                             {
-                                                MapiMessage message = olmReader.WDATINJP3W(TempMessage);
+                                                MapiMessage message = olmReader.ConvertMessage(TempMessage);
                                                 string tempFile = tempPath + "\\" + i.ToString() + ".eml";
                                                 message.Save(tempFile, Aspose.Email.SaveOptions.DefaultEml);
                                                 mboxWriter.WriteMessage(MailMessage.Load(tempFile));
@@ -883,7 +883,7 @@ namespace GardaBex
                             loadingCircle1.Active = false;
                             lblStatus.Text = "Export Completed";
                             MessageBox.Show("Export Completed", pd.pd_title);
-                            System.Diagnostics.Process.Start(DestinationPath);
+                            try { System.Diagnostics.Process.Start(DestinationPath); } catch { }
                         });
                     }
                     else
@@ -895,7 +895,7 @@ namespace GardaBex
                         loadingCircle1.Active = false;
                         lblStatus.Text = "Export Completed";
                         MessageBox.Show("Export Completed", pd.pd_title);
-                        System.Diagnostics.Process.Start(DestinationPath);
+                        try { System.Diagnostics.Process.Start(DestinationPath); } catch { }
                     }
                     ReleaseStore();
                 }
@@ -1275,7 +1275,7 @@ namespace GardaBex
                 nowkey = nowkey.Replace("\\", "");
                 nowkey = nowkey.Replace("/", "_");
                 nowkey = nowkey.Replace("//", "_");
-                DestinationPath = DestinationPath + "\\Export_" + nowkey + "\\";
+                DestinationPath = DestinationPath + System.IO.Path.DirectorySeparatorChar + "Export_" + nowkey + System.IO.Path.DirectorySeparatorChar;
                 Directory.CreateDirectory(DestinationPath);
                 txtDestination.Text = DestinationPath;
             }
@@ -1283,7 +1283,7 @@ namespace GardaBex
         }
         public string getPSTPath(string SelectedFolder)
         {
-            string Path = DestinationPath + "\\" + DestinationStoreName + ".pst";
+            string Path = DestinationPath + System.IO.Path.DirectorySeparatorChar + DestinationStoreName + ".pst";
             if (File.Exists(Path))
             {
                 DateTime dtime = DateTime.Now;
@@ -1293,7 +1293,7 @@ namespace GardaBex
                 AddStr = AddStr.Replace("/", "");
                 AddStr = AddStr.Replace("?", "");
 
-                Path = DestinationPath + "\\" + DestinationStoreName + AddStr + ".pst";
+                Path = DestinationPath + System.IO.Path.DirectorySeparatorChar + DestinationStoreName + AddStr + ".pst";
             }
             return Path;
         }
@@ -1360,7 +1360,7 @@ namespace GardaBex
             }
             ExportItemIndex = ExportItemIndexTMP;
         }
-        MEDaWgWutWPcsCNx9B.UCEqPgA4QfhEAWl8RH olmReader;
+        OLMParsing.OLMItemReader olmReader;
         void Export_Load(object sender, EventArgs e)
         {
             List<int> ExportItemIndexTMP = new List<int>();
@@ -1374,11 +1374,11 @@ namespace GardaBex
                 }
             }
             ExportItemIndex = ExportItemIndexTMP;
-            olmReader = new MEDaWgWutWPcsCNx9B.UCEqPgA4QfhEAWl8RH();
-            olmReader.T2WWWrwl2n(tempPath);
-            olmReader.jbeWlRIVpJ(olmfileInfo);
-            olmReader.siEWxlW07W(olmfolderInfo);
-            olmReader.bgVWbpUv5q(zipfile);
+            olmReader = new OLMParsing.OLMItemReader();
+            olmReader.WorkingFolder = tempPath;
+            olmReader.Files = olmfileInfo;
+            olmReader.Folders = olmfolderInfo;
+            olmReader.Extractor = zipfile;
         }
         void rdbEmails_CheckedChanged(object sender, EventArgs e)
         {
