@@ -503,7 +503,7 @@ namespace GardaBex
                                 path = path.Replace(@"\Contacts", "");
                                 path = path.Replace(@"\Calendar", "");
                                 path = path.Replace(@"\Tasks", "");
-                                string exportFolder = DestinationPath + System.IO.Path.DirectorySeparatorChar + CleanFolderName(path);
+                                string exportFolder = DestinationPath + System.IO.Path.DirectorySeparatorChar + CleanFolderName(path).Replace('\\', System.IO.Path.DirectorySeparatorChar);
                                 Directory.CreateDirectory(exportFolder);
                                 try
                                 {
@@ -789,7 +789,7 @@ namespace GardaBex
                                 path = path.Replace(@"\Contacts", "");
                                 path = path.Replace(@"\Calendar", "");
                                 path = path.Replace(@"\Tasks", "");
-                                string mboxFolder = DestinationPath + System.IO.Path.DirectorySeparatorChar + path;
+                                string mboxFolder = DestinationPath + System.IO.Path.DirectorySeparatorChar + path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                                 Directory.CreateDirectory(mboxFolder);
                                 string folderName = new DirectoryInfo(mboxFolder).Name;
                                 string mboxFile = mboxFolder + System.IO.Path.DirectorySeparatorChar + folderName + ".mbox";
@@ -948,7 +948,7 @@ namespace GardaBex
         {
             try
             {
-                string[] folderTypeArray = folderType.Split(System.IO.Path.DirectorySeparatorChar);
+                string[] folderTypeArray = folderType.Split('\\');
                 Aspose.Email.Storage.Pst.FolderInfo folderInfo = null;
                 folderInfo = pstStorage.RootFolder;
                 IEnumerable<Aspose.Email.Storage.Pst.FolderInfo> _folderEnumerate;
@@ -1020,7 +1020,7 @@ namespace GardaBex
         }
         public string AddFolder(string folderPath, string FolderType)
         {
-            string[] folderPathArray = folderPath.Split(System.IO.Path.DirectorySeparatorChar);
+            string[] folderPathArray = folderPath.Split('\\');
 
             if (FolderType == "deleteditem" || FolderType == "item" || FolderType == "Appointment")
             {
@@ -1356,7 +1356,8 @@ namespace GardaBex
             ListView.SelectedIndexCollection itemsValue = ((ListView)objectListView1).SelectedIndices;
             foreach (var iItem in itemsValue)
             {
-                ExportItemIndexTMP.Add(int.Parse(iItem.ToString()));
+                int no = ((clsMessageHeader)((OLVListItem)objectListView1.Items[int.Parse(iItem.ToString())]).RowObject).no;
+                if (!ExportItemIndexTMP.Contains(no)) ExportItemIndexTMP.Add(no);
             }
             ExportItemIndex = ExportItemIndexTMP;
         }
