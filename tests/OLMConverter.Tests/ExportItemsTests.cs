@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GardaBex;
+using Paravit;
+using SevenZip;
+using Xunit;
+
+namespace OLMConverter.Tests
+{
+    // The Export Items dialog (RightExportItems), fed as Form1.5.cs (ztJYcrBcar) feeds it, with the test archive's
+    // Inbox listed as Form1.3.cs lists it (one row a mail, `no` = its index in the file list).
+    public class ExportItemsTests : IDisposable
+    {
+        const string Inbox = @"Accounts\bob@example.com\com.microsoft.__Messages\Inbox";
+        readonly string work = Path.Combine(Path.GetTempPath(), "ExportItemsTests_" + Guid.NewGuid().ToString("N"));
+        readonly SevenZipExtractor zip = new SevenZipExtractor(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm"));
+
+        public void Dispose()
+        {
+            zip.Dispose();
+            Directory.Delete(work, true);
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        // Picks the format (and, if row >= 0, "Export Attachment Files" with that row selected), sets the destination as
+        // btnbrowse_Click does, clicks Export and answers the message boxes; returns the destination when the export is done.
+        string Export(string formatButton, int row)
+        {
+            Directory.CreateDirectory(work);
+            List<OLMFileInfo> files = new List<OLMFileInfo>();
+            List<OLMFolderInfo> folders = new List<OLMFolderInfo>();
+            List<ArchiveFileInfo> fileList = new List<ArchiveFileInfo>();
+            foreach (ArchiveFileInfo entry in zip.ArchiveFileData)
+            {
+                if (entry.IsDirectory)
+                {
+                    folders.Add(new OLMFolderInfo { FolderPath = entry.FileName, entry = entry });
+                    continue;
+                }
+                files.Add(new OLMFileInfo { FullFilePath = entry.FileName, entry = entry });
+                if (entry.FileName.StartsWith(Inbox + @"\message_"))
+                {
+                    fileList.Add(entry);
+                }
+            }
+            Form main = new Form();
+            FastObjectListView list = new FastObjectListView();
+            main.Controls.Add(list);
+            main.Show();
+            for (int i = 0; i < fileList.Count; i++)
+            {
+                list.AddObject(new clsMessageHeader { no = i, szTYPE = "email", entry = fileList[i] });
+            }
+            RightExportItems dialog = new RightExportItems();
+            dialog.tempPath = work;
+            dialog.SoftwareAs = "FreeTrial";
+            dialog.OLMFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
+            dialog.objectListView1 = list;
+            dialog.FileList = fileList;
+            dialog.pd = new Product { pd_title = "OLM Converter" };
+            dialog.SelectedFolder = Inbox;
+            dialog.DestinationStoreName = "test";
+            dialog.olmfileInfo = files;
+            dialog.olmfolderInfo = folders;
+            dialog.zipfile = zip;
+            dialog.Show(main);
+            Field<RadioButton>(dialog, formatButton).Checked = true;
+            if (row >= 0)
+            {
+                list.Items[row].Selected = true;
+                Field<RadioButton>(dialog, "chkExport").Checked = true;
+            }
+            string destination = Path.Combine(work, "Export") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(destination);
+            typeof(RightExportItems).GetField("DestinationPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, destination);
+            int boxes = 0;
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != main && f != dialog).ToList())
+                {
+                    box.Close();
+                    boxes++;
+                }
+            };
+            answer.Start();
+            Field<Button>(dialog, "btnExport").PerformClick();
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (boxes < 2 && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+            answer.Stop();
+            System.Threading.Thread.Sleep(500);
+            Assert.Equal("Export Completed", Field<Label>(dialog, "lblStatus").Text);
+            dialog.Close();
+            main.Close();
+            return destination;
+        }
+
+        [Fact]
+        public void ListedMailsExportAsEml()
+        {
+            string destination = Export("exporteml", -1);
+            string[] eml = Directory.GetFiles(destination, "*.eml", SearchOption.AllDirectories).OrderBy(f => f).ToArray();
+            Assert.Equal(2, eml.Length);
+            Assert.Equal(Path.Combine(destination, @"Accounts\bob@example.com\com.microsoft.__Messages".Replace('\\', Path.DirectorySeparatorChar), "0.eml"), eml[0]);
+            string first = File.ReadAllText(eml[0]);
+            Assert.Contains("Quarterly report & plan", first);
+            Assert.Contains("report.txt", first);
+            Assert.Contains("Lunch on Friday?", File.ReadAllText(eml[1]));
+        }
+
+        [Fact]
+        public void SelectedMailExportsToPst()
+        {
+            string destination = Export("exportpst", 1);
+            using (ZipArchive pst = ZipFile.OpenRead(Path.Combine(destination, "test.pst")))
+            {
+                ZipArchiveEntry mail = Assert.Single(pst.Entries, e => e.FullName.EndsWith(".msg"));
+                Assert.StartsWith("Accounts/bob@example.com/com.microsoft.__Messages/", mail.FullName);
+                using (StreamReader reader = new StreamReader(mail.Open(), System.Text.Encoding.Unicode))
+                {
+                    Assert.Contains("Lunch on Friday?", reader.ReadToEnd());
+                }
+            }
+        }
+    }
+}
