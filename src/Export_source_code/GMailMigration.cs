@@ -2,8 +2,8 @@ using Aspose.Email.Clients.Imap;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 using Microsoft.Exchange.WebServices.Data;
+using OLMParsing;
 using SevenZip;
-using SevenZip.Sdk;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -25,7 +25,7 @@ namespace GardaBex
         string security = "SSL";
         bool result = false;
         PersonalStorage pst = null;
-        OLMConversion obj2;
+        OLMItemReader obj2;
         string port = "993";
         ImapFolderInfoCollection foldersList;
         string Label = "Inbox";
@@ -54,11 +54,11 @@ namespace GardaBex
             int index = comboBox2.FindString("SSL");
             comboBox2.SelectedIndex = index;
 
-            obj2 = new OLMConversion();
-            obj2.tempPath(tempPath);
-            obj2.olmfileInfoData(olmfileInfo);
-            obj2.olmfolderInfoData(olmfolderInfo);
-            obj2.zipfileData(zipfile);
+            obj2 = new OLMItemReader();
+            obj2.WorkingFolder = tempPath;
+            obj2.Files = olmfileInfo;
+            obj2.Folders = olmfolderInfo;
+            obj2.Extractor = zipfile;
 
         }
         private void btnExit_click(object sender, EventArgs e)
@@ -956,8 +956,8 @@ namespace GardaBex
                     }
                     try
                     {
-                        EraseDirectory(tempPath, true);
-                        System.IO.Directory.CreateDirectory(tempPath);
+                        EraseDirectory(sourceFileListData[0].tempPath, true);
+                        System.IO.Directory.CreateDirectory(sourceFileListData[0].tempPath);
                     }
                     catch
                     {
@@ -968,13 +968,13 @@ namespace GardaBex
                     {
                         FolderList = FileListData.FolderList;
                         tempPath = FileListData.tempPath;
-                        obj2.tempPath(tempPath);
+                        obj2.WorkingFolder = tempPath;
                         olmfolderInfo = FileListData.olmfolderInfo;
-                        obj2.olmfolderInfoData(olmfolderInfo);
+                        obj2.Folders = olmfolderInfo;
                         olmfileInfo = FileListData.olmfileInfo;
-                        obj2.olmfileInfoData(olmfileInfo);
+                        obj2.Files = olmfileInfo;
                         zipfile = FileListData.zipfile;
-                        obj2.zipfileData(zipfile);
+                        obj2.Extractor = zipfile;
 
                         foreach (var fol in olmfolderInfo)
                         {
@@ -1061,15 +1061,15 @@ namespace GardaBex
                                                     }
                                                     try
                                                     {
-                                                        OLMMessageInfo messageItem = obj2.ParseOLMFile(entryInfo, entryInfo.FileName);
+                                                        OLMMessageInfo messageItem = obj2.LoadMessage(entryInfo, entryInfo.FileName);
 
-                                                        if (messageItem.messagetype == "Message")
+                                                        if (messageItem.messagetype == "email")
                                                         {
                                                             if ((SoftwareAs.ToLower() != "licensed") && i > 29)
                                                             {
                                                                 break;
                                                             }
-                                                            MapiMessage message = obj2.getMessageInfo(messageItem);
+                                                            MapiMessage message = obj2.ConvertMessage(messageItem);
 
                                                             bool Filt = false;
                                                             if (chkdate.Checked)
