@@ -717,7 +717,7 @@ namespace GardaBex
 
         private void createFolderRecursively(string path)
         {
-            string[] pathParts = path.Split(System.IO.Path.DirectorySeparatorChar);
+            string[] pathParts = path.Split('\\');
             string folderCurrenrName = "";
             foreach (string item in pathParts)
             {
@@ -744,7 +744,7 @@ namespace GardaBex
             try
             {
                 ImapFolderInfo fi = null;
-                createFolderRecursively(FolderName);
+                if (host == "imap.gmail.com" || host == "imap.locaweb.com.br") createFolderRecursively(FolderName);
                 FolderName = FolderName.Replace(@"\", "/");
                 string firstCharacter = "";
                 if (FolderName.Length > 2)
