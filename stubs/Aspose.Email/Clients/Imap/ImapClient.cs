@@ -33,9 +33,10 @@ namespace Aspose.Email.Clients.Imap
             {
                 if (client == null || !client.IsConnected)
                 {
-                    client = new MailKit.Net.Imap.ImapClient();
-                    client.Connect(Host, Port, Socket(SecurityOptions));
-                    client.Authenticate(Username, Password);
+                    MailKit.Net.Imap.ImapClient connection = new MailKit.Net.Imap.ImapClient();
+                    connection.Connect(Host, Port, Socket(SecurityOptions));
+                    connection.Authenticate(Username, Password);
+                    client = connection;
                 }
                 return client;
             }
