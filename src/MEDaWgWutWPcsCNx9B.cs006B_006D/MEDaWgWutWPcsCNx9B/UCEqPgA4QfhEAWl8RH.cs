@@ -2158,7 +2158,7 @@ namespace OLMParsing
                 {
                     string folder = WorkingFolder + StringTable.Get(9616);
                     System.IO.Directory.CreateDirectory(folder);
-                    string fileName = folder + System.IO.Path.GetFileName(path);
+                    string fileName = folder + path.Replace('\\', '_').Replace('/', '_');
                     if ((System.IO.File.Exists(fileName) == false))
                     {
                         try
