@@ -50,7 +50,7 @@ namespace Aspose.Email.Storage.Pst
 
         PersonalStorage(FileStream file)
         {
-            Archive = new ZipArchive(file, ZipArchiveMode.Update);
+            Archive = new ZipArchive(file, file.CanWrite ? ZipArchiveMode.Update : ZipArchiveMode.Read);
             Store = new MessageStore(this);
             RootFolder = new FolderInfo(this, null, "", null, "");
             List<ZipArchiveEntry> folders = new List<ZipArchiveEntry>();
