@@ -103,8 +103,10 @@ namespace Aspose.Email.Mapi
             using (MsgKit.Appointment appointment = new MsgKit.Appointment(organizer == null ? Sender("", "") : Sender(organizer.Address, organizer.DisplayName), Subject, false))
             {
                 appointment.Location = Location;
-                appointment.MeetingStart = StartDate;
-                appointment.MeetingEnd = EndDate;
+                // A time that is not set takes the other one, or the start of MAPI time (MSG stores FILETIMEs).
+                DateTime none = DateTime.FromFileTimeUtc(0);
+                appointment.MeetingStart = StartDate != DateTime.MinValue ? StartDate : (EndDate != DateTime.MinValue ? EndDate : none);
+                appointment.MeetingEnd = EndDate != DateTime.MinValue ? EndDate : (StartDate != DateTime.MinValue ? StartDate : none);
                 appointment.BodyText = Body;
                 appointment.BodyHtml = BodyHtml;
                 foreach (MailAddress attendee in AttendeeAddresses())
