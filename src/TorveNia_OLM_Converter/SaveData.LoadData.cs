@@ -921,7 +921,7 @@ namespace GardaBex
                         label2.Text = "Process Completed";
 
                         MessageBox.Show("Process Completed", pd.pd_title);
-                        try { Process.Start(FilePath); } catch { Process.Start("xdg-open", FilePath); }
+                        try { Process.Start(FilePath); } catch { }
 
                     });
 
