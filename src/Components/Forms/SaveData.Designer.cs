@@ -124,7 +124,7 @@ namespace GardaBex
             this.radioButton7.Location = new System.Drawing.Point(12, 44);
             this.radioButton7.Name = "radioButton7";
             this.radioButton7.Size = new System.Drawing.Size(120, 20);
-            this.radioButton7.Text = "EMLX (Apple Mail)";
+            this.radioButton7.Text = "EMLX";
             this.radioButton10.Location = new System.Drawing.Point(132, 44);
             this.radioButton10.Name = "radioButton10";
             this.radioButton10.Size = new System.Drawing.Size(120, 20);
@@ -144,7 +144,7 @@ namespace GardaBex
             this.radioButton8.Location = new System.Drawing.Point(252, 68);
             this.radioButton8.Name = "radioButton8";
             this.radioButton8.Size = new System.Drawing.Size(120, 20);
-            this.radioButton8.Text = "MBOX (Thunderbird)";
+            this.radioButton8.Text = "MBOX";
             // 
             // checkBox2
             // 
@@ -185,10 +185,12 @@ namespace GardaBex
             this.checkBox1.Size = new System.Drawing.Size(384, 20);
             this.checkBox1.TabIndex = 3;
             this.checkBox1.Text = "Only mails dated between";
+            this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.dateTimePicker1.Location = new System.Drawing.Point(324, 252);
             this.dateTimePicker1.Name = "dateTimePicker1";
             this.dateTimePicker1.Size = new System.Drawing.Size(188, 20);
             this.dateTimePicker1.TabIndex = 4;
+            this.dateTimePicker2.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.dateTimePicker2.Location = new System.Drawing.Point(520, 252);
             this.dateTimePicker2.Name = "dateTimePicker2";
             this.dateTimePicker2.Size = new System.Drawing.Size(188, 20);
