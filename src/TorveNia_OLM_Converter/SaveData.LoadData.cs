@@ -399,7 +399,7 @@ namespace GardaBex
                                         if (!folder.FolderPath.Contains(@"\Calendar") & !String.IsNullOrEmpty(path))
                                         {
 
-                                            string filename = FilePath + Path.DirectorySeparatorChar + ToBase64(path);
+                                            string filename = FilePath + Path.DirectorySeparatorChar + ToBase64(folder.FolderTreePath);
 
                                             Directory.CreateDirectory(filename);
 

@@ -118,6 +118,14 @@ namespace OLMConverter.Tests
             Assert.Contains("Lunch on Friday?", File.ReadAllText(eml));
         }
 
+        // MSG: one folder per exported folder (Local\Contacts, \Tasks and \Notes each apart), empty ones removed.
+        [Fact]
+        public void ItemsConvertToMsgOneFolderEach()
+        {
+            string destination = Convert("radioButton9", dialog => { });
+            Assert.Equal(new[] { 2, 1, 1, 1 }, Directory.GetDirectories(destination).Select(d => Directory.GetFiles(d, "*.msg").Length).OrderByDescending(n => n));
+        }
+
         // One MBOX file for all folders: Mbox/default.mbox, its folder made first.
         [Fact]
         public void MailsConvertToOneMbox()
