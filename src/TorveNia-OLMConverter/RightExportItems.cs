@@ -414,13 +414,13 @@ namespace GardaBex
                                                     {
                                                         lblStatus.Invoke((MethodInvoker)delegate ()
                                                         {
-                                                            progressBar1.Value = i;
+                                                            progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                             lblStatus.Text = "Appointment : " + i + " - " + message.Subject.ToString() + "\r\n";
                                                         });
                                                     }
                                                     else
                                                     {
-                                                        progressBar1.Value = i;
+                                                        progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                         lblStatus.Text = "Appointment : " + i + " - " + message.Subject.ToString() + "\r\n";
                                                     }
                                                 }
@@ -442,13 +442,13 @@ namespace GardaBex
                                                     {
                                                         lblStatus.Invoke((MethodInvoker)delegate ()
                                                         {
-                                                            progressBar1.Value = i;
+                                                            progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                             lblStatus.Text = "Task : " + i + " - " + message.Subject.ToString() + "\r\n";
                                                         });
                                                     }
                                                     else
                                                     {
-                                                        progressBar1.Value = i;
+                                                        progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                         lblStatus.Text = "Task : " + i + " - " + message.Subject.ToString() + "\r\n";
                                                     }
                                                 }
@@ -470,13 +470,13 @@ namespace GardaBex
                                                     {
                                                         lblStatus.Invoke((MethodInvoker)delegate ()
                                                         {
-                                                            progressBar1.Value = i;
+                                                            progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                             lblStatus.Text = "Notes : " + i + " - " + message.Subject.ToString() + "\r\n";
                                                         });
                                                     }
                                                     else
                                                     {
-                                                        progressBar1.Value = i;
+                                                        progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                         lblStatus.Text = "Notes : " + i + " - " + message.Subject.ToString() + "\r\n";
                                                     }
                                                 }
