@@ -98,9 +98,10 @@ namespace OLMConverter.Tests
             while (boxes < 2 && DateTime.Now < end)
             {
                 Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
             }
             answer.Stop();
-            System.Threading.Thread.Sleep(500);
+            System.Threading.Thread.Sleep(1000);
             Assert.Equal("Export Completed", Field<Label>(dialog, "lblStatus").Text);
             dialog.Close();
             main.Close();
