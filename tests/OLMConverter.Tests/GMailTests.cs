@@ -69,7 +69,7 @@ namespace OLMConverter.Tests
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                var open = Application.OpenForms.Cast<Form>().ToList();
+                var open = Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList(); // this thread's forms
                 foreach (Form box in open.Where(f => f.GetType().Name == "MessageBoxForm"))
                 {
                     boxes.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
