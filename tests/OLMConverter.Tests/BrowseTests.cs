@@ -3,6 +3,7 @@ using System.Reflection;
 using GardaBex;
 using Xunit;
 
+[Collection("Dialogs")]
 public class BrowseTests
 {
     // Add Folder (recurseDirectory): only .olm files (any case), each once, named in lower case without ".olm".

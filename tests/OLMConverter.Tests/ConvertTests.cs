@@ -10,7 +10,14 @@ using Xunit;
 
 namespace OLMConverter.Tests
 {
+    // Forms and message boxes of one test at a time (other classes' tests close open message boxes too).
+    [CollectionDefinition("Dialogs", DisableParallelization = true)]
+    public class DialogsCollection
+    {
+    }
+
     // The Convert dialog (SaveData), fed as Form1.5.cs (X7TYMLZWSQ) feeds it after Form1 has loaded the test archive.
+    [Collection("Dialogs")]
     public class ConvertTests : IDisposable
     {
         readonly string work = Path.Combine(Path.GetTempPath(), "ConvertTests_" + Guid.NewGuid().ToString("N"));
