@@ -152,6 +152,8 @@ namespace Microsoft.Exchange.WebServices.Data
 
         protected override string Extension { get { return MimeContent != null ? ".eml" : base.Extension; } }
 
+        protected override string Title { get { return MimeContent != null ? MimeKit.MimeMessage.Load(new MemoryStream(MimeContent.Content)).Subject : Subject; } }
+
         // A mail with MIME content is stored as it is; its delivery time (PR_MESSAGE_DELIVERY_TIME) becomes the file's time.
         protected override void Write(string file)
         {

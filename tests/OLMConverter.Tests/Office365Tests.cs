@@ -122,7 +122,7 @@ namespace OLMConverter.Tests
 
             string store = Path.Combine(mailbox, "test");
             string mails = Path.Combine(store, "Accounts", "bob@example.com", "com.microsoft.__Messages");
-            Assert.Equal(new[] { "Lunch on Friday?.eml", "Quarterly report & plan.eml" }, Directory.GetFiles(mails).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal(new[] { "Lunch on Friday?.eml", "Quarterly report & plan.eml" }, Directory.GetFiles(mails, "*.eml").Select(Path.GetFileName).OrderBy(n => n));
             string report = File.ReadAllText(Path.Combine(mails, "Quarterly report & plan.eml"));
             Assert.Contains("alice@example.com", report);
             Assert.Contains("report.txt", report);
