@@ -13,7 +13,7 @@ using Xunit;
 namespace OLMConverter.Tests
 {
     // The Export Items dialog (RightExportItems), fed as Form1.5.cs (ztJYcrBcar) feeds it, with the test archive's
-    // Inbox listed as Form1.3.cs lists it (one row a mail, `no` = its index in the file list).
+    // Inbox listed as Form1.3.cs lists it (read by the reader, one row a mail, `no` = its index in the file list).
     public class ExportItemsTests : IDisposable
     {
         const string Inbox = @"Accounts\bob@example.com\com.microsoft.__Messages\Inbox";
@@ -56,9 +56,11 @@ namespace OLMConverter.Tests
             FastObjectListView list = new FastObjectListView();
             main.Controls.Add(list);
             main.Show();
+            OLMParsing.OLMItemReader reader = new OLMParsing.OLMItemReader { WorkingFolder = work, Extractor = zip, Files = files };
             for (int i = 0; i < fileList.Count; i++)
             {
-                list.AddObject(new clsMessageHeader { no = i, szTYPE = "email", entry = fileList[i] });
+                OLMMessageInfo mail = reader.LoadMessage(fileList[i], fileList[i].FileName);
+                list.AddObject(new clsMessageHeader { no = i, szTYPE = mail.messagetype, szSubject = reader.UnescapeText(mail.MessageInfo.Subject), entry = fileList[i] });
             }
             RightExportItems dialog = new RightExportItems();
             dialog.tempPath = work;
@@ -86,7 +88,7 @@ namespace OLMConverter.Tests
             Timer answer = new Timer { Interval = 100 };
             answer.Tick += delegate
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != main && f != dialog).ToList())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && !f.InvokeRequired).ToList())
                 {
                     box.Close();
                     boxes++;
