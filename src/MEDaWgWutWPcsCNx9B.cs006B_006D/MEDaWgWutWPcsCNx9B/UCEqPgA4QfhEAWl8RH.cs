@@ -2178,6 +2178,7 @@ namespace OLMParsing
                         System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(fileName);
                         System.Xml.Linq.XDocument document = System.Xml.Linq.XDocument.Load(xmlReader);
                         item = ParseItem(document.Root);
+                        xmlReader.Close();
                     }
                 } catch (System.Exception)
                 {
