@@ -399,7 +399,7 @@ namespace GardaBex
                                         if (!folder.FolderPath.Contains(@"\Calendar") & !String.IsNullOrEmpty(path))
                                         {
 
-                                            string filename = FilePath + Path.DirectorySeparatorChar + ToBase64(path);
+                                            string filename = FilePath + Path.DirectorySeparatorChar + ToBase64(folder.FolderTreePath);
 
                                             Directory.CreateDirectory(filename);
 
@@ -921,7 +921,7 @@ namespace GardaBex
                         label2.Text = "Process Completed";
 
                         MessageBox.Show("Process Completed", pd.pd_title);
-                        try { Process.Start(FilePath); } catch { Process.Start("xdg-open", FilePath); }
+                        try { Process.Start(FilePath); } catch { }
 
                     });
 
