@@ -17,6 +17,8 @@ namespace OLMConverter.Tests
         public static readonly string Olm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
         public Form1 Form;
         private BrowseLoadDialog answered;
+        private Form loadedMessage;
+        private int loadsAnswered;
 
         public MainWindow()
         {
@@ -41,11 +43,19 @@ namespace OLMConverter.Tests
             foreach (Form f in new ArrayList(Application.OpenForms))
             {
                 BrowseLoadDialog browse = f as BrowseLoadDialog;
-                if (f.InvokeRequired)
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text != null && (string)text.GetValue(f) == StringTable.Get(26836) && f != loadedMessage)
                 {
-                    continue; // the load worker's closing message, or a window of another test
+                    // the load worker's closing message, shown on the worker's thread (Mono's message box keeps its text in msgbox_text)
+                    loadedMessage = f;
+                    f.BeginInvoke(new MethodInvoker(() => f.DialogResult = DialogResult.OK));
+                    loadsAnswered++;
                 }
-                if (f is EvaluationsDlg)
+                else if (f.InvokeRequired)
+                {
+                    continue; // a window of another test
+                }
+                else if (f is EvaluationsDlg)
                 {
                     f.Close();
                 }
@@ -58,18 +68,15 @@ namespace OLMConverter.Tests
                     }
                     Call(browse, "btnEmailFileList_Click", null, EventArgs.Empty);
                 }
-                else if (f.GetType().Name == "MessageBoxForm")
-                {
-                    f.DialogResult = DialogResult.OK;
-                }
             }
         }
 
-        // The add-files command, then Start in the OLM browser; returns once the load worker is done.
+        // The add-files command, then Start in the OLM browser; returns once the load worker is done and has said so.
         public void Load()
         {
+            int before = loadsAnswered;
             OnUi(() => Call(Form, "BrowserOLMoutlookFormToolStripMenuItem_Click", null, EventArgs.Empty));
-            WaitFor(() => Get<bool>(Form, "isLoaded"));
+            WaitFor(() => Get<bool>(Form, "isLoaded") && loadsAnswered > before && OnUi(() => Form.Enabled));
         }
 
         public T OnUi<T>(Func<T> f)

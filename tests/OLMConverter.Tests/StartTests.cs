@@ -9,6 +9,12 @@ using Xunit;
 
 namespace OLMConverter.Tests
 {
+    [CollectionDefinition("Start", DisableParallelization = true)]
+    public class StartCollection
+    {
+    }
+
+    [Collection("Start")]
     public class StartTests
     {
         // Program.Main: splash, main window, evaluation notice; the licence server does not answer, so the window
@@ -23,6 +29,7 @@ namespace OLMConverter.Tests
             int step = 0;
             Thread thread = new Thread(() =>
             {
+                new Control().CreateControl(); // Mono: gives this thread its message queue, so the timer ticks here
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
                 timer.Tick += delegate
                 {
