@@ -84,20 +84,20 @@ namespace OLMConverter.Tests
             string destination = Path.Combine(work, "Export") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(destination);
             typeof(RightExportItems).GetField("DestinationPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, destination);
-            int boxes = 0;
+            HashSet<Form> boxes = new HashSet<Form>();
             Timer answer = new Timer { Interval = 100 };
             answer.Tick += delegate
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && !f.InvokeRequired).ToList())
                 {
                     box.Close();
-                    boxes++;
+                    boxes.Add(box);
                 }
             };
             answer.Start();
             Field<Button>(dialog, "btnExport").PerformClick();
             DateTime end = DateTime.Now.AddSeconds(30);
-            while (boxes < 2 && DateTime.Now < end)
+            while (boxes.Count < 2 && DateTime.Now < end)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
