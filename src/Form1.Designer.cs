@@ -259,6 +259,7 @@ namespace GardaBex
             for (int i = 0; i < values.Length; i++)
             {
                 values[i].AutoSize = true;
+                values[i].UseMnemonic = false;
                 this.tableHeader.Controls.Add(new Label { Text = captions[i], AutoSize = true }, 0, i);
                 this.tableHeader.Controls.Add(values[i], 1, i);
             }
