@@ -155,8 +155,8 @@ namespace GardaBex
 
                             // 区切り文字の変換
                             path = path.Replace('/', '\\');
-                            path = path.Replace("Outlook for Mac Archive/.olk14", "");
-                            path = path.Replace("Outlook for Mac Archive/.olk15", "");
+                            path = path.Replace("Outlook for Mac Archive\\.olk14", "");
+                            path = path.Replace("Outlook for Mac Archive\\.olk15", "");
                             path = path.Replace("Outlook for Mac Archive", "\\");
 
                             tempFolder.FolderTreePath = path;
