@@ -52,10 +52,10 @@ namespace OLMConverter.Tests
                     {
                         question.DialogResult = step++ == 1 ? DialogResult.No : DialogResult.Yes;
                     }
-                    else if (question == null && main != null && (step == 2 || (step == 0 && main.Text.EndsWith("1.0"))))
+                    pd = main == null ? null : MainWindow.Get<Product>(main, "pd");
+                    if (question == null && main != null && (step == 2 || (step == 0 && pd.pd_version != null && main.Text.EndsWith(pd.pd_version))))
                     {
                         title = title ?? main.Text;
-                        pd = MainWindow.Get<Product>(main, "pd");
                         licenseType = MainWindow.Get<string>(main, "licenseType");
                         stillOpenAfterNo = main.Visible;
                         step++;
