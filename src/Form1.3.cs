@@ -99,6 +99,7 @@ namespace GardaBex
                     {
                         #region if E
                         clsMessageHeader obj_Header = new clsMessageHeader();
+                        obj_Header.no = giflZGPekX.IndexOf(info);
                         obj_Header.cPath = info.FileName;
                         obj_Header.entry = info;
                         obj_Header.Att = false;
@@ -162,6 +163,7 @@ namespace GardaBex
                                     break;
                                 }
                                 clsMessageHeader obj_Header = new clsMessageHeader();
+                                obj_Header.no = giflZGPekX.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
                                 obj_Header.szFrom = yUclOrqgqh.FormatAddresses(contactInfo.OPFContactCopyDefaultEmailAddress);
@@ -218,6 +220,7 @@ namespace GardaBex
                                 }
 
                                 clsMessageHeader obj_Header = new clsMessageHeader();
+                                obj_Header.no = giflZGPekX.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
                                 obj_Header.szFrom = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopyOrganizer);
@@ -273,6 +276,7 @@ namespace GardaBex
                                     break;
                                 }
                                 clsMessageHeader obj_Header = new clsMessageHeader();
+                                obj_Header.no = giflZGPekX.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
                                 obj_Header.szFrom = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyName);
@@ -328,6 +332,7 @@ namespace GardaBex
                                     break;
                                 }
                                 clsMessageHeader obj_Header = new clsMessageHeader();
+                                obj_Header.no = giflZGPekX.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
                                 obj_Header.szFrom = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyCreationDate);
@@ -447,6 +452,7 @@ namespace GardaBex
                     break;
                 }
                 currentSourceFile = list;
+                csylEaLNNv = list.FileName;
                 folderList = list.FolderList;
                 yUclOrqgqh.WorkingFolder = tempPath = currentSourceFile.tempPath;
                 sourceFilePath = currentSourceFile.FilePath;

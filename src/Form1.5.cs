@@ -225,6 +225,9 @@ namespace GardaBex
             MainDC.FileList = giflZGPekX;
             MainDC.pd = pd;
             MainDC.SelectedFolder = kLflkInpWA;
+            MainDC.olmfolderInfo = olmfolderInfo;
+            MainDC.olmfileInfo = olmfileInfo;
+            MainDC.zipfile = opxlHpOZhD;
             MainDC.DestinationStoreName = csylEaLNNv;
             MainDC.FormClosed += new FormClosedEventHandler(fwy0TosXXW);
             MainDC.StartPosition = FormStartPosition.CenterScreen;
