@@ -17,39 +17,9 @@ using Xunit;
 namespace OLMConverter.Tests
 {
     // Items of Data/test.olm converted by OLMItemReader and written through the Aspose.Email stand-in, then read back.
-    public class AsposeEmailTests : IDisposable
+    public class AsposeEmailTests : ArchiveReaderTests
     {
-        private readonly string work = Path.Combine(Path.GetTempPath(), "AsposeEmailTests_" + Guid.NewGuid().ToString("N"));
-        private readonly SevenZipExtractor zip = new SevenZipExtractor(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm"));
-        private readonly OLMItemReader reader = new OLMItemReader();
-
-        public AsposeEmailTests()
-        {
-            Directory.CreateDirectory(work);
-            List<OLMFileInfo> files = new List<OLMFileInfo>();
-            foreach (ArchiveFileInfo entry in zip.ArchiveFileData)
-            {
-                if (!entry.IsDirectory)
-                {
-                    files.Add(new OLMFileInfo { FullFilePath = entry.FileName, FileName = Path.GetFileName(entry.FileName), entry = entry });
-                }
-            }
-            reader.WorkingFolder = work;
-            reader.Extractor = zip;
-            reader.Files = files;
-        }
-
-        public void Dispose()
-        {
-            zip.Dispose();
-            Directory.Delete(work, true);
-        }
-
-        private OLMMessageInfo Load(string fileName)
-        {
-            ArchiveFileInfo entry = reader.Files.First(f => f.FullFilePath.EndsWith(fileName)).entry;
-            return reader.LoadMessage(entry, entry.FileName);
-        }
+        public AsposeEmailTests() : base("AsposeEmailTests_") { }
 
         private static string MsgString(string path, string stream)
         {

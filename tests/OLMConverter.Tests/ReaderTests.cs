@@ -10,39 +10,9 @@ using Xunit;
 namespace OLMConverter.Tests
 {
     // OLMItemReader on Data/test.olm, fed the way Form1.ReadOLMFile feeds it.
-    public class ReaderTests : IDisposable
+    public class ReaderTests : ArchiveReaderTests
     {
-        private readonly string work = Path.Combine(Path.GetTempPath(), "ReaderTests_" + Guid.NewGuid().ToString("N"));
-        private readonly SevenZipExtractor zip = new SevenZipExtractor(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm"));
-        private readonly OLMItemReader reader = new OLMItemReader();
-
-        public ReaderTests()
-        {
-            Directory.CreateDirectory(work);
-            List<OLMFileInfo> files = new List<OLMFileInfo>();
-            foreach (ArchiveFileInfo entry in zip.ArchiveFileData)
-            {
-                if (!entry.IsDirectory)
-                {
-                    files.Add(new OLMFileInfo { FullFilePath = entry.FileName, FileName = Path.GetFileName(entry.FileName), entry = entry });
-                }
-            }
-            reader.WorkingFolder = work;
-            reader.Extractor = zip;
-            reader.Files = files;
-        }
-
-        public void Dispose()
-        {
-            zip.Dispose();
-            Directory.Delete(work, true);
-        }
-
-        private OLMMessageInfo Load(string fileName)
-        {
-            ArchiveFileInfo entry = reader.Files.First(f => f.FullFilePath.EndsWith(fileName)).entry;
-            return reader.LoadMessage(entry, entry.FileName);
-        }
+        public ReaderTests() : base("ReaderTests_") { }
 
         [Fact]
         public void LoadMessage_MailWithAttachment()

@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GardaBex;
+using OLMParsing;
+using SevenZip;
+
+namespace OLMConverter.Tests
+{
+    // OLMItemReader on Data/test.olm, fed the way Form1.ReadOLMFile feeds it; shared by the reader's and the Aspose.Email stand-in's tests.
+    public abstract class ArchiveReaderTests : IDisposable
+    {
+        protected readonly string work;
+        private protected readonly SevenZipExtractor zip = new SevenZipExtractor(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm"));
+        private protected readonly OLMItemReader reader = new OLMItemReader();
+
+        protected ArchiveReaderTests(string prefix)
+        {
+            work = Path.Combine(Path.GetTempPath(), prefix + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work);
+            List<OLMFileInfo> files = new List<OLMFileInfo>();
+            foreach (ArchiveFileInfo entry in zip.ArchiveFileData)
+            {
+                if (!entry.IsDirectory)
+                {
+                    files.Add(new OLMFileInfo { FullFilePath = entry.FileName, FileName = Path.GetFileName(entry.FileName), entry = entry });
+                }
+            }
+            reader.WorkingFolder = work;
+            reader.Extractor = zip;
+            reader.Files = files;
+        }
+
+        public void Dispose()
+        {
+            zip.Dispose();
+            Directory.Delete(work, true);
+        }
+
+        private protected OLMMessageInfo Load(string fileName)
+        {
+            ArchiveFileInfo entry = reader.Files.First(f => f.FullFilePath.EndsWith(fileName)).entry;
+            return reader.LoadMessage(entry, entry.FileName);
+        }
+    }
+}
