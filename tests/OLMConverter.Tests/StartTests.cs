@@ -9,6 +9,12 @@ using Xunit;
 
 namespace OLMConverter.Tests
 {
+    [CollectionDefinition("Start", DisableParallelization = true)]
+    public class StartCollection
+    {
+    }
+
+    [Collection("Start")]
     public class StartTests
     {
         // Program.Main: splash, main window, evaluation notice; the licence server does not answer, so the window
@@ -23,6 +29,7 @@ namespace OLMConverter.Tests
             int step = 0;
             Thread thread = new Thread(() =>
             {
+                new Control().CreateControl(); // Mono: gives this thread its message queue, so the timer ticks here
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
                 timer.Tick += delegate
                 {
@@ -45,10 +52,10 @@ namespace OLMConverter.Tests
                     {
                         question.DialogResult = step++ == 1 ? DialogResult.No : DialogResult.Yes;
                     }
-                    else if (question == null && main != null && (step == 2 || (step == 0 && main.Text.EndsWith("1.0"))))
+                    pd = main == null ? null : MainWindow.Get<Product>(main, "pd");
+                    if (question == null && main != null && (step == 2 || (step == 0 && pd.pd_version != null && main.Text.EndsWith(pd.pd_version))))
                     {
                         title = title ?? main.Text;
-                        pd = MainWindow.Get<Product>(main, "pd");
                         licenseType = MainWindow.Get<string>(main, "licenseType");
                         stillOpenAfterNo = main.Visible;
                         step++;
