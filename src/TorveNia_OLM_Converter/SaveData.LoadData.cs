@@ -93,7 +93,7 @@ namespace GardaBex
                                         path = path.Replace(@"\Dirty Events", "");
                                         path = path.Replace(@"\LostFound", "");
 
-                                        if (!folder.FolderPath.Contains(@"\Calendar") & !String.IsNullOrEmpty(path))
+                                        if (!String.IsNullOrEmpty(path))
                                         {
 
                                             AddFolder(path, "");
@@ -396,7 +396,7 @@ namespace GardaBex
                                         path = path.Replace(@"\Dirty Events", "");
                                         path = path.Replace(@"\LostFound", "");
 
-                                        if (!folder.FolderPath.Contains(@"\Calendar") & !String.IsNullOrEmpty(path))
+                                        if (!String.IsNullOrEmpty(path))
                                         {
 
                                             string filename = FilePath + Path.DirectorySeparatorChar + ToBase64(folder.FolderTreePath);

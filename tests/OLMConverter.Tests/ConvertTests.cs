@@ -92,7 +92,7 @@ namespace OLMConverter.Tests
             }
         }
 
-        // All folders but Local\Notes ticked: the mails go to their folder, the contact and the task to Local, the note nowhere.
+        // All folders but Local\Notes ticked: the mails go to their folder, the contact, the appointment and the task to Local, the note nowhere.
         [Fact]
         public void TickedFoldersConvertToPst()
         {
@@ -104,9 +104,10 @@ namespace OLMConverter.Tests
                 Assert.Contains("Quarterly report & plan", mails[0]);
                 Assert.Contains("Lunch on Friday?", mails[1]);
                 string[] local = pst.Entries.Where(e => e.FullName.StartsWith("Local/0")).Select(Text).ToArray();
-                Assert.Equal(2, local.Length);
+                Assert.Equal(3, local.Length);
                 Assert.Contains("Erin Example", local[0]);
-                Assert.Contains("Send the invoice", local[1]);
+                Assert.Contains("Room 4", local[1]);
+                Assert.Contains("Send the invoice", local[2]);
             }
         }
 
@@ -125,12 +126,12 @@ namespace OLMConverter.Tests
             Assert.Contains("Lunch on Friday?", File.ReadAllText(eml));
         }
 
-        // MSG: one folder per exported folder (Local\Contacts, \Tasks and \Notes each apart), empty ones removed.
+        // MSG: one folder per exported folder (Local\Contacts, \Calendar, \Tasks and \Notes each apart), empty ones removed.
         [Fact]
         public void ItemsConvertToMsgOneFolderEach()
         {
             string destination = Convert("radioButton9", dialog => { });
-            Assert.Equal(new[] { 2, 1, 1, 1 }, Directory.GetDirectories(destination).Select(d => Directory.GetFiles(d, "*.msg").Length).OrderByDescending(n => n));
+            Assert.Equal(new[] { 2, 1, 1, 1, 1 }, Directory.GetDirectories(destination).Select(d => Directory.GetFiles(d, "*.msg").Length).OrderByDescending(n => n));
         }
 
         // One MBOX file for all folders: Mbox/default.mbox, its folder made first.
