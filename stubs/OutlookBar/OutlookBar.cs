@@ -21,7 +21,6 @@ namespace OutlookStyleControls
 
         public string Text { get; set; }
         public Image Image { get; set; }
-        public object Tag { get; set; }
     }
 
     public class OutlookBarButtons : Collection<OutlookBarButton>

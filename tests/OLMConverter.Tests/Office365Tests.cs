@@ -130,7 +130,7 @@ namespace OLMConverter.Tests
             Assert.Contains("EmailAddresses[EmailAddress1]: Erin Example <erin@example.com>", File.ReadAllLines(Path.Combine(store, "Local", "Contacts", "Erin Example.contact.txt")));
             Assert.Contains("Location: Room 4", File.ReadAllLines(Path.Combine(store, "Local", "Calendar", "Project review.appointment.txt")));
             Assert.Contains("DueDate: 2024-03-08 17:00:00", File.ReadAllLines(Path.Combine(store, "Local", "Tasks", "Send the invoice.task.txt")));
-            Assert.Contains("Body: Milk, bread, eggs", File.ReadAllLines(Path.Combine(store, "Local", "Notes", "Shopping list.stickynote.txt")));
+            Assert.Contains("Body: Milk, bread, eggs", File.ReadAllLines(Path.Combine(store, "Local", "Notes", "Shopping list.journal.txt")));
         }
     }
 }

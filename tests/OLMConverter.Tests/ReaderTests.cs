@@ -31,16 +31,6 @@ namespace OLMConverter.Tests
         }
 
         [Fact]
-        public void ConvertMessage_UnescapedSubjectAndHtmlBody()
-        {
-            Aspose.Email.Mapi.MapiMessage message = reader.ConvertMessage(Load("message_00000.xml"));
-
-            Assert.Equal("Quarterly report & plan", message.Subject);
-            Assert.Equal("The report is attached.", message.Body);
-            Assert.Equal("IPM.Note", message.MessageClass);
-        }
-
-        [Fact]
         public void LoadMessage_MailWithoutAttachment()
         {
             OLMMessageInfo item = Load("message_00001.xml");

@@ -1242,7 +1242,7 @@ namespace GardaBex
                 try
                 {
                     note.Body = new MessageBody(BodyType.Text, message.Body);
-                    note.ItemClass = "IPM.StickyNote";
+                    note.ItemClass = "IPF.Journal";
                     note.Subject = message.Subject;
                 }
                 catch
