@@ -223,8 +223,8 @@ namespace GardaBex
                                 obj_Header.no = giflZGPekX.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopyOrganizer);
-                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopyLocation);
+                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopyLocation);
+                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopySummary);
                                 obj_Header.szDate = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopyModDate);
                                 obj_Header.appointmentInfoData = appointmentInfo;
                                 messageListView.AddObject(obj_Header);
@@ -279,8 +279,8 @@ namespace GardaBex
                                 obj_Header.no = giflZGPekX.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyName);
-                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyNote);
+                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyNote);
+                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyName);
                                 obj_Header.szDate = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyDueDateTime);
                                 obj_Header.taskInfoData = taskInfo;
                                 messageListView.AddObject(obj_Header);
@@ -335,8 +335,8 @@ namespace GardaBex
                                 obj_Header.no = giflZGPekX.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyCreationDate);
-                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyTitle);
+                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyTitle);
+                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyCreationDate);
                                 obj_Header.szDate = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyModDate);
                                 obj_Header.noteInfoData = noteInfo;
                                 messageListView.AddObject(obj_Header);

@@ -57,10 +57,12 @@ namespace OLMConverter.Tests
             Assert.Equal(new[] { "8", "6" }, window.OnUi(() => MainWindow.Get<Paravit.FastObjectListView>(window.Form, "messageListView").Items.Cast<ListViewItem>().Select(i => i.ImageKey).ToArray()));
             Assert.Equal("Subject", Get<Paravit.OLVColumn>("Q2c0H6xyHW").Text);
 
-            foreach (string[] folder in new[] { new[] { @"Local\Contacts", "Contact First Name", "Erin" }, new[] { @"Local\Calendar", "Calendar Event Subject", "Room 4" },
-                new[] { @"Local\Tasks", "Task Name", "" }, new[] { @"Local\Notes", "Note Creation Date", "Shopping list" } })
+            // each row shows under the subject and from columns the fields their headers name
+            foreach (string[] folder in new[] { new[] { @"Local\Contacts", "Contact First Name", "Erin", "Erin Example (erin@example.com)" }, new[] { @"Local\Calendar", "Calendar Event Subject", "Project review", "Room 4" },
+                new[] { @"Local\Tasks", "Task Name", "Send the invoice", "" }, new[] { @"Local\Notes", "Note Creation Date", "2024-03-02T18:30:00", "Shopping list" } })
             {
-                Assert.Equal(folder[2], Assert.Single(List(folder[0], 1)).szSubject);
+                List(folder[0], 1);
+                Assert.Equal(new[] { folder[2], folder[3] }, window.OnUi(() => MainWindow.Get<Paravit.FastObjectListView>(window.Form, "messageListView").Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Take(2).Select(c => c.Text).ToArray()));
                 Assert.Equal(folder[1], Get<Paravit.OLVColumn>("Q2c0H6xyHW").Text);
             }
         }
