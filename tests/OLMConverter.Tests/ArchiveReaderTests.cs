@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using GardaBex;
 using OLMParsing;
@@ -12,7 +13,9 @@ namespace OLMConverter.Tests
     public abstract class ArchiveReaderTests : IDisposable
     {
         protected readonly string work;
-        private protected readonly SevenZipExtractor zip = new SevenZipExtractor(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm"));
+        private static readonly string archive = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
+        private protected readonly SevenZipExtractor zip = new SevenZipExtractor(archive);
+        private SevenZipExtractor changedZip;
         private protected readonly OLMItemReader reader = new OLMItemReader();
 
         protected ArchiveReaderTests(string prefix)
@@ -35,6 +38,7 @@ namespace OLMConverter.Tests
         public void Dispose()
         {
             zip.Dispose();
+            changedZip?.Dispose();
             Directory.Delete(work, true);
         }
 
@@ -42,6 +46,29 @@ namespace OLMConverter.Tests
         {
             ArchiveFileInfo entry = reader.Files.First(f => f.FullFilePath.EndsWith(fileName)).entry;
             return reader.LoadMessage(entry, entry.FileName);
+        }
+
+        // Loads fileName from a copy of test.olm in which its text has oldText replaced by newText.
+        private protected OLMMessageInfo LoadChanged(string fileName, string oldText, string newText)
+        {
+            string copy = Path.Combine(work, "changed.olm");
+            File.Copy(archive, copy);
+            using (ZipArchive changed = ZipFile.Open(copy, ZipArchiveMode.Update))
+            {
+                ZipArchiveEntry entry = changed.Entries.First(e => e.FullName.EndsWith(fileName));
+                string name = entry.FullName, text;
+                using (StreamReader input = new StreamReader(entry.Open()))
+                {
+                    text = input.ReadToEnd();
+                }
+                entry.Delete();
+                using (StreamWriter output = new StreamWriter(changed.CreateEntry(name).Open()))
+                {
+                    output.Write(text.Replace(oldText, newText));
+                }
+            }
+            reader.Extractor = changedZip = new SevenZipExtractor(copy);
+            return Load(fileName);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Aspose.Email.Mapi;
 using GardaBex;
 using OLMParsing;
 using SevenZip;
@@ -62,6 +63,34 @@ namespace OLMConverter.Tests
             OLMMessageInfo note = Load("note_00000.xml");
             Assert.Equal("note", note.messagetype);
             Assert.Equal("Shopping list", note.noteList[0].OPFNoteCopyTitle);
+        }
+
+        [Fact]
+        public void LoadMessage_ControlCharacterInText()
+        {
+            OLMMessageInfo item = LoadChanged("message_00000.xml", "report &amp;", "report\f&amp;");
+
+            Assert.Equal("Quarterly report & plan", reader.UnescapeText(item.MessageInfo.Subject));
+        }
+
+        [Fact]
+        public void ConvertTask_NameAndNote()
+        {
+            MapiTask task = reader.ConvertTask(LoadChanged("task_00000.xml", "NotePlain>", "Note>").taskList[0]);
+
+            Assert.Equal("Send the invoice", task.Subject);
+            Assert.Equal("Invoice number 42.", task.Body);
+        }
+
+        [Fact]
+        public void ConvertMessage_AttachmentNameWithFolder()
+        {
+            MapiMessage message = reader.ConvertMessage(LoadChanged("message_00000.xml", "Name=\"report.txt\"", "Name=\"docs/report.txt\""));
+
+            string eml = Path.Combine(work, "1.eml");
+            message.Save(eml, Aspose.Email.SaveOptions.DefaultEml);
+            Assert.Single(MimeKit.MimeMessage.Load(eml).Attachments);
+            Assert.False(Directory.Exists(Path.Combine(work, "docs")));
         }
 
         [Fact]

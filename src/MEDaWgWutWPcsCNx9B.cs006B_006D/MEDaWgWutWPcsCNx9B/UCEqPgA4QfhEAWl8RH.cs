@@ -80,7 +80,7 @@ namespace OLMParsing
                     }
                     if ((String.IsNullOrEmpty(task.OPFTaskCopyNote) == false))
                     {
-                        mapiTask.Subject = UnescapeText(task.OPFTaskCopyNote);
+                        mapiTask.Body = UnescapeText(task.OPFTaskCopyNote);
                     }
                     if ((String.IsNullOrEmpty(task.OPFTaskCopyNotePlain) == false))
                     {
@@ -153,15 +153,24 @@ namespace OLMParsing
                     }
                     if ((String.IsNullOrEmpty(appointment.OPFCalendarEventCopyEndTime) == false))
                     {
-                        calendar.EndDate = ParseDate(appointment.OPFCalendarEventCopyEndTime);
+                        try
+                        {
+                            calendar.EndDate = ParseDate(appointment.OPFCalendarEventCopyEndTime);
+                        } catch {}
                     }
                     if ((String.IsNullOrEmpty(appointment.OPFCalendarEventCopyReminderDelta) == false))
                     {
-                        calendar.ReminderDelta = int.Parse(UnescapeText(appointment.OPFCalendarEventCopyReminderDelta));
+                        try
+                        {
+                            calendar.ReminderDelta = int.Parse(UnescapeText(appointment.OPFCalendarEventCopyReminderDelta));
+                        } catch {}
                     }
                     if ((String.IsNullOrEmpty(appointment.OPFCalendarEventCopyStartTime) == false))
                     {
-                        calendar.StartDate = ParseDate(appointment.OPFCalendarEventCopyStartTime);
+                        try
+                        {
+                            calendar.StartDate = ParseDate(appointment.OPFCalendarEventCopyStartTime);
+                        } catch {}
                     }
                     if ((String.IsNullOrEmpty(appointment.OPFCalendarEventCopyReminderTime) == false))
                     {
@@ -573,7 +582,10 @@ namespace OLMParsing
                 try
                 {
                     System.IO.Directory.Delete(path);
-                } catch {}
+                } catch
+                {
+                    return false;
+                }
             } catch 
             {
                 return false;
@@ -618,7 +630,7 @@ namespace OLMParsing
                         extractedPath = ExtractAttachment(attachmentName, archivePath, Files);
                         if (System.IO.File.Exists(extractedPath))
                         {
-                            string copyPath = WorkingFolder + StringTable.Get(12) + attachmentName;
+                            string copyPath = WorkingFolder + StringTable.Get(12) + System.IO.Path.GetFileName(attachmentName);
                             copyPath = CopyFile(extractedPath, copyPath);
                             if (System.IO.File.Exists(copyPath))
                             {
@@ -702,6 +714,10 @@ namespace OLMParsing
                                 == archivePath.Replace("\\", "").Replace(StringTable.Get(164), ""))))
                     {
                         string entryPath = file.entry.FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+                        if ((System.IO.Path.GetFullPath(path + StringTable.Get(12) + entryPath).StartsWith(System.IO.Path.GetFullPath(path + StringTable.Get(12))) == false))
+                        {
+                            break;
+                        }
                         try
                         {
                             if (System.IO.Directory.Exists(path + StringTable.Get(12) + entryPath))
@@ -732,7 +748,7 @@ namespace OLMParsing
             {
                 value = value.Replace(StringTable.Get(170), StringTable.Get(176));
                 dateTimeFormat.LongTimePattern = timePattern;
-                return System.DateTime.Parse(value);
+                return System.DateTime.Parse(value, dateTimeFormat);
             }
             else
             {
@@ -2059,6 +2075,7 @@ namespace OLMParsing
             text = text.Replace('\x0008', ' ');
             text = text.Replace('\x0009', ' ');
             text = text.Replace('\x0010', ' ');
+            text = System.Text.RegularExpressions.Regex.Replace(text, "[\\x0C\\x0E-\\x1F]", " ");
             text = text.Replace(StringTable.Get(9496), System.String.Empty);
             return text;
         }
@@ -2163,9 +2180,10 @@ namespace OLMParsing
                     {
                         try
                         {
-                            System.IO.FileStream output = new System.IO.FileStream(fileName, System.IO.FileMode.Create);
-                            Extractor.ExtractFile(entry.FileName, output);
-                            output.Close();
+                            using (System.IO.FileStream output = new System.IO.FileStream(fileName, System.IO.FileMode.Create))
+                            {
+                                Extractor.ExtractFile(entry.FileName, output);
+                            }
                         } catch {}
                     }
                     if ((System.IO.File.Exists(fileName) == true))
@@ -2175,10 +2193,11 @@ namespace OLMParsing
                         content = EscapeText(content);
                         reader.Close();
                         System.IO.File.WriteAllText(fileName, content);
-                        System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(fileName);
-                        System.Xml.Linq.XDocument document = System.Xml.Linq.XDocument.Load(xmlReader);
-                        item = ParseItem(document.Root);
-                        xmlReader.Close();
+                        using (System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(fileName))
+                        {
+                            System.Xml.Linq.XDocument document = System.Xml.Linq.XDocument.Load(xmlReader);
+                            item = ParseItem(document.Root);
+                        }
                     }
                 } catch (System.Exception)
                 {
@@ -2225,16 +2244,21 @@ namespace OLMParsing
             try
             {
                 string content = "";
-                string fileName = WorkingFolder + StringTable.Get(12) + entry.FileName;
+                string fileName = System.IO.Path.GetFullPath(WorkingFolder + StringTable.Get(12) + entry.FileName);
+                if ((fileName.StartsWith(System.IO.Path.GetFullPath(WorkingFolder + StringTable.Get(12))) == false))
+                {
+                    return item;
+                }
                 System.IO.StreamReader reader = new System.IO.StreamReader(fileName);
                 content = reader.ReadToEnd();
                 content = EscapeText(content);
                 reader.Close();
                 System.IO.File.WriteAllText(fileName, content);
-                System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(fileName);
-                System.Xml.Linq.XDocument document = System.Xml.Linq.XDocument.Load(xmlReader);
-                item = ParseItem(document.Root);
-                xmlReader.Close();
+                using (System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(fileName))
+                {
+                    System.Xml.Linq.XDocument document = System.Xml.Linq.XDocument.Load(xmlReader);
+                    item = ParseItem(document.Root);
+                }
             } catch (System.Exception)
             {
             }
