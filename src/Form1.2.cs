@@ -101,7 +101,7 @@ namespace GardaBex
                                     tempFile.entry = entry;
                                     string fileName = entry.FileName.Substring(entry.FileName.LastIndexOf('\\') + 1);
                                     tempFile.FileName = fileName;
-                                    tempFile.FolderPath = tempFile.FullFilePath.Replace("\\" + fileName, "");
+                                    tempFile.FolderPath = tempFile.FullFilePath.LastIndexOf('\\') < 0 ? tempFile.FullFilePath : tempFile.FullFilePath.Remove(tempFile.FullFilePath.LastIndexOf('\\'));
                                     olmfileInfo.Add(tempFile);
                                 }
                             }

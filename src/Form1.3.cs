@@ -341,7 +341,6 @@ namespace GardaBex
                                 obj_Header.noteInfoData = noteInfo;
                                 messageListView.AddObject(obj_Header);
                                 pZhl82G7Ol.Add(obj_Header);
-                                panelProgressDetail.Text = obj_Header.szSubject;
                                 #region INVOKE
                                 if (treeViewFolder.InvokeRequired)
                                 {
@@ -515,8 +514,9 @@ namespace GardaBex
                             worker.RunWorkerAsync();
                         }
                     }
-                    catch
+                    catch (Exception f)
                     {
+                        MessageBox.Show(f.Message.ToString());
                     }
                 }
             }
@@ -529,12 +529,12 @@ namespace GardaBex
         #region get TempFile
         private bool WriteTempFile(string filePath, byte[] data)
         {
-            FileStream fs = null;
             try
             {
-                fs = new FileStream(filePath, FileMode.Create, FileAccess.Write);
-                fs.Write(data, 0, data.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write))
+                {
+                    fs.Write(data, 0, data.Length);
+                }
             }
             catch (Exception ae)
             {
@@ -612,7 +612,7 @@ namespace GardaBex
                     value = "OPFNoteCopyCreationDate = ";
                     if (!string.IsNullOrEmpty(noteInfo.OPFNoteCopyCreationDate))
                     {
-                        value = value + noteInfo.OPFNoteCopyCreationDate + "<BR>";
+                        value = value + System.Net.WebUtility.HtmlEncode(noteInfo.OPFNoteCopyCreationDate) + "<BR>";
                         sb.Append(value);
                         sb.AppendLine();
                     }
@@ -622,7 +622,7 @@ namespace GardaBex
                     value = "OPFNoteCopyTitle = ";
                     if (!string.IsNullOrEmpty(noteInfo.OPFNoteCopyTitle))
                     {
-                        value = value + noteInfo.OPFNoteCopyTitle + "<BR>";
+                        value = value + System.Net.WebUtility.HtmlEncode(noteInfo.OPFNoteCopyTitle) + "<BR>";
                         sb.Append(value);
                         sb.AppendLine();
                     }
@@ -632,17 +632,18 @@ namespace GardaBex
                     value = "OPFNoteCopyText = <BR>";
                     if (!string.IsNullOrEmpty(noteInfo.OPFNoteCopyText))
                     {
-                        value = value + noteInfo.OPFNoteCopyText + "<BR>";
+                        value = value + System.Net.WebUtility.HtmlEncode(noteInfo.OPFNoteCopyText) + "<BR>";
                         sb.Append(value);
                         sb.AppendLine();
                     }
                 }
 
                 string tmpPath = Path.Combine(this.tempPath, "note.html");
-                StreamWriter fileWriter = new StreamWriter(tmpPath);
-                string htmlTmp = sb.ToString();
-                fileWriter.Write(htmlTmp);
-                fileWriter.Close();
+                using (StreamWriter fileWriter = new StreamWriter(tmpPath))
+                {
+                    string htmlTmp = sb.ToString();
+                    fileWriter.Write(htmlTmp);
+                }
                 if (System.IO.File.Exists(tmpPath))
                 {
                     this.webBrowser2.Url = new System.Uri(tmpPath);
@@ -666,7 +667,7 @@ namespace GardaBex
                     value = "OPFTaskCopyReminderTime = ";
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyReminderTime))
                     {
-                        value = value + taskInfo.OPFTaskCopyReminderTime + "<BR>";
+                        value = value + System.Net.WebUtility.HtmlEncode(taskInfo.OPFTaskCopyReminderTime) + "<BR>";
                         sb.Append(value);
                         sb.AppendLine();
                     }
@@ -676,7 +677,7 @@ namespace GardaBex
                     value = "OPFTaskCopyCompletedDateTime = ";
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyCompletedDateTime))
                     {
-                        value = value + taskInfo.OPFTaskCopyCompletedDateTime + "<BR>";
+                        value = value + System.Net.WebUtility.HtmlEncode(taskInfo.OPFTaskCopyCompletedDateTime) + "<BR>";
                         sb.Append(value);
                         sb.AppendLine();
                     }
@@ -686,7 +687,7 @@ namespace GardaBex
                     value = "OPFTaskCopyName = ";
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyName))
                     {
-                        value = value + taskInfo.OPFTaskCopyName + "<BR>";
+                        value = value + System.Net.WebUtility.HtmlEncode(taskInfo.OPFTaskCopyName) + "<BR>";
                         sb.Append(value);
                         sb.AppendLine();
                     }
@@ -696,7 +697,7 @@ namespace GardaBex
                     value = "OPFTaskCopyNote = ";
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyNote))
                     {
-                        value = value + taskInfo.OPFTaskCopyNote + "<BR>";
+                        value = value + System.Net.WebUtility.HtmlEncode(taskInfo.OPFTaskCopyNote) + "<BR>";
                         sb.Append(value);
                         sb.AppendLine();
                     }
@@ -706,7 +707,7 @@ namespace GardaBex
                     value = "OPFTaskCopyNotePlain = ";
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyNotePlain))
                     {
-                        value = value + taskInfo.OPFTaskCopyNotePlain + "<BR>";
+                        value = value + System.Net.WebUtility.HtmlEncode(taskInfo.OPFTaskCopyNotePlain) + "<BR>";
                         sb.Append(value);
                         sb.AppendLine();
                     }
@@ -716,7 +717,7 @@ namespace GardaBex
                     value = "OPFTaskCopyDueDateTime = ";
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyDueDateTime))
                     {
-                        value = value + taskInfo.OPFTaskCopyDueDateTime + "<BR>";
+                        value = value + System.Net.WebUtility.HtmlEncode(taskInfo.OPFTaskCopyDueDateTime) + "<BR>";
                         sb.Append(value);
                         sb.AppendLine();
                     }
@@ -726,16 +727,17 @@ namespace GardaBex
                     value = "OPFTaskGetPriority = ";
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskGetPriority))
                     {
-                        value = value + taskInfo.OPFTaskGetPriority + "<BR>";
+                        value = value + System.Net.WebUtility.HtmlEncode(taskInfo.OPFTaskGetPriority) + "<BR>";
                         sb.Append(value);
                         sb.AppendLine();
                     }
                 }
                 string tmpPath = Path.Combine(this.tempPath, "note.html");
-                StreamWriter fileWriter = new StreamWriter(tmpPath);
-                string htmlTmp = sb.ToString();
-                fileWriter.Write(htmlTmp);
-                fileWriter.Close();
+                using (StreamWriter fileWriter = new StreamWriter(tmpPath))
+                {
+                    string htmlTmp = sb.ToString();
+                    fileWriter.Write(htmlTmp);
+                }
                 if (System.IO.File.Exists(tmpPath))
                 {
                     this.webBrowser2.Url = new System.Uri(tmpPath);

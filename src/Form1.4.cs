@@ -651,7 +651,7 @@ namespace GardaBex
                 }
                 if (conInfoData.OPFContactCopyOtherStreetAddress!=null)
                 {
-                    textLine = "<OPFContactCopyHomeStreetAddress>";
+                    textLine = "<OPFContactCopyOtherStreetAddress>";
                     textLine += conInfoData.OPFContactCopyOtherStreetAddress;
                     textLine += "</OPFContactCopyOtherStreetAddress>";
                     textLine = clsUtils.txtTochkiToHTMLUnicode(textLine);
@@ -760,7 +760,7 @@ namespace GardaBex
 
                 string fileNamePat = Path.Combine(tempPath, "stats.xml");
                 StreamWriter streamWriter = new StreamWriter(fileNamePat);
-                string xmlStr = strBuilder.ToString();
+                string xmlStr = "<contact>" + strBuilder.ToString() + "</contact>";
                 streamWriter.Write(xmlStr);
                 streamWriter.Close();
                 if (File.Exists(fileNamePat))

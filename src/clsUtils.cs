@@ -21,9 +21,15 @@ namespace GardaBex
         public static string txtTochkiToHTMLUnicode(string text)
         {
             StringBuilder result = new StringBuilder();
-            foreach (char c in text ?? "")
+            text = text ?? "";
+            for (int i = 0; i < text.Length; i++)
             {
-                if (c > 127)
+                char c = text[i];
+                if (char.IsSurrogatePair(text, i))
+                {
+                    result.Append("&#").Append(char.ConvertToUtf32(text, i++)).Append(';');
+                }
+                else if (c > 127)
                 {
                     result.Append("&#").Append((int)c).Append(';');
                 }

@@ -98,6 +98,45 @@ namespace OLMConverter.Tests
             Assert.Contains(text, File.ReadAllText(path));
         }
 
+        // Selects the only item of the folder after changing its loaded fields; returns the preview file the selection writes.
+        private string Preview(string folder, string file, Action<clsMessageHeader> change)
+        {
+            string path = Path.Combine(Get<string>("tempPath"), file);
+            File.Delete(path);
+            change(List(folder, 1)[0]);
+            Select(0);
+            MainWindow.WaitFor(() => File.Exists(path));
+            return File.ReadAllText(path);
+        }
+
+        [Fact]
+        public void Previews_ShowTheItemsTextAsTextAndTheContactAsOneXmlDocument()
+        {
+            Assert.Contains("Milk &lt;b&gt;and&lt;/b&gt; eggs<BR>", Preview(@"Local\Notes", "note.html", h => h.noteInfoData.OPFNoteCopyText = "Milk <b>and</b> eggs"));
+            Assert.Contains("Pay &lt;b&gt;now&lt;/b&gt;<BR>", Preview(@"Local\Tasks", "note.html", h => h.taskInfoData.OPFTaskCopyNote = "Pay <b>now</b>"));
+
+            System.Xml.XmlDocument contact = new System.Xml.XmlDocument();
+            contact.LoadXml(Preview(@"Local\Contacts", "stats.xml", h => h.contactInfoData.OPFContactCopyOtherStreetAddress = "1 Side Street"));
+            Assert.Equal("1 Side Street", contact.DocumentElement["OPFContactCopyOtherStreetAddress"].InnerText);
+            Assert.Equal("Erin", contact.DocumentElement["OPFContactCopyFirstName"].InnerText);
+        }
+
+        [Fact]
+        public void ListingNotes_SetsTheProgressLabelOnTheFormsThread()
+        {
+            List(@"Local\Tasks", 1); // the label then shows another subject than the note's
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                Assert.Equal("Shopping list", List(@"Local\Notes", 1)[0].szFrom);
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
+            }
+        }
+
         [Fact]
         public void OutlookBarButtons_ShowTheFoldersOfTheirCategory()
         {

@@ -63,16 +63,6 @@ namespace GardaBex
                         appoint.AppendLine();
                     }
                 }
-                if (appointInfo.InvitationsHaveBeenSent != null)
-                {
-                    strTemp = Constants.Title_InvitationsHaveBeenSent;
-                    if (!string.IsNullOrEmpty(appointInfo.InvitationsHaveBeenSent))
-                    {
-                        strTemp = strTemp + appointInfo.InvitationsHaveBeenSent + Constants.Chars8;
-                        appoint.Append(strTemp);
-                        appoint.AppendLine();
-                    }
-                }
                 if (appointInfo.OPFCalendarEventAllowNewTimeProposal != null)
                 {
                     strTemp = Constants.Title_NewTimeProposal;
