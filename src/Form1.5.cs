@@ -70,7 +70,7 @@ namespace GardaBex
                 {
                     string path = tempPath + StringTable.Get(33028);
                     StreamWriter STRbody = new StreamWriter(path, false, Encoding.UTF8);
-                    STRbody.Write(yUclOrqgqh.UnescapeText(message.MessageInfo.HTMLBody));
+                    STRbody.Write(new Ganss.Xss.HtmlSanitizer().SanitizeDocument(yUclOrqgqh.UnescapeText(message.MessageInfo.HTMLBody)));
                     STRbody.Close();
                     if (File.Exists(path))
                     {

@@ -82,6 +82,34 @@ namespace OLMConverter.Tests
             Assert.Contains("The report is attached.", File.ReadAllText(body));
         }
 
+        [Fact]
+        public void SelectingAMail_WritesItsHtmlBodyWithoutScripts()
+        {
+            clsMessageHeader mail = List(Inbox, 2)[0];
+            // the item as the reader keeps it in the working folder, its body now with a script
+            string item = Path.Combine(Get<string>("tempPath"), "TEMP_MESSAGES", mail.entry.FileName.Replace('\\', '_'));
+            string xml;
+            using (SevenZip.SevenZipExtractor zip = new SevenZip.SevenZipExtractor(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm")))
+            using (MemoryStream content = new MemoryStream())
+            {
+                zip.ExtractFile(mail.entry.FileName, content);
+                xml = System.Text.Encoding.UTF8.GetString(content.ToArray());
+            }
+            File.WriteAllText(item, xml.Replace("&lt;p&gt;The", "&lt;script&gt;var seen = 1;&lt;/script&gt;&lt;p&gt;The"));
+            string body = Path.Combine(Get<string>("tempPath"), "message.html");
+            File.Delete(body);
+            try
+            {
+                Select(0);
+                MainWindow.WaitFor(() => File.Exists(body) && File.ReadAllText(body).Contains("The report is attached."));
+                Assert.DoesNotContain("script", File.ReadAllText(body));
+            }
+            finally
+            {
+                File.Delete(item);
+            }
+        }
+
         [Theory]
         [InlineData(@"Local\Contacts", "stats.xml", "erin@example.com")]
         [InlineData(@"Local\Calendar", @"TempAppointment\myemail.txt", "Room 4")]
@@ -94,7 +122,7 @@ namespace OLMConverter.Tests
             List(folder, 1);
             Select(0);
 
-            MainWindow.WaitFor(() => File.Exists(path));
+            MainWindow.WaitFor(() => File.Exists(path) && new FileInfo(path).Length > 0);
             Assert.Contains(text, File.ReadAllText(path));
         }
 
@@ -105,7 +133,7 @@ namespace OLMConverter.Tests
             File.Delete(path);
             change(List(folder, 1)[0]);
             Select(0);
-            MainWindow.WaitFor(() => File.Exists(path));
+            MainWindow.WaitFor(() => File.Exists(path) && new FileInfo(path).Length > 0);
             return File.ReadAllText(path);
         }
 
