@@ -1,6 +1,6 @@
 // Stand-in for the item classes of the EWS Managed API (see ExchangeService.cs): Save(folderId) writes the item
 // into the folder's directory of the local mailbox as a readable file (mail with MIME content: .eml; otherwise
-// "<subject>.<kind>.txt", kind from the item class (contact, appointment, task, journal), with one "Field: value" line per field that was set, and each attachment beside it).
+// "<subject>.<kind>.txt", kind from the item class (contact, appointment, task, stickynote), with one "Field: value" line per field that was set, and each attachment beside it).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

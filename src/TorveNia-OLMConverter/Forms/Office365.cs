@@ -766,10 +766,10 @@ namespace GardaBex
                 try
                 {
                     email.Save(folderId);
-                    System.IO.File.Delete(emlPath);
                 }
-                catch (Exception)
+                finally
                 {
+                    System.IO.File.Delete(emlPath);
                 }
                 email = null;
             }
@@ -1180,8 +1180,9 @@ namespace GardaBex
                 {
                     contact.Save(folderId);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
             catch (Exception ex)
@@ -1225,8 +1226,9 @@ namespace GardaBex
                 {
                     appointment.Save(folderId);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
             catch (Exception)
@@ -1242,7 +1244,7 @@ namespace GardaBex
                 try
                 {
                     note.Body = new MessageBody(BodyType.Text, message.Body);
-                    note.ItemClass = "IPF.Journal";
+                    note.ItemClass = "IPM.StickyNote";
                     note.Subject = message.Subject;
                 }
                 catch
@@ -1252,8 +1254,9 @@ namespace GardaBex
                 {
                     note.Save(folderId);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
             catch (Exception)
@@ -1295,8 +1298,9 @@ namespace GardaBex
                 {
                     task.Save(folderId);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
             catch (Exception)
@@ -1338,8 +1342,9 @@ namespace GardaBex
                 {
                     task.Save(folderId);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
             catch (Exception)
@@ -1355,11 +1360,11 @@ namespace GardaBex
                 string[] parts = path.Split('\\');
                 if (folderClass == ".appointment" || folderClass == ".task")
                 {
-                    folderClass = "Calendar";
+                    folderClass = "IPF.Appointment";
                 }
                 else if (folderClass == ".note" || folderClass == "Journal")
                 {
-                    folderClass = "Note";
+                    folderClass = "IPF.StickyNote";
                 }
                 else if (folderClass == "Other Folders" || folderClass == ".note")
                 {
@@ -1373,9 +1378,9 @@ namespace GardaBex
                 {
                     folderClass = "IPF.Contact";
                 }
-                else
+                else if (folderClass != "")
                 {
-                    folderClass = "Mail";
+                    folderClass = "IPF.Note";
                 }
                 Folder current = Folder.Bind(exservices, WellKnownFolderName.MsgFolderRoot);
                 foreach (string part in parts)
@@ -1396,40 +1401,41 @@ namespace GardaBex
                             }
                             if (!found)
                             {
-                                if (folderClass == "")
+                                string partClass = folderClass;
+                                if (partClass == "")
                                 {
                                     if (part == "Inbox Folder")
                                     {
-                                        folderClass = "Mail";
+                                        partClass = "IPF.Note";
                                     }
-                                    else if (part == "Contacts Folder")
+                                    else if (part == "Contacts")
                                     {
-                                        folderClass = "IPF.Contact";
+                                        partClass = "IPF.Contact";
                                     }
-                                    else if (part == "Drafts Folder")
+                                    else if (part == "Calendar")
                                     {
-                                        folderClass = "Calendar";
+                                        partClass = "IPF.Appointment";
                                     }
-                                    else if (part == "Sent Mail Folder")
+                                    else if (part == "Notes")
                                     {
-                                        folderClass = "Note";
+                                        partClass = "IPF.StickyNote";
                                     }
                                     else if (part == "Outgoing Folder")
                                     {
-                                        folderClass = "IPF.StickyNote";
+                                        partClass = "IPF.StickyNote";
                                     }
-                                    else if (part == "Other Folders")
+                                    else if (part == "Tasks")
                                     {
-                                        folderClass = "IPF.Task";
+                                        partClass = "IPF.Task";
                                     }
                                     else
                                     {
-                                        folderClass = "Mail";
+                                        partClass = "IPF.Note";
                                     }
                                 }
                                 Folder newFolder = new Folder(exservices);
                                 newFolder.DisplayName = part;
-                                newFolder.FolderClass = folderClass;
+                                newFolder.FolderClass = partClass;
                                 newFolder.Save(current.Id);
                                 current = newFolder;
                             }
@@ -1586,198 +1592,18 @@ namespace GardaBex
                                         count = 0;
                                         foreach (ArchiveFileInfo entry in fileList)
                                         {
-                                            OLMMessageInfo tempMessage = createMail.LoadMessage(entry, entry.FileName);
-                                            if (tempMessage.messagetype == "email")
+                                            try
                                             {
-                                                if (SoftwareAs.ToLower() != "destination" && count > 29)
-                                                {
-                                                    break;
-                                                }
-                                                MapiMessage message = createMail.ConvertMessage(tempMessage);
-
-                                                SaveItem(message.MessageClass, message);
-                                                count++;
-                                                if (lblEmail.InvokeRequired)
-                                                {
-                                                    lblEmail.Invoke(new MethodInvoker(delegate
-                                                    {
-                                                        try
-                                                        {
-                                                            progressBar.Value = count;
-                                                            if (message.Subject != null)
-                                                            {
-                                                                lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject.ToString() + "";
-                                                                lblProgress.Refresh();
-                                                            }
-                                                        }
-                                                        catch
-                                                        {
-                                                        }
-                                                    }));
-                                                }
-                                                else
-                                                {
-                                                    try
-                                                    {
-                                                        if (message.Subject != null)
-                                                        {
-                                                            lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject.ToString() + "";
-                                                            lblProgress.Refresh();
-                                                        }
-                                                    }
-                                                    catch
-                                                    {
-                                                    }
-                                                }
-                                            }
-                                            else if (tempMessage.messagetype == "contact")
-                                            {
-                                                if (lblEmail.InvokeRequired)
-                                                {
-                                                    lblEmail.Invoke(new MethodInvoker(delegate
-                                                    {
-                                                        progressBar.Maximum = tempMessage.ContactInfo.Count;
-                                                    }));
-                                                }
-                                                else
-                                                {
-                                                    progressBar.Maximum = tempMessage.ContactInfo.Count;
-                                                }
-                                                if (tempMessage.ContactInfo != null)
-                                                {
-                                                    count = 0;
-                                                    foreach (ContactInfoData contactInfo in tempMessage.ContactInfo)
-                                                    {
-                                                        if (SoftwareAs.ToLower() != "destination" && count > 29)
-                                                        {
-                                                            break;
-                                                        }
-                                                        MapiContact contact = createMail.ConvertContact(contactInfo);
-                                                        SaveContact(contact.MessageClass, contact);
-                                                        count++;
-                                                        if (lblEmail.InvokeRequired)
-                                                        {
-                                                            lblEmail.Invoke(new MethodInvoker(delegate
-                                                            {
-                                                                try
-                                                                {
-                                                                    progressBar.Value = count;
-                                                                    lblProgress.Text = "Processing Item No " + count.ToString();
-                                                                    lblProgress.Refresh();
-                                                                }
-                                                                catch
-                                                                {
-                                                                }
-                                                            }));
-                                                        }
-                                                        else
-                                                        {
-                                                            try
-                                                            {
-                                                                progressBar.Value = count;
-                                                                lblProgress.Text = "Processing Item No " + count.ToString();
-                                                                lblProgress.Refresh();
-                                                            }
-                                                            catch
-                                                            {
-                                                            }
-                                                        }
-                                                    }
-                                                }
-                                            }
-                                            else if (tempMessage.messagetype == "appointment")
-                                            {
-                                                if (tempMessage.appointmentList != null)
-                                                {
-                                                    foreach (AppointmentInfoData appointmentInfo in tempMessage.appointmentList)
-                                                    {
-                                                        if (SoftwareAs.ToLower() != "destination" && count > 29)
-                                                        {
-                                                            break;
-                                                        }
-                                                        UploadAppointment(mFolder.Id, createMail.ConvertAppointment(appointmentInfo));
-                                                        count++;
-                                                        if (lblEmail.InvokeRequired)
-                                                        {
-                                                            lblEmail.Invoke(new MethodInvoker(delegate
-                                                            {
-                                                                try
-                                                                {
-                                                                    progressBar.Value = count;
-                                                                    lblProgress.Text = "Processing Item No " + count.ToString();
-                                                                    lblProgress.Refresh();
-                                                                }
-                                                                catch
-                                                                {
-                                                                }
-                                                            }));
-                                                        }
-                                                        else
-                                                        {
-                                                            try
-                                                            {
-                                                                progressBar.Value = count;
-                                                                lblProgress.Text = "Processing Item No " + count.ToString();
-                                                                lblProgress.Refresh();
-                                                            }
-                                                            catch
-                                                            {
-                                                            }
-                                                        }
-                                                    }
-                                                }
-                                            }
-                                            else if (tempMessage.messagetype == "task")
-                                            {
-                                                if (tempMessage.taskList != null)
-                                                {
-                                                    foreach (TaskInfoData taskInfo in tempMessage.taskList)
-                                                    {
-                                                        if (SoftwareAs.ToLower() != "destination" && count > 29)
-                                                        {
-                                                            break;
-                                                        }
-                                                        UploadTask(mFolder.Id, createMail.ConvertTask(taskInfo));
-                                                        count++;
-                                                        if (lblEmail.InvokeRequired)
-                                                        {
-                                                            lblEmail.Invoke(new MethodInvoker(delegate
-                                                            {
-                                                                try
-                                                                {
-                                                                    progressBar.Value = count;
-                                                                    lblProgress.Text = "Processing Item No " + count.ToString();
-                                                                    lblProgress.Refresh();
-                                                                }
-                                                                catch
-                                                                {
-                                                                }
-                                                            }));
-                                                        }
-                                                        else
-                                                        {
-                                                            try
-                                                            {
-                                                                progressBar.Value = count;
-                                                                lblProgress.Text = "Processing Item No " + count.ToString();
-                                                                lblProgress.Refresh();
-                                                            }
-                                                            catch
-                                                            {
-                                                            }
-                                                        }
-                                                    }
-                                                }
-                                            }
-                                            else if (tempMessage.messagetype == "note" && tempMessage.noteList != null)
-                                            {
-                                                foreach (NoteInfoData noteInfo in tempMessage.noteList)
+                                                OLMMessageInfo tempMessage = createMail.LoadMessage(entry, entry.FileName);
+                                                if (tempMessage.messagetype == "email")
                                                 {
                                                     if (SoftwareAs.ToLower() != "destination" && count > 29)
                                                     {
                                                         break;
                                                     }
-                                                    UploadNote(mFolder.Id, createMail.ConvertNote(noteInfo));
+                                                    MapiMessage message = createMail.ConvertMessage(tempMessage);
+
+                                                    SaveItem(message.MessageClass, message);
                                                     count++;
                                                     if (lblEmail.InvokeRequired)
                                                     {
@@ -1786,8 +1612,11 @@ namespace GardaBex
                                                             try
                                                             {
                                                                 progressBar.Value = count;
-                                                                lblProgress.Text = "Processing Item No " + count.ToString();
-                                                                lblProgress.Refresh();
+                                                                if (message.Subject != null)
+                                                                {
+                                                                    lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject.ToString() + "";
+                                                                    lblProgress.Refresh();
+                                                                }
                                                             }
                                                             catch
                                                             {
@@ -1798,17 +1627,201 @@ namespace GardaBex
                                                     {
                                                         try
                                                         {
-                                                            progressBar.Value = count;
-                                                            lblProgress.Text = "Processing Item No " + count.ToString();
-                                                            lblProgress.Refresh();
+                                                            if (message.Subject != null)
+                                                            {
+                                                                lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject.ToString() + "";
+                                                                lblProgress.Refresh();
+                                                            }
                                                         }
                                                         catch
                                                         {
                                                         }
                                                     }
                                                 }
+                                                else if (tempMessage.messagetype == "contact")
+                                                {
+                                                    if (lblEmail.InvokeRequired)
+                                                    {
+                                                        lblEmail.Invoke(new MethodInvoker(delegate
+                                                        {
+                                                            progressBar.Maximum = tempMessage.ContactInfo.Count;
+                                                        }));
+                                                    }
+                                                    else
+                                                    {
+                                                        progressBar.Maximum = tempMessage.ContactInfo.Count;
+                                                    }
+                                                    if (tempMessage.ContactInfo != null)
+                                                    {
+                                                        count = 0;
+                                                        foreach (ContactInfoData contactInfo in tempMessage.ContactInfo)
+                                                        {
+                                                            if (SoftwareAs.ToLower() != "destination" && count > 29)
+                                                            {
+                                                                break;
+                                                            }
+                                                            MapiContact contact = createMail.ConvertContact(contactInfo);
+                                                            SaveContact(contact.MessageClass, contact);
+                                                            count++;
+                                                            if (lblEmail.InvokeRequired)
+                                                            {
+                                                                lblEmail.Invoke(new MethodInvoker(delegate
+                                                                {
+                                                                    try
+                                                                    {
+                                                                        progressBar.Value = count;
+                                                                        lblProgress.Text = "Processing Item No " + count.ToString();
+                                                                        lblProgress.Refresh();
+                                                                    }
+                                                                    catch
+                                                                    {
+                                                                    }
+                                                                }));
+                                                            }
+                                                            else
+                                                            {
+                                                                try
+                                                                {
+                                                                    progressBar.Value = count;
+                                                                    lblProgress.Text = "Processing Item No " + count.ToString();
+                                                                    lblProgress.Refresh();
+                                                                }
+                                                                catch
+                                                                {
+                                                                }
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                                else if (tempMessage.messagetype == "appointment")
+                                                {
+                                                    if (tempMessage.appointmentList != null)
+                                                    {
+                                                        foreach (AppointmentInfoData appointmentInfo in tempMessage.appointmentList)
+                                                        {
+                                                            if (SoftwareAs.ToLower() != "destination" && count > 29)
+                                                            {
+                                                                break;
+                                                            }
+                                                            UploadAppointment(mFolder.Id, createMail.ConvertAppointment(appointmentInfo));
+                                                            count++;
+                                                            if (lblEmail.InvokeRequired)
+                                                            {
+                                                                lblEmail.Invoke(new MethodInvoker(delegate
+                                                                {
+                                                                    try
+                                                                    {
+                                                                        progressBar.Value = count;
+                                                                        lblProgress.Text = "Processing Item No " + count.ToString();
+                                                                        lblProgress.Refresh();
+                                                                    }
+                                                                    catch
+                                                                    {
+                                                                    }
+                                                                }));
+                                                            }
+                                                            else
+                                                            {
+                                                                try
+                                                                {
+                                                                    progressBar.Value = count;
+                                                                    lblProgress.Text = "Processing Item No " + count.ToString();
+                                                                    lblProgress.Refresh();
+                                                                }
+                                                                catch
+                                                                {
+                                                                }
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                                else if (tempMessage.messagetype == "task")
+                                                {
+                                                    if (tempMessage.taskList != null)
+                                                    {
+                                                        foreach (TaskInfoData taskInfo in tempMessage.taskList)
+                                                        {
+                                                            if (SoftwareAs.ToLower() != "destination" && count > 29)
+                                                            {
+                                                                break;
+                                                            }
+                                                            UploadTask(mFolder.Id, createMail.ConvertTask(taskInfo));
+                                                            count++;
+                                                            if (lblEmail.InvokeRequired)
+                                                            {
+                                                                lblEmail.Invoke(new MethodInvoker(delegate
+                                                                {
+                                                                    try
+                                                                    {
+                                                                        progressBar.Value = count;
+                                                                        lblProgress.Text = "Processing Item No " + count.ToString();
+                                                                        lblProgress.Refresh();
+                                                                    }
+                                                                    catch
+                                                                    {
+                                                                    }
+                                                                }));
+                                                            }
+                                                            else
+                                                            {
+                                                                try
+                                                                {
+                                                                    progressBar.Value = count;
+                                                                    lblProgress.Text = "Processing Item No " + count.ToString();
+                                                                    lblProgress.Refresh();
+                                                                }
+                                                                catch
+                                                                {
+                                                                }
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                                else if (tempMessage.messagetype == "note" && tempMessage.noteList != null)
+                                                {
+                                                    foreach (NoteInfoData noteInfo in tempMessage.noteList)
+                                                    {
+                                                        if (SoftwareAs.ToLower() != "destination" && count > 29)
+                                                        {
+                                                            break;
+                                                        }
+                                                        UploadNote(mFolder.Id, createMail.ConvertNote(noteInfo));
+                                                        count++;
+                                                        if (lblEmail.InvokeRequired)
+                                                        {
+                                                            lblEmail.Invoke(new MethodInvoker(delegate
+                                                            {
+                                                                try
+                                                                {
+                                                                    progressBar.Value = count;
+                                                                    lblProgress.Text = "Processing Item No " + count.ToString();
+                                                                    lblProgress.Refresh();
+                                                                }
+                                                                catch
+                                                                {
+                                                                }
+                                                            }));
+                                                        }
+                                                        else
+                                                        {
+                                                            try
+                                                            {
+                                                                progressBar.Value = count;
+                                                                lblProgress.Text = "Processing Item No " + count.ToString();
+                                                                lblProgress.Refresh();
+                                                            }
+                                                            catch
+                                                            {
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                                tempMessage = null;
                                             }
-                                            tempMessage = null;
+                                            catch (Exception ex)
+                                            {
+                                                MessageBox.Show(ex.Message);
+                                            }
                                         }
                                     }
                                     catch
@@ -1839,6 +1852,7 @@ namespace GardaBex
                     btnFinish.Text = "Finish";
                     lblProgress.Text = "Process Completed Successfully ";
                 }
+                errflag = true;
             }
             if (errflag)
             {
