@@ -544,7 +544,7 @@ namespace GardaBex
                     }
 
                     foldersList = clientGMail.ListFolders();
-                    if (ghost != "imap.gmail.com" || ghost != "imap.locaweb.com.br")
+                    if (ghost != "imap.gmail.com" && ghost != "imap.locaweb.com.br")
                     {
                         if (foldersList.Count > 0)
                         {
@@ -693,8 +693,9 @@ namespace GardaBex
                     clientGMail.AppendMessage(clientGMail.CurrentFolder.Name, path);
                     System.IO.File.Delete(path);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, pd.pd_title);
                 }
             }
             catch (Exception)
@@ -1104,8 +1105,9 @@ namespace GardaBex
                                                             }
                                                         }
                                                     }
-                                                    catch
+                                                    catch (Exception ex)
                                                     {
+                                                        MessageBox.Show(ex.Message, pd.pd_title);
                                                     }
 
                                                 }
@@ -1155,8 +1157,25 @@ namespace GardaBex
                         MessageBox.Show("Migration completed", pd.pd_title);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MethodInvoker restore = delegate
+                    {
+                        btnExit.Enabled = true;
+                        treeView1.Enabled = true;
+                        groupBox.Enabled = true;
+                        groupBox2.Enabled = true;
+                        groupBox1.Enabled = true;
+                        progressBar1.Value = 0;
+                        panel2.Visible = false;
+                        loadingCircle2.Active = false;
+                        lblMigrateMessage.Text = "Reason: " + ex.Message;
+                        MessageBox.Show(ex.Message, pd.pd_title);
+                    };
+                    if (btnExit.InvokeRequired)
+                        btnExit.Invoke(restore);
+                    else
+                        restore();
                 }
             }
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
@@ -53,9 +54,29 @@ namespace OLMConverter.Tests
                 Assert.Equal(new[] { "INBOX" }, imap.GetFolders(imap.PersonalNamespaces[0]).Select(f => f.FullName));
         }
 
-        // Loads test.olm into the main window, opens its Gmail command and, inside the dialog, logs in and starts
+        // An archive whose folders sit under an "Outlook for Mac Archive" folder: the migration ends, done or with its reason shown, never stuck.
+        [Fact]
+        public void MigrationOfAnArchiveUnderItsTopFolderEndsWithTheDialogUsable()
+        {
+            string archive = Path.Combine(Path.GetTempPath(), "GMailTests", "top.olm");
+            Directory.CreateDirectory(Path.GetDirectoryName(archive));
+            File.Delete(archive);
+            using (ZipArchive source = ZipFile.OpenRead(TestOlm))
+            using (ZipArchive copy = ZipFile.Open(archive, ZipArchiveMode.Create))
+                foreach (ZipArchiveEntry entry in source.Entries)
+                    using (Stream from = entry.Open(), to = copy.CreateEntry("Outlook for Mac Archive/" + entry.FullName).Open()) from.CopyTo(to);
+            List<string> boxes = new List<string>();
+            string status = RunDialog(Password, boxes, archive);
+
+            Assert.True(status == "Migration completed" || status.StartsWith("Reason: "), status);
+            Assert.Contains(boxes, b => status.EndsWith(b));
+        }
+
+        static readonly string TestOlm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
+
+        // Loads test.olm (or the given archive) into the main window, opens its Gmail command and, inside the dialog, logs in and starts
         // the migration; returns the dialog's last status text. Message boxes are closed and their texts collected.
-        static string RunDialog(string password, List<string> boxes)
+        static string RunDialog(string password, List<string> boxes, string archive = null)
         {
             StartDovecot();
             using (var imap = Connect())
@@ -94,21 +115,21 @@ namespace OLMConverter.Tests
                     return;
                 }
                 status = Get<Label>(dialog, "lblMigrateMessage").Text;
-                if (status == "Migration completed" || !Get<bool>(dialog, "result") || watch.Elapsed.TotalSeconds > 60)
+                if (status == "Migration completed" || status.StartsWith("Reason: ") && Get<Button>(dialog, "btnExit").Enabled || !Get<bool>(dialog, "result") || watch.Elapsed.TotalSeconds > 60)
                     dialog.Close();
             };
             timer.Start();
-            Form1 main = LoadTestArchive();
+            Form1 main = LoadTestArchive(archive ?? TestOlm);
             Call(main, "HF0Yef1XXC", null, EventArgs.Empty);
             timer.Stop();
             return status;
         }
 
-        static Form1 LoadTestArchive()
+        static Form1 LoadTestArchive(string archive)
         {
             Form1 main = new Form1();
             typeof(Form1).GetField("tempPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, Path.Combine(Path.GetTempPath(), "GMailTests", "AutoLoad"));
-            Get<List<sourceFileList>>(main, "sourceFileListData").Add(new sourceFileList { FilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm"), FileName = "test" });
+            Get<List<sourceFileList>>(main, "sourceFileListData").Add(new sourceFileList { FilePath = archive, FileName = "test" });
             Call(main, "LoadWorker_DoWork", null, null);
             return main;
         }
