@@ -344,7 +344,7 @@ namespace GardaBex
                                             {
                                                 lblStatus.Invoke((MethodInvoker)delegate ()
                                                 {
-                                                    progressBar1.Value = i;
+                                                    progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                     if (message.Subject != null)
                                                     {
                                                         lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
@@ -362,19 +362,19 @@ namespace GardaBex
                                         else if (TempMessage.messagetype == "contact")
                                         {
                                             i = 0;
-                                            if (lblStatus.InvokeRequired)
-                                            {
-                                                lblStatus.Invoke((MethodInvoker)delegate ()
-                                                {
-                                                    progressBar1.Maximum = TempMessage.ContactInfo.Count;
-                                                });
-                                            }
-                                            else
-                                            {
-                                                progressBar1.Maximum = TempMessage.ContactInfo.Count;
-                                            }
                                             if (TempMessage.ContactInfo != null)
                                             {
+                                                if (lblStatus.InvokeRequired)
+                                                {
+                                                    lblStatus.Invoke((MethodInvoker)delegate ()
+                                                    {
+                                                        progressBar1.Maximum = TempMessage.ContactInfo.Count;
+                                                    });
+                                                }
+                                                else
+                                                {
+                                                    progressBar1.Maximum = TempMessage.ContactInfo.Count;
+                                                }
                                                 foreach (ContactInfoData ContactItem in TempMessage.ContactInfo)
                                                 {
                                                     if (SoftwareAs.ToLower() != Constant.ApplicationName.WEBDAV_Exchange && i > 29) break;
@@ -485,7 +485,13 @@ namespace GardaBex
                                         TempMessage = null;
                                     }
                                 }
-                                catch (Exception ex) { }
+                                catch (Exception ex)
+                                {
+                                    btnExport.Invoke((MethodInvoker)delegate ()
+                                    {
+                                        MessageBox.Show(ex.Message, pd.pd_title);
+                                    });
+                                }
                             }
                             catch (Exception ex)
                             {
@@ -508,6 +514,7 @@ namespace GardaBex
                                 try
                                 {
                                     int i = 0;
+                                    int fileNumber = 0;
                                     if (progressBar1.InvokeRequired)
                                     {
                                         progressBar1.Invoke((MethodInvoker)delegate ()
@@ -546,34 +553,34 @@ namespace GardaBex
                                             MapiMessage message = olmReader.ConvertMessage(TempMessage);
                                             if (ExportAs == Constant.Product.MSG)
                                             {
-                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".msg");
+                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg");
                                                 i++;
                                             }
                                             else if (ExportAs == Constant.Product.EML)
                                             {
-                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".eml", Aspose.Email.SaveOptions.DefaultEml);
+                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".eml", Aspose.Email.SaveOptions.DefaultEml);
                                                 i++;
                                             }
                                             else if (ExportAs == Constant.Product.EMLX)
                                             {
-                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".emlx", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".emlx", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                                 i++;
                                             }
                                             else if (ExportAs == Constant.Product.HTML)
                                             {
-                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".html", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".html", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
                                                 i++;
                                             }
                                             else if (ExportAs == Constant.Product.MHTML)
                                             {
-                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".mhtml", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
+                                                message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".mhtml", Aspose.Email.SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
                                                 i++;
                                             }
                                             if (lblStatus.InvokeRequired)
                                             {
                                                 lblStatus.Invoke((MethodInvoker)delegate ()
                                                 {
-                                                    progressBar1.Value = i;
+                                                    progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                     if (message.Subject != null)
                                                     {
                                                         lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
@@ -590,19 +597,19 @@ namespace GardaBex
                                         }
                                         else if (TempMessage.messagetype == "contact")
                                         {
-                                            if (lblStatus.InvokeRequired)
-                                            {
-                                                lblStatus.Invoke((MethodInvoker)delegate ()
-                                                {
-                                                    progressBar1.Maximum = TempMessage.ContactInfo.Count;
-                                                });
-                                            }
-                                            else
-                                            {
-                                                progressBar1.Maximum = TempMessage.ContactInfo.Count;
-                                            }
                                             if (TempMessage.ContactInfo != null)
                                             {
+                                                if (lblStatus.InvokeRequired)
+                                                {
+                                                    lblStatus.Invoke((MethodInvoker)delegate ()
+                                                    {
+                                                        progressBar1.Maximum = TempMessage.ContactInfo.Count;
+                                                    });
+                                                }
+                                                else
+                                                {
+                                                    progressBar1.Maximum = TempMessage.ContactInfo.Count;
+                                                }
                                                 i = 0;
                                                 foreach (ContactInfoData ContactItem in TempMessage.ContactInfo)
                                                 {
@@ -611,12 +618,12 @@ namespace GardaBex
                                                     Aspose.Email.Mapi.MapiContact message = olmReader.ConvertContact(ContactItem);
                                                     if (ExportAs == Constant.Product.MSG)
                                                     {
-                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".msg", ContactSaveFormat.Msg);
+                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", ContactSaveFormat.Msg);
                                                         i++;
                                                     }
                                                     else if (ExportAs == Constant.Product.VCF)
                                                     {
-                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".vcf", ContactSaveFormat.VCard);
+                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".vcf", ContactSaveFormat.VCard);
                                                         i++;
                                                     }
                                                     if (lblStatus.InvokeRequired)
@@ -654,12 +661,12 @@ namespace GardaBex
                                                     Aspose.Email.Mapi.MapiCalendar message = olmReader.ConvertAppointment(ApptItem);
                                                     if (ExportAs == Constant.Product.MSG)
                                                     {
-                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".msg", Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
                                                         i++;
                                                     }
                                                     else if (ExportAs == Constant.Product.ICS)
                                                     {
-                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".ics", Aspose.Email.Calendar.AppointmentSaveFormat.Ics);
+                                                        message.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".ics", Aspose.Email.Calendar.AppointmentSaveFormat.Ics);
                                                         i++;
                                                     }
                                                     if (lblStatus.InvokeRequired)
@@ -697,7 +704,7 @@ namespace GardaBex
                                                     Aspose.Email.Mapi.MapiTask task = olmReader.ConvertTask(TaskItem);
                                                     if (ExportAs == Constant.Product.MSG)
                                                     {
-                                                        task.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".msg", TaskSaveFormat.Msg);
+                                                        task.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", TaskSaveFormat.Msg);
                                                         i++;
                                                     }
                                                     if (lblStatus.InvokeRequired)
@@ -733,7 +740,7 @@ namespace GardaBex
                                                 Aspose.Email.Mapi.MapiNote note = olmReader.ConvertNote(NoteItem);
                                                 if (ExportAs == Constant.Product.MSG)
                                                 {
-                                                    note.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + i.ToString() + ".msg", NoteSaveFormat.Msg);
+                                                    note.Save(exportFolder + System.IO.Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", NoteSaveFormat.Msg);
                                                     i++;
                                                 }
                                                 if (lblStatus.InvokeRequired)
@@ -762,7 +769,13 @@ namespace GardaBex
                                         TempMessage = null;
                                     }
                                 }
-                                catch (Exception ex) { }
+                                catch (Exception ex)
+                                {
+                                    btnExport.Invoke((MethodInvoker)delegate ()
+                                    {
+                                        MessageBox.Show(ex.Message, pd.pd_title);
+                                    });
+                                }
                                 try
                                 {
                                     int fileCount = Directory.GetFiles(exportFolder, "*", SearchOption.AllDirectories).Length;
@@ -901,6 +914,16 @@ namespace GardaBex
                 }
                 catch (Exception ex2)
                 {
+                    ReleaseStore();
+                    btnExport.Invoke((MethodInvoker)delegate ()
+                    {
+                        btnExport.Enabled = true;
+                        progressBar1.Value = 0;
+                        lblProcess.Text = "";
+                        ContactFrame.Visible = false;
+                        loadingCircle1.Active = false;
+                        MessageBox.Show(ex2.Message, pd.pd_title);
+                    });
                 }
             }
         }
@@ -1302,7 +1325,7 @@ namespace GardaBex
         void exportemlx_CheckedChanged(object sender, EventArgs e) { ExportAs = Constant.Product.EMLX; }
         void exportmbox_CheckedChanged(object sender, EventArgs e) { ExportAs = Constant.Product.MBOX; }
         void exportmsg_CheckedChanged(object sender, EventArgs e) { ExportAs = Constant.Product.MSG; }
-        void exporthtml_CheckedChanged(object sender, EventArgs e) { ExportAs = Constant.Product.HTML; }
+        void exporthtml_CheckedChanged(object sender, EventArgs e) { ExportAs = Constant.Product.MHTML; }
         void btnClose_Click(object sender, EventArgs e)
         {
             DialogResult dialogResult = MessageBox.Show(Constant.Message.NOT_START_EXPORT, Constant.MB_TITLE.QUESTION, MessageBoxButtons.YesNo);

@@ -17,12 +17,16 @@ namespace OLMConverter.Tests
     public class ExportItemsTests : IDisposable
     {
         const string Inbox = @"Accounts\bob@example.com\com.microsoft.__Messages\Inbox";
+        const string Contact = @"Local\Contacts\contact_00000.xml";
         readonly string work = Path.Combine(Path.GetTempPath(), "ExportItemsTests_" + Guid.NewGuid().ToString("N"));
-        readonly SevenZipExtractor zip = new SevenZipExtractor(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm"));
+        string olm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
+        SevenZipExtractor zip;
+        readonly List<string> messages = new List<string>();
+        bool completes = true;
 
         public void Dispose()
         {
-            zip.Dispose();
+            zip?.Dispose();
             Directory.Delete(work, true);
         }
 
@@ -31,11 +35,13 @@ namespace OLMConverter.Tests
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
-        // Picks the format (and, if row >= 0, "Export Attachment Files" with that row selected), sets the destination as
-        // btnbrowse_Click does, clicks Export and answers the message boxes; returns the destination when the export is done.
-        string Export(string formatButton, int row)
+        // Lists the given entries (the Inbox mails if none), picks the format (and, if row >= 0, "Export Attachment Files" with
+        // that row selected), sets the destination as btnbrowse_Click does (left uncreated unless completes), clicks Export and
+        // answers the message boxes (their texts in messages); returns the destination when the export is done.
+        string Export(string formatButton, int row, params string[] listed)
         {
             Directory.CreateDirectory(work);
+            zip = new SevenZipExtractor(olm);
             List<OLMFileInfo> files = new List<OLMFileInfo>();
             List<OLMFolderInfo> folders = new List<OLMFolderInfo>();
             List<ArchiveFileInfo> fileList = new List<ArchiveFileInfo>();
@@ -47,11 +53,12 @@ namespace OLMConverter.Tests
                     continue;
                 }
                 files.Add(new OLMFileInfo { FullFilePath = entry.FileName, entry = entry });
-                if (entry.FileName.StartsWith(Inbox + @"\message_"))
+                if (listed.Length == 0 && entry.FileName.StartsWith(Inbox + @"\message_"))
                 {
                     fileList.Add(entry);
                 }
             }
+            fileList.AddRange(listed.Select(name => files.Single(f => f.FullFilePath == name).entry));
             Form main = new Form();
             FastObjectListView list = new FastObjectListView();
             main.Controls.Add(list);
@@ -60,12 +67,12 @@ namespace OLMConverter.Tests
             for (int i = 0; i < fileList.Count; i++)
             {
                 OLMMessageInfo mail = reader.LoadMessage(fileList[i], fileList[i].FileName);
-                list.AddObject(new clsMessageHeader { no = i, szTYPE = mail.messagetype, szSubject = reader.UnescapeText(mail.MessageInfo.Subject), entry = fileList[i] });
+                list.AddObject(new clsMessageHeader { no = i, szTYPE = mail.messagetype, szSubject = reader.UnescapeText(mail.MessageInfo?.Subject), entry = fileList[i] });
             }
             RightExportItems dialog = new RightExportItems();
             dialog.tempPath = work;
             dialog.SoftwareAs = "FreeTrial";
-            dialog.OLMFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
+            dialog.OLMFilePath = olm;
             dialog.objectListView1 = list;
             dialog.FileList = fileList;
             dialog.pd = new Product { pd_title = "OLM Converter" };
@@ -82,7 +89,10 @@ namespace OLMConverter.Tests
                 Field<RadioButton>(dialog, "chkExport").Checked = true;
             }
             string destination = Path.Combine(work, "Export") + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(destination);
+            if (completes)
+            {
+                Directory.CreateDirectory(destination);
+            }
             typeof(RightExportItems).GetField("DestinationPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, destination);
             HashSet<Form> boxes = new HashSet<Form>();
             Timer answer = new Timer { Interval = 100 };
@@ -90,21 +100,26 @@ namespace OLMConverter.Tests
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && !f.InvokeRequired).ToList())
                 {
+                    if (boxes.Add(box))
+                    {
+                        messages.Add(Field<string>(box, "msgbox_text"));
+                    }
                     box.Close();
-                    boxes.Add(box);
                 }
             };
             answer.Start();
-            Field<Button>(dialog, "btnExport").PerformClick();
+            Button export = Field<Button>(dialog, "btnExport");
+            export.PerformClick();
             DateTime end = DateTime.Now.AddSeconds(30);
-            while (boxes.Count < 2 && DateTime.Now < end)
+            while (!(boxes.Count >= 2 && export.Enabled) && DateTime.Now < end)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
             answer.Stop();
             System.Threading.Thread.Sleep(1000);
-            Assert.Equal("Export Completed", Field<Label>(dialog, "lblStatus").Text);
+            Assert.True(export.Enabled);
+            Assert.Equal(completes, Field<Label>(dialog, "lblStatus").Text == "Export Completed");
             dialog.Close();
             main.Close();
             return destination;
@@ -121,6 +136,51 @@ namespace OLMConverter.Tests
             Assert.Contains("Quarterly report & plan", first);
             Assert.Contains("report.txt", first);
             Assert.Contains("Lunch on Friday?", File.ReadAllText(eml[1]));
+        }
+
+        // A contact listed after the mails is saved beside them, not over the first.
+        [Fact]
+        public void ListedContactExportsAsMsgBesideTheMails()
+        {
+            string destination = Export("exportmsg", -1, Inbox + @"\message_00000.xml", Inbox + @"\message_00001.xml", Contact);
+            Assert.Equal(3, Directory.GetFiles(destination, "*.msg", SearchOption.AllDirectories).Length);
+        }
+
+        // The mails listed after a contact go to the PST too.
+        [Fact]
+        public void ListedContactAndMailsExportToPst()
+        {
+            string destination = Export("exportpst", -1, Contact, Inbox + @"\message_00000.xml", Inbox + @"\message_00001.xml");
+            using (ZipArchive pst = ZipFile.OpenRead(Path.Combine(destination, "test.pst")))
+            {
+                Assert.Equal(3, pst.Entries.Count(e => e.FullName.EndsWith(".msg")));
+            }
+        }
+
+        // A listed mail with no fields fails to convert: the error is shown before "Export Completed".
+        [Fact]
+        public void FailingMailIsReported()
+        {
+            olm = Path.Combine(work, "more.olm");
+            Directory.CreateDirectory(work);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm"), olm);
+            using (ZipArchive archive = ZipFile.Open(olm, ZipArchiveMode.Update))
+            using (StreamWriter writer = new StreamWriter(archive.CreateEntry("Accounts/bob@example.com/com.microsoft.__Messages/Inbox/message_00002.xml").Open()))
+            {
+                writer.Write("<emails><email/></emails>");
+            }
+            Export("exportpst", -1);
+            Assert.Equal(3, messages.Count);
+            Assert.Equal("Export Completed", messages[2]);
+        }
+
+        // The PST cannot be made (the destination folder is gone): the error is shown and Export can be clicked again.
+        [Fact]
+        public void FailingPstIsReported()
+        {
+            completes = false;
+            Export("exportpst", -1);
+            Assert.Equal(2, messages.Count);
         }
 
         [Fact]
