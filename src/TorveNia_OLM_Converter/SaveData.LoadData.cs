@@ -182,16 +182,14 @@ namespace GardaBex
                                                     else if (tempMessage.messagetype == "contact")
                                                     {
                                                         i = 0;
-                                                        this.Invoke((MethodInvoker)delegate
-                                                        {
-                                                            progressBar1.Maximum = tempMessage.ContactInfo.Count;
-                                                        });
-
-
                                                         if (tempMessage.ContactInfo != null)
                                                         {
+                                                            this.Invoke((MethodInvoker)delegate
+                                                            {
+                                                                progressBar1.Maximum = tempMessage.ContactInfo.Count;
+                                                            });
 
-                                                            if (pstFolder.ContainerClass != "IPF.Note")
+                                                            if (pstFolder.ContainerClass != Constant.FolderTypes.CONTACT)
                                                             {
                                                                 path = path + @"\" + "Contacts";
                                                                 AddFolder(path, "contact");
@@ -229,7 +227,7 @@ namespace GardaBex
                                                     else if (tempMessage.messagetype == "appointment")
                                                     {
                                                         i = 0;
-                                                        if (pstFolder.ContainerClass != "IPF.Note")
+                                                        if (pstFolder.ContainerClass != Constant.FolderTypes.APPOINTMENT)
                                                         {
                                                             path = path + @"\" + "Calendar";
                                                             AddFolder(path, "appointment");
@@ -347,9 +345,12 @@ namespace GardaBex
 
                                             }
 
-                                            catch
+                                            catch (Exception ex)
                                             {
-                                                
+                                                this.Invoke((MethodInvoker)delegate
+                                                {
+                                                    MessageBox.Show(ex.Message, pd.pd_title);
+                                                });
                                             }
 
                                         }
@@ -423,6 +424,7 @@ namespace GardaBex
 
 
                                                 int i = 0;
+                                                int fileNumber = 0;
 
                                                 this.Invoke((MethodInvoker)delegate
                                                 {
@@ -469,29 +471,29 @@ namespace GardaBex
                                                             if (radioButton9.Checked == true)
                                                             {
 
-                                                                message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".msg");
+                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg");
                                                                 i++;
                                                             }
 
                                                             else if (radioButton6.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".eml", SaveOptions.DefaultEml);
+                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".eml", SaveOptions.DefaultEml);
                                                                 i++;
                                                             }
 
                                                             else if (radioButton7.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                                                 i++;
                                                             }
                                                             else if (radioButton10.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".html", SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".html", SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
                                                                 i++;
                                                             }
                                                             else if (radioButton11.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".mhtml", SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
+                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".mhtml", SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
                                                                 i++;
                                                             }
 
@@ -512,14 +514,13 @@ namespace GardaBex
                                                     else if (tempMessage.messagetype == "contact")
                                                     {
                                                        
-                                                        this.Invoke((MethodInvoker)delegate
-                                                        {
-                                                            progressBar1.Maximum = tempMessage.ContactInfo.Count;
-                                                        });
-
-
                                                         if (tempMessage.ContactInfo != null)
                                                         {
+                                                            this.Invoke((MethodInvoker)delegate
+                                                            {
+                                                                progressBar1.Maximum = tempMessage.ContactInfo.Count;
+                                                            });
+
                                                             i = 0;
 
                                                             foreach (ContactInfoData contacts in tempMessage.ContactInfo)
@@ -532,12 +533,12 @@ namespace GardaBex
 
                                                                 if(radioButton9.Checked==true)
                                                                 {
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".msg", Aspose.Email.Mapi.ContactSaveFormat.Msg);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.ContactSaveFormat.Msg);
                                                                     i++;
                                                                 }
                                                                 else if (radioButton3.Checked == true)
                                                                 {
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".vcf", Aspose.Email.Mapi.ContactSaveFormat.VCard);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".vcf", Aspose.Email.Mapi.ContactSaveFormat.VCard);
                                                                     i++;
                                                                 }
 
@@ -576,13 +577,13 @@ namespace GardaBex
 
                                                                 if (radioButton9.Checked == true)
                                                                 {
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".msg", AppointmentSaveFormat.Msg);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", AppointmentSaveFormat.Msg);
                                                                     i++;
                                                                 }
                                                                 else if (radioButton5.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".ics", AppointmentSaveFormat.Ics);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".ics", AppointmentSaveFormat.Ics);
                                                                     i++;
                                                                 }
 
@@ -620,7 +621,7 @@ namespace GardaBex
                                                                 if (radioButton9.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".msg", Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.TaskSaveFormat.Msg);
                                                                     i++;
                                                                 }
 
@@ -655,7 +656,7 @@ namespace GardaBex
                                                                 if (radioButton9.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + i.ToString() + ".msg", Aspose.Email.Mapi.NoteSaveFormat.Msg);
+                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.NoteSaveFormat.Msg);
                                                                     i++;
                                                                 }
 
@@ -699,9 +700,12 @@ namespace GardaBex
 
                                             }
 
-                                            catch
+                                            catch (Exception ex)
                                             {
-
+                                                this.Invoke((MethodInvoker)delegate
+                                                {
+                                                    MessageBox.Show(ex.Message, pd.pd_title);
+                                                });
                                             }
 
                                         }
@@ -926,8 +930,22 @@ namespace GardaBex
                     });
 
                 }
-                catch
+                catch (Exception ex)
                 {
+                    ReleaseStore();
+                    this.Invoke((MethodInvoker)delegate
+                    {
+                        button4.Enabled = true;
+                        button1.Enabled = true;
+                        button3.Enabled = true;
+                        button2.Enabled = true;
+                        progressBar1.Value = 0;
+                        label1.Text = "";
+                        reset.Visible = false;
+                        circularProgress1.Active = false;
+
+                        MessageBox.Show(ex.Message, pd.pd_title);
+                    });
                 }
 
             }

@@ -21,6 +21,8 @@ namespace OLMConverter.Tests
     public class ConvertTests : IDisposable
     {
         readonly string work = Path.Combine(Path.GetTempPath(), "ConvertTests_" + Guid.NewGuid().ToString("N"));
+        readonly string testOlm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
+        readonly List<string> messages = new List<string>();
 
         public void Dispose()
         {
@@ -32,11 +34,12 @@ namespace OLMConverter.Tests
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
-        // Loads the archive through Form1's OLMFile/ReadOLMFile/ExtractFolderInfo, opens the dialog, picks the format and
-        // options, clicks Start and closes the "Process Completed" box; returns the destination.
-        string Convert(string formatButton, Action<SaveData> options)
+        // Loads the archive (test.olm if none) through Form1's OLMFile/ReadOLMFile/ExtractFolderInfo, opens the dialog, picks
+        // the format and options, clicks Start and closes the message boxes (their texts in messages) until the job has ended
+        // with one; returns the destination.
+        string Convert(string formatButton, Action<SaveData> options, string olm = null, bool completes = true)
         {
-            string olm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
+            olm = olm ?? testOlm;
             string destination = Path.Combine(work, "Out");
             Directory.CreateDirectory(destination);
             Form1 main = new Form1();
@@ -60,25 +63,29 @@ namespace OLMConverter.Tests
             dialog.Show();
             Field<RadioButton>(dialog, formatButton).Checked = true;
             options(dialog);
-            int boxes = 0;
             Timer answer = new Timer { Interval = 100 };
             answer.Tick += delegate
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
+                    messages.Add(Field<string>(box, "msgbox_text"));
                     box.Close();
-                    boxes++;
                 }
             };
             answer.Start();
-            Field<Button>(dialog, "button2").PerformClick();
+            Button start = Field<Button>(dialog, "button2");
+            start.PerformClick();
             DateTime end = DateTime.Now.AddSeconds(30);
-            while (boxes < 1 && DateTime.Now < end)
+            while (!(messages.Count > 0 && start.Enabled) && DateTime.Now < end)
             {
                 Application.DoEvents();
             }
             answer.Stop();
-            Assert.Equal("Process Completed", Field<Label>(dialog, "label2").Text);
+            Assert.True(start.Enabled);
+            if (completes)
+            {
+                Assert.Equal("Process Completed", Field<Label>(dialog, "label2").Text);
+            }
             dialog.Close();
             source.zipfile.Dispose();
             return destination;
@@ -92,7 +99,31 @@ namespace OLMConverter.Tests
             }
         }
 
-        // All folders but Local\Notes ticked: the mails go to their folder, the contact, the appointment and the task to Local, the note nowhere.
+        // A copy of test.olm with one more entry.
+        string Archive(string name, string text)
+        {
+            string olm = Path.Combine(work, "more.olm");
+            Directory.CreateDirectory(work);
+            File.Copy(testOlm, olm);
+            using (ZipArchive zip = ZipFile.Open(olm, ZipArchiveMode.Update))
+            using (StreamWriter writer = new StreamWriter(zip.CreateEntry(name).Open()))
+            {
+                writer.Write(text);
+            }
+            return olm;
+        }
+
+        string SecondContact()
+        {
+            using (ZipArchive zip = ZipFile.OpenRead(testOlm))
+            using (StreamReader reader = new StreamReader(zip.GetEntry("Local/Contacts/contact_00000.xml").Open()))
+            {
+                return Archive("Local/Contacts/contact_00001.xml", reader.ReadToEnd().Replace("Erin", "Frank"));
+            }
+        }
+
+        // All folders but Local\Notes ticked: the mails go to their folder, the contact to Local\Contacts and the appointment to
+        // Local\Calendar (made with their classes), the task to Local, the note nowhere.
         [Fact]
         public void TickedFoldersConvertToPst()
         {
@@ -103,12 +134,50 @@ namespace OLMConverter.Tests
                 Assert.Equal(2, mails.Length);
                 Assert.Contains("Quarterly report & plan", mails[0]);
                 Assert.Contains("Lunch on Friday?", mails[1]);
-                string[] local = pst.Entries.Where(e => e.FullName.StartsWith("Local/0")).Select(Text).ToArray();
-                Assert.Equal(3, local.Length);
-                Assert.Contains("Erin Example", local[0]);
-                Assert.Contains("Room 4", local[1]);
-                Assert.Contains("Send the invoice", local[2]);
+                Assert.Contains("Send the invoice", Text(Assert.Single(pst.Entries, e => e.FullName.StartsWith("Local/0"))));
+                Assert.Contains("Erin Example", Text(Assert.Single(pst.Entries, e => e.FullName.StartsWith("Local/Contacts/0"))));
+                Assert.Contains("Room 4", Text(Assert.Single(pst.Entries, e => e.FullName.StartsWith("Local/Calendar/0"))));
+                Assert.Equal("IPF.Contact", new StreamReader(pst.GetEntry("Local/Contacts/.folder").Open()).ReadToEnd());
+                Assert.Equal("IPF.Appointment", new StreamReader(pst.GetEntry("Local/Calendar/.folder").Open()).ReadToEnd());
             }
+        }
+
+        // Two contact files in Local\Contacts: both in the one Contacts folder of the PST, and both saved as MSG.
+        [Fact]
+        public void ContactFilesOfAFolderConvertToOneContactsFolder()
+        {
+            string destination = Convert("radioButton1", dialog => { }, SecondContact());
+            using (ZipArchive pst = ZipFile.OpenRead(Path.Combine(destination, "test.pst")))
+            {
+                Assert.Equal(2, pst.Entries.Count(e => e.FullName.StartsWith("Local/Contacts/0")));
+            }
+        }
+
+        [Fact]
+        public void ContactFilesOfAFolderConvertToMsgEach()
+        {
+            string destination = Convert("radioButton9", dialog => { }, SecondContact());
+            string folder = Path.Combine(destination, System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(@"Local\Contacts")));
+            string[] contacts = Directory.GetFiles(folder).Select(f => File.ReadAllText(f, System.Text.Encoding.Unicode)).ToArray();
+            Assert.Contains(contacts, c => c.Contains("Erin"));
+            Assert.Contains(contacts, c => c.Contains("Frank"));
+        }
+
+        // A mail with no fields fails to convert: the error is shown before "Process Completed".
+        [Fact]
+        public void FailingMailIsReported()
+        {
+            Convert("radioButton1", dialog => { }, Archive("Accounts/bob@example.com/com.microsoft.__Messages/Inbox/message_00002.xml", "<emails><email/></emails>"));
+            Assert.Equal(2, messages.Count);
+            Assert.Equal("Process Completed", messages[1]);
+        }
+
+        // An empty size box stops the job: the error is shown and the buttons are enabled again.
+        [Fact]
+        public void EmptySizeIsReported()
+        {
+            Convert("radioButton1", dialog => Field<ComboBox>(dialog, "textFileSize").Text = "", null, false);
+            Assert.NotEqual("Process Completed", Assert.Single(messages));
         }
 
         // Date filter: only the mail received on 6 March 2024, as EML in the folder named after its path.
