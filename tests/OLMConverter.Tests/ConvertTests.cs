@@ -21,7 +21,7 @@ namespace OLMConverter.Tests
     public class ConvertTests : IDisposable
     {
         readonly string work = Path.Combine(Path.GetTempPath(), "ConvertTests_" + Guid.NewGuid().ToString("N"));
-        readonly string testOlm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
+        static readonly string testOlm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
         readonly List<string> messages = new List<string>();
 
         public void Dispose()
@@ -99,11 +99,11 @@ namespace OLMConverter.Tests
             }
         }
 
-        // A copy of test.olm with one more entry.
-        string Archive(string name, string text)
+        // A copy of test.olm in the folder with one more entry.
+        internal static string Archive(string folder, string name, string text)
         {
-            string olm = Path.Combine(work, "more.olm");
-            Directory.CreateDirectory(work);
+            string olm = Path.Combine(folder, "more.olm");
+            Directory.CreateDirectory(folder);
             File.Copy(testOlm, olm);
             using (ZipArchive zip = ZipFile.Open(olm, ZipArchiveMode.Update))
             using (StreamWriter writer = new StreamWriter(zip.CreateEntry(name).Open()))
@@ -118,7 +118,7 @@ namespace OLMConverter.Tests
             using (ZipArchive zip = ZipFile.OpenRead(testOlm))
             using (StreamReader reader = new StreamReader(zip.GetEntry("Local/Contacts/contact_00000.xml").Open()))
             {
-                return Archive("Local/Contacts/contact_00001.xml", reader.ReadToEnd().Replace("Erin", "Frank"));
+                return Archive(work, "Local/Contacts/contact_00001.xml", reader.ReadToEnd().Replace("Erin", "Frank"));
             }
         }
 
@@ -167,7 +167,7 @@ namespace OLMConverter.Tests
         [Fact]
         public void FailingMailIsReported()
         {
-            Convert("radioButton1", dialog => { }, Archive("Accounts/bob@example.com/com.microsoft.__Messages/Inbox/message_00002.xml", "<emails><email/></emails>"));
+            Convert("radioButton1", dialog => { }, Archive(work, "Accounts/bob@example.com/com.microsoft.__Messages/Inbox/message_00002.xml", "<emails><email/></emails>"));
             Assert.Equal(2, messages.Count);
             Assert.Equal("Process Completed", messages[1]);
         }

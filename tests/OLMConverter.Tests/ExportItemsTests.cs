@@ -161,14 +161,7 @@ namespace OLMConverter.Tests
         [Fact]
         public void FailingMailIsReported()
         {
-            olm = Path.Combine(work, "more.olm");
-            Directory.CreateDirectory(work);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm"), olm);
-            using (ZipArchive archive = ZipFile.Open(olm, ZipArchiveMode.Update))
-            using (StreamWriter writer = new StreamWriter(archive.CreateEntry("Accounts/bob@example.com/com.microsoft.__Messages/Inbox/message_00002.xml").Open()))
-            {
-                writer.Write("<emails><email/></emails>");
-            }
+            olm = ConvertTests.Archive(work, "Accounts/bob@example.com/com.microsoft.__Messages/Inbox/message_00002.xml", "<emails><email/></emails>");
             Export("exportpst", -1);
             Assert.Equal(3, messages.Count);
             Assert.Equal("Export Completed", messages[2]);
