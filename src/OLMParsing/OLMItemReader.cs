@@ -618,13 +618,13 @@ namespace OLMParsing
                         string extractedPath = "";
                         foreach(NodeAttibute attribute in attachment.Attachment)
                         {
-                            if ((attribute.Name.ToLower().ToString() == StringTable.Get(70)))
+                            if ((attribute.Name.ToLower() == StringTable.Get(70)))
                             {
-                                attachmentName = attribute.Value.ToString();
+                                attachmentName = attribute.Value;
                             }
-                            else if ((attribute.Name.ToLower().ToString() == StringTable.Get(108)))
+                            else if ((attribute.Name.ToLower() == StringTable.Get(108)))
                             {
-                                archivePath = UnescapeText(attribute.Value.ToString());
+                                archivePath = UnescapeText(attribute.Value);
                             }
                         }
                         extractedPath = ExtractAttachment(attachmentName, archivePath, Files);
@@ -2215,13 +2215,13 @@ namespace OLMParsing
                         string extractedPath = "";
                         foreach(NodeAttibute attribute in attachment.Attachment)
                         {
-                            if ((attribute.Name.ToLower().ToString() == StringTable.Get(70)))
+                            if ((attribute.Name.ToLower() == StringTable.Get(70)))
                             {
-                                attachmentName = attribute.Value.ToString();
+                                attachmentName = attribute.Value;
                             }
-                            else if ((attribute.Name.ToLower().ToString() == StringTable.Get(108)))
+                            else if ((attribute.Name.ToLower() == StringTable.Get(108)))
                             {
-                                archivePath = UnescapeText(attribute.Value.ToString());
+                                archivePath = UnescapeText(attribute.Value);
                             }
                         }
                         extractedPath = ExtractAttachment(attachmentName, archivePath, Files);
