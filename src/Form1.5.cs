@@ -400,7 +400,6 @@ namespace GardaBex
 
         static Form1()
         {
-            a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
             PdName = StringTable.Get(36904);
         }
 
@@ -408,12 +407,6 @@ namespace GardaBex
         {
             public TreeNode Node;
             public Form1 ie;
-
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            public bb()
-            {
-                a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
-            }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void ig()
@@ -426,12 +419,6 @@ namespace GardaBex
         {
             public bb ih;
             public int imageIndex;
-
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            public bc()
-            {
-                a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
-            }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void ii()
@@ -449,12 +436,6 @@ namespace GardaBex
             public Form1 ij;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public bd()
-            {
-                a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
-            }
-
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public void ik()
             {
                 ij.panelProgressDetail.Text = ex.Message;
@@ -465,12 +446,6 @@ namespace GardaBex
         {
             public ArchiveFileInfo entry;
             public Form1 il;
-
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            public be()
-            {
-                a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
-            }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void im()
@@ -490,12 +465,6 @@ namespace GardaBex
             public string path;
             public char pathSeparator;
             public OLMFolderInfo tempFolder;
-
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            public bf()
-            {
-                a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
-            }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void ip()
@@ -551,12 +520,6 @@ namespace GardaBex
             public Form1 iq;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public bg()
-            {
-                a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
-            }
-
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public void ir(object sender, FormClosedEventArgs e)
             {
                 if ((this.frm != null) && !this.frm.CancelProcess)
@@ -595,12 +558,6 @@ namespace GardaBex
             public string destinationPath;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public bm()
-            {
-                a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
-            }
-
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public void je()
             {
                 jd.fileListView.Items.Add(attachmentName, jd.iconListManager.AddFileIcon(destinationPath));
@@ -611,12 +568,6 @@ namespace GardaBex
         {
             public clsMessageHeader msg;
             public Form1 it;
-
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            public bh()
-            {
-                a13s9KusqPM9XPwISu.Dwrq6PXVOkdEcU4s8t.k6WXnLPzsipng();
-            }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void iu()
