@@ -12,8 +12,8 @@ using Xunit;
 
 namespace OLMConverter.Tests
 {
-    // The Export Items dialog (RightExportItems), fed as Form1.5.cs (ztJYcrBcar) feeds it, with the test archive's
-    // Inbox listed as Form1.3.cs lists it (read by the reader, one row a mail, `no` = its index in the file list).
+    // The Export Items dialog (RightExportItems), fed as Form1.Handlers.cs (ztJYcrBcar) feeds it, with the test archive's
+    // Inbox listed as Form1.ItemList.cs lists it (read by the reader, one row a mail, `no` = its index in the file list).
     public class ExportItemsTests : IDisposable
     {
         const string Inbox = @"Accounts\bob@example.com\com.microsoft.__Messages\Inbox";
