@@ -45,31 +45,31 @@ namespace GardaBex
             this.panelProgressDetail = new System.Windows.Forms.ToolStripStatusLabel();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.treeViewFolder = new System.Windows.Forms.TreeView();
-            this.pgg0myOROe = new System.Windows.Forms.Label();
-            this.EOS00JfYam = new OutlookStyleControls.OutlookBar();
-            this.QlQ0IZ1HPQ = new System.Windows.Forms.ImageList(this.components);
+            this.labelCategory = new System.Windows.Forms.Label();
+            this.outlookBar1 = new OutlookStyleControls.OutlookBar();
+            this.imageListFolders = new System.Windows.Forms.ImageList(this.components);
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
             this.messageListView = new Paravit.FastObjectListView();
             this.olvColumnStatus = new Paravit.OLVColumn();
             this.olvColumnAttachment = new Paravit.OLVColumn();
-            this.Q2c0H6xyHW = new Paravit.OLVColumn();
-            this.m1Z08h6Cfr = new Paravit.OLVColumn();
-            this.Qbv0OFjQRo = new Paravit.OLVColumn();
+            this.olvColumnSubject = new Paravit.OLVColumn();
+            this.olvColumnFrom = new Paravit.OLVColumn();
+            this.olvColumnDate = new Paravit.OLVColumn();
             this.imageListStatus = new System.Windows.Forms.ImageList(this.components);
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.exportItemsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.panelProgress = new System.Windows.Forms.Panel();
             this.loadingCircle = new MRG.Controls.UI.LoadingCircle();
             this.progressBar = new System.Windows.Forms.ProgressBar();
-            this.kbSl7iLgrd = new System.Windows.Forms.Button();
+            this.btnStop = new System.Windows.Forms.Button();
             this.webBrowser2 = new System.Windows.Forms.WebBrowser();
             this.fileListView = new System.Windows.Forms.ListView();
             this.tableHeader = new System.Windows.Forms.TableLayoutPanel();
-            this.FYp0A0Bp0S = new System.Windows.Forms.Label();
-            this.j1k01Pl7KT = new System.Windows.Forms.Label();
-            this.qvg0yJTf16 = new System.Windows.Forms.Label();
-            this.vPR0NqPOaY = new System.Windows.Forms.Label();
-            this.mnh0sgB2fa = new System.Windows.Forms.Label();
+            this.labelFrom = new System.Windows.Forms.Label();
+            this.labelSubject = new System.Windows.Forms.Label();
+            this.labelTo = new System.Windows.Forms.Label();
+            this.labelCc = new System.Windows.Forms.Label();
+            this.labelDate = new System.Windows.Forms.Label();
             this.menuStrip1.SuspendLayout();
             this.toolStrip1.SuspendLayout();
             this.statusStrip1.SuspendLayout();
@@ -139,39 +139,39 @@ namespace GardaBex
             this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer1.Name = "splitContainer1";
             this.splitContainer1.Panel1.Controls.Add(this.treeViewFolder);
-            this.splitContainer1.Panel1.Controls.Add(this.pgg0myOROe);
-            this.splitContainer1.Panel1.Controls.Add(this.EOS00JfYam);
+            this.splitContainer1.Panel1.Controls.Add(this.labelCategory);
+            this.splitContainer1.Panel1.Controls.Add(this.outlookBar1);
             this.splitContainer1.Panel2.Controls.Add(this.splitContainer2);
             this.splitContainer1.Panel2.Controls.Add(this.panelProgress);
             this.splitContainer1.Size = new System.Drawing.Size(1000, 590);
             this.splitContainer1.SplitterDistance = 260;
-            this.pgg0myOROe.Dock = System.Windows.Forms.DockStyle.Top;
-            this.pgg0myOROe.Name = "pgg0myOROe";
-            this.pgg0myOROe.Size = new System.Drawing.Size(260, 24);
-            this.pgg0myOROe.Text = "Folders";
-            this.pgg0myOROe.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.labelCategory.Dock = System.Windows.Forms.DockStyle.Top;
+            this.labelCategory.Name = "labelCategory";
+            this.labelCategory.Size = new System.Drawing.Size(260, 24);
+            this.labelCategory.Text = "Folders";
+            this.labelCategory.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.treeViewFolder.CheckBoxes = true;
             this.treeViewFolder.Dock = System.Windows.Forms.DockStyle.Fill;
             this.treeViewFolder.HideSelection = false;
             this.treeViewFolder.Name = "treeViewFolder";
             this.treeViewFolder.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterCheck);
             this.treeViewFolder.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.FolderTree_AfterSelect);
-            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Contacts", null));
-            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Mail", null));
-            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Calendar", null));
-            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Notes", null));
-            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Journal", null));
-            this.EOS00JfYam.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Tasks", null));
-            this.EOS00JfYam.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.EOS00JfYam.Name = "EOS00JfYam";
-            this.EOS00JfYam.Size = new System.Drawing.Size(260, 192);
-            this.EOS00JfYam.ButtonClick += new OutlookStyleControls.OutlookBar.ButtonClickEventHandler(this.OutlookBar1_ButtonClick);
+            this.outlookBar1.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Contacts", null));
+            this.outlookBar1.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Mail", null));
+            this.outlookBar1.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Calendar", null));
+            this.outlookBar1.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Notes", null));
+            this.outlookBar1.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Journal", null));
+            this.outlookBar1.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Tasks", null));
+            this.outlookBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.outlookBar1.Name = "outlookBar1";
+            this.outlookBar1.Size = new System.Drawing.Size(260, 192);
+            this.outlookBar1.ButtonClick += new OutlookStyleControls.OutlookBar.ButtonClickEventHandler(this.OutlookBar1_ButtonClick);
             // folder icons (blank placeholders), indices 0-12 of GetFolderImageIndex
-            this.QlQ0IZ1HPQ.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-            this.QlQ0IZ1HPQ.ImageSize = new System.Drawing.Size(16, 16);
+            this.imageListFolders.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.imageListFolders.ImageSize = new System.Drawing.Size(16, 16);
             for (int i = 0; i < 13; i++)
             {
-                this.QlQ0IZ1HPQ.Images.Add(new System.Drawing.Bitmap(16, 16));
+                this.imageListFolders.Images.Add(new System.Drawing.Bitmap(16, 16));
             }
             //
             // splitContainer2: item list | preview
@@ -190,10 +190,10 @@ namespace GardaBex
             //
             this.messageListView.AllColumns.Add(this.olvColumnStatus);
             this.messageListView.AllColumns.Add(this.olvColumnAttachment);
-            this.messageListView.AllColumns.Add(this.Q2c0H6xyHW);
-            this.messageListView.AllColumns.Add(this.m1Z08h6Cfr);
-            this.messageListView.AllColumns.Add(this.Qbv0OFjQRo);
-            this.messageListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.olvColumnStatus, this.olvColumnAttachment, this.Q2c0H6xyHW, this.m1Z08h6Cfr, this.Qbv0OFjQRo });
+            this.messageListView.AllColumns.Add(this.olvColumnSubject);
+            this.messageListView.AllColumns.Add(this.olvColumnFrom);
+            this.messageListView.AllColumns.Add(this.olvColumnDate);
+            this.messageListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.olvColumnStatus, this.olvColumnAttachment, this.olvColumnSubject, this.olvColumnFrom, this.olvColumnDate });
             this.messageListView.CheckBoxes = true;
             this.messageListView.ContextMenuStrip = this.contextMenuStrip1;
             this.messageListView.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -206,15 +206,15 @@ namespace GardaBex
             this.messageListView.SelectionChanged += new System.EventHandler(this.ItemList_SelectionChanged);
             this.olvColumnStatus.Width = 24;
             this.olvColumnAttachment.Width = 24;
-            this.Q2c0H6xyHW.AspectName = "szSubject";
-            this.Q2c0H6xyHW.Text = "Subject";
-            this.Q2c0H6xyHW.Width = 300;
-            this.m1Z08h6Cfr.AspectName = "szFrom";
-            this.m1Z08h6Cfr.Text = "From";
-            this.m1Z08h6Cfr.Width = 200;
-            this.Qbv0OFjQRo.AspectName = "szDate";
-            this.Qbv0OFjQRo.Text = "Date";
-            this.Qbv0OFjQRo.Width = 140;
+            this.olvColumnSubject.AspectName = "szSubject";
+            this.olvColumnSubject.Text = "Subject";
+            this.olvColumnSubject.Width = 300;
+            this.olvColumnFrom.AspectName = "szFrom";
+            this.olvColumnFrom.Text = "From";
+            this.olvColumnFrom.Width = 200;
+            this.olvColumnDate.AspectName = "szDate";
+            this.olvColumnDate.Text = "Date";
+            this.olvColumnDate.Width = 140;
             // status and attachment images of the item list (blank placeholders)
             foreach (string key in new string[] { "6", "8", "10", StringTable.Get(22404), StringTable.Get(22428), StringTable.Get(22616), StringTable.Get(9708) })
             {
@@ -228,7 +228,7 @@ namespace GardaBex
             //
             this.panelProgress.Controls.Add(this.loadingCircle);
             this.panelProgress.Controls.Add(this.progressBar);
-            this.panelProgress.Controls.Add(this.kbSl7iLgrd);
+            this.panelProgress.Controls.Add(this.btnStop);
             this.panelProgress.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelProgress.Name = "panelProgress";
             this.panelProgress.Size = new System.Drawing.Size(700, 36);
@@ -239,12 +239,12 @@ namespace GardaBex
             this.progressBar.Location = new System.Drawing.Point(44, 8);
             this.progressBar.Name = "progressBar";
             this.progressBar.Size = new System.Drawing.Size(300, 20);
-            this.kbSl7iLgrd.Location = new System.Drawing.Point(352, 6);
-            this.kbSl7iLgrd.Name = "kbSl7iLgrd";
-            this.kbSl7iLgrd.Size = new System.Drawing.Size(75, 24);
-            this.kbSl7iLgrd.Text = "Stop";
-            this.kbSl7iLgrd.Visible = false;
-            this.kbSl7iLgrd.Click += new System.EventHandler(this.xbVYh6Sxqr);
+            this.btnStop.Location = new System.Drawing.Point(352, 6);
+            this.btnStop.Name = "btnStop";
+            this.btnStop.Size = new System.Drawing.Size(75, 24);
+            this.btnStop.Text = "Stop";
+            this.btnStop.Visible = false;
+            this.btnStop.Click += new System.EventHandler(this.xbVYh6Sxqr);
             //
             // mail header: From, Subject, To, Cc, Date
             //
@@ -254,7 +254,7 @@ namespace GardaBex
             this.tableHeader.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableHeader.Name = "tableHeader";
             this.tableHeader.Size = new System.Drawing.Size(700, 100);
-            Label[] values = new Label[] { this.FYp0A0Bp0S, this.j1k01Pl7KT, this.qvg0yJTf16, this.vPR0NqPOaY, this.mnh0sgB2fa };
+            Label[] values = new Label[] { this.labelFrom, this.labelSubject, this.labelTo, this.labelCc, this.labelDate };
             string[] captions = new string[] { "From:", "Subject:", "To:", "Cc:", "Date:" };
             for (int i = 0; i < values.Length; i++)
             {
@@ -330,31 +330,31 @@ namespace GardaBex
         private System.Windows.Forms.ToolStripStatusLabel panelProgressDetail;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.TreeView treeViewFolder;
-        private System.Windows.Forms.Label pgg0myOROe;
-        private OutlookStyleControls.OutlookBar EOS00JfYam;
-        private System.Windows.Forms.ImageList QlQ0IZ1HPQ;
+        private System.Windows.Forms.Label labelCategory;
+        private OutlookStyleControls.OutlookBar outlookBar1;
+        private System.Windows.Forms.ImageList imageListFolders;
         private System.Windows.Forms.SplitContainer splitContainer2;
         private Paravit.FastObjectListView messageListView;
         private Paravit.OLVColumn olvColumnStatus;
         private Paravit.OLVColumn olvColumnAttachment;
-        private Paravit.OLVColumn Q2c0H6xyHW;
-        private Paravit.OLVColumn m1Z08h6Cfr;
-        private Paravit.OLVColumn Qbv0OFjQRo;
+        private Paravit.OLVColumn olvColumnSubject;
+        private Paravit.OLVColumn olvColumnFrom;
+        private Paravit.OLVColumn olvColumnDate;
         private System.Windows.Forms.ImageList imageListStatus;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem exportItemsToolStripMenuItem;
         private System.Windows.Forms.Panel panelProgress;
         private MRG.Controls.UI.LoadingCircle loadingCircle;
         private System.Windows.Forms.ProgressBar progressBar;
-        private System.Windows.Forms.Button kbSl7iLgrd;
+        private System.Windows.Forms.Button btnStop;
         private System.Windows.Forms.WebBrowser webBrowser2;
         private System.Windows.Forms.ListView fileListView;
         private System.Windows.Forms.TableLayoutPanel tableHeader;
-        private System.Windows.Forms.Label FYp0A0Bp0S;
-        private System.Windows.Forms.Label j1k01Pl7KT;
-        private System.Windows.Forms.Label qvg0yJTf16;
-        private System.Windows.Forms.Label vPR0NqPOaY;
-        private System.Windows.Forms.Label mnh0sgB2fa;
+        private System.Windows.Forms.Label labelFrom;
+        private System.Windows.Forms.Label labelSubject;
+        private System.Windows.Forms.Label labelTo;
+        private System.Windows.Forms.Label labelCc;
+        private System.Windows.Forms.Label labelDate;
 
         // state of the window (licence, product, loaded archives, selected folder)
         private string userName, registeredName, productCode, serialNumber, activationCode, registeredEmail, expireDate, registerDate, licenseMessage;

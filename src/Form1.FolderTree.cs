@@ -761,36 +761,36 @@ namespace GardaBex
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OutlookBar1_ButtonClick(object sender, OutlookStyleControls.OutlookBar.ButtonClickEventArgs e)
         {
-            int index = EOS00JfYam.Buttons.IndexOf(e.SelectedButton);
+            int index = outlookBar1.Buttons.IndexOf(e.SelectedButton);
             switch (index)
             {
                 case 0:
                     ShowCategoryFolders("Contacts");
-                    pgg0myOROe.Text = "Contacts";
+                    labelCategory.Text = "Contacts";
                     break;
                 case 1:
                     ShowCategoryFolders("mail");
-                    pgg0myOROe.Text = "Mail";
+                    labelCategory.Text = "Mail";
                     break;
                 case 2:
                     ShowCategoryFolders("Appointment");
-                    pgg0myOROe.Text = "Calendar";
+                    labelCategory.Text = "Calendar";
                     break;
                 case 3:
                     ShowCategoryFolders("notes");
-                    pgg0myOROe.Text = "Notes";
+                    labelCategory.Text = "Notes";
                     break;
                 case 4:
                     ShowCategoryFolders("Journal");
-                    pgg0myOROe.Text = "Journal";
+                    labelCategory.Text = "Journal";
                     break;
                 case 5:
                     ShowCategoryFolders("tasks");
-                    pgg0myOROe.Text = "Task";
+                    labelCategory.Text = "Task";
                     break;
                 default:
                     ShowCategoryFolders("Contacts");
-                    pgg0myOROe.Text = "Contacts";
+                    labelCategory.Text = "Contacts";
                     break;
             }
         }

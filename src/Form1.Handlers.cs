@@ -21,11 +21,11 @@ namespace GardaBex
             EraseDirectory(folderPath, true);
             if (message.messagetype == StringTable.Get(9650))
             {
-                FYp0A0Bp0S.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.FromEmailAddress);
-                j1k01Pl7KT.Text = yUclOrqgqh.UnescapeText(message.MessageInfo.Subject);
-                qvg0yJTf16.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.ToEmailAddress);
-                vPR0NqPOaY.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.CcEmailAddress);
-                mnh0sgB2fa.Text = yUclOrqgqh.ParseDate(message.MessageInfo.ReceivedTime).ToString();
+                labelFrom.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.FromEmailAddress);
+                labelSubject.Text = yUclOrqgqh.UnescapeText(message.MessageInfo.Subject);
+                labelTo.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.ToEmailAddress);
+                labelCc.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.CcEmailAddress);
+                labelDate.Text = yUclOrqgqh.ParseDate(message.MessageInfo.ReceivedTime).ToString();
                 if (header.Att)
                 {
                     try
@@ -289,7 +289,7 @@ namespace GardaBex
 
         void InitTreeView()
         {
-            treeViewFolder.ImageList = QlQ0IZ1HPQ;
+            treeViewFolder.ImageList = imageListFolders;
         }
 
         static void EvaluationsDlg_FormClosed(object sender, FormClosedEventArgs e)
@@ -336,42 +336,42 @@ namespace GardaBex
             this.messageListView.ClearObjects();
             panelProgress.Visible = true;
             loadingCircle.Active = true;
-            kbSl7iLgrd.Visible = true;
+            btnStop.Visible = true;
         }
 
         void q6WY1ju84h()
         {
-            this.Q2c0H6xyHW.Text = StringTable.Get(32744);
-            this.m1Z08h6Cfr.Text = StringTable.Get(22494);
-            this.Qbv0OFjQRo.Text = StringTable.Get(22528);
+            this.olvColumnSubject.Text = StringTable.Get(32744);
+            this.olvColumnFrom.Text = StringTable.Get(22494);
+            this.olvColumnDate.Text = StringTable.Get(22528);
         }
 
         void j4BYAtqv8X()
         {
-            this.Q2c0H6xyHW.Text = StringTable.Get(32772);
-            this.m1Z08h6Cfr.Text = StringTable.Get(32802);
-            this.Qbv0OFjQRo.Text = StringTable.Get(32826);
+            this.olvColumnSubject.Text = StringTable.Get(32772);
+            this.olvColumnFrom.Text = StringTable.Get(32802);
+            this.olvColumnDate.Text = StringTable.Get(32826);
         }
 
         void IZiYqba5GC()
         {
-            this.Q2c0H6xyHW.Text = StringTable.Get(32848);
-            this.m1Z08h6Cfr.Text = StringTable.Get(32870);
-            this.Qbv0OFjQRo.Text = StringTable.Get(22528);
+            this.olvColumnSubject.Text = StringTable.Get(32848);
+            this.olvColumnFrom.Text = StringTable.Get(32870);
+            this.olvColumnDate.Text = StringTable.Get(22528);
         }
 
         void xryYpF8Iv3()
         {
-            this.Q2c0H6xyHW.Text = StringTable.Get(32890);
-            this.m1Z08h6Cfr.Text = StringTable.Get(12524);
-            this.Qbv0OFjQRo.Text = StringTable.Get(22528);
+            this.olvColumnSubject.Text = StringTable.Get(32890);
+            this.olvColumnFrom.Text = StringTable.Get(12524);
+            this.olvColumnDate.Text = StringTable.Get(22528);
         }
 
         void cmsYzEAHfc()
         {
-            this.Q2c0H6xyHW.Text = StringTable.Get(32902);
-            this.m1Z08h6Cfr.Text = StringTable.Get(32930);
-            this.Qbv0OFjQRo.Text = StringTable.Get(22528);
+            this.olvColumnSubject.Text = StringTable.Get(32902);
+            this.olvColumnFrom.Text = StringTable.Get(32930);
+            this.olvColumnDate.Text = StringTable.Get(22528);
         }
 
         void U3U09Ic6U2()
@@ -379,7 +379,7 @@ namespace GardaBex
             treeViewFolder.Enabled = true;
             panelProgress.Visible = false;
             loadingCircle.Active = false;
-            kbSl7iLgrd.Visible = false;
+            btnStop.Visible = false;
         }
 
         static void Lrr07E7a02(object sender, FormClosedEventArgs e)

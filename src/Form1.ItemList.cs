@@ -37,7 +37,7 @@ namespace GardaBex
                     messageListView.ClearObjects();
                     panelProgress.Visible = true;
                     loadingCircle.Active = true;
-                    kbSl7iLgrd.Visible = true;
+                    btnStop.Visible = true;
                 }));
             }
             else
@@ -46,7 +46,7 @@ namespace GardaBex
                 messageListView.ClearObjects();
                 panelProgress.Visible = true;
                 loadingCircle.Active = true;
-                kbSl7iLgrd.Visible = true;
+                btnStop.Visible = true;
             }
             #endregion
             try
@@ -66,16 +66,16 @@ namespace GardaBex
             {
                 treeViewFolder.Invoke(new MethodInvoker(delegate
                 {
-                    Q2c0H6xyHW.Text = "Subject";
-                    m1Z08h6Cfr.Text = "From";
-                    Qbv0OFjQRo.Text = "Date";
+                    olvColumnSubject.Text = "Subject";
+                    olvColumnFrom.Text = "From";
+                    olvColumnDate.Text = "Date";
                 }));
             }
             else
             {
-                Q2c0H6xyHW.Text = "Subject";
-                m1Z08h6Cfr.Text = "From";
-                Qbv0OFjQRo.Text = "Date";
+                olvColumnSubject.Text = "Subject";
+                olvColumnFrom.Text = "From";
+                olvColumnDate.Text = "Date";
             }
             #endregion
 
@@ -142,16 +142,16 @@ namespace GardaBex
                         {
                             treeViewFolder.Invoke(new MethodInvoker(delegate
                             {
-                                Q2c0H6xyHW.Text = "Contact First Name";
-                                m1Z08h6Cfr.Text = "Contact Email";
-                                Qbv0OFjQRo.Text = "Contact Last Name";
+                                olvColumnSubject.Text = "Contact First Name";
+                                olvColumnFrom.Text = "Contact Email";
+                                olvColumnDate.Text = "Contact Last Name";
                             }));
                         }
                         else
                         {
-                            Q2c0H6xyHW.Text = "Contact First Name";
-                            m1Z08h6Cfr.Text = "Contact Email";
-                            Qbv0OFjQRo.Text = "Contact Last Name";
+                            olvColumnSubject.Text = "Contact First Name";
+                            olvColumnFrom.Text = "Contact Email";
+                            olvColumnDate.Text = "Contact Last Name";
                         }
                         #endregion
                         if (oINmessageInfo.ContactInfo != null)
@@ -198,16 +198,16 @@ namespace GardaBex
                         {
                             treeViewFolder.Invoke(new MethodInvoker(delegate
                             {
-                                Q2c0H6xyHW.Text = "Calendar Event Subject";
-                                m1Z08h6Cfr.Text = "Calendar Event Location";
-                                Qbv0OFjQRo.Text = "Date";
+                                olvColumnSubject.Text = "Calendar Event Subject";
+                                olvColumnFrom.Text = "Calendar Event Location";
+                                olvColumnDate.Text = "Date";
                             }));
                         }
                         else
                         {
-                            Q2c0H6xyHW.Text = "Calendar Event Subject";
-                            m1Z08h6Cfr.Text = "Calendar Event Location";
-                            Qbv0OFjQRo.Text = "Date";
+                            olvColumnSubject.Text = "Calendar Event Subject";
+                            olvColumnFrom.Text = "Calendar Event Location";
+                            olvColumnDate.Text = "Date";
                         }
                         #endregion
                         if (oINmessageInfo.appointmentList != null)
@@ -255,16 +255,16 @@ namespace GardaBex
                         {
                             treeViewFolder.Invoke(new MethodInvoker(delegate
                             {
-                                Q2c0H6xyHW.Text = "Task Name";
-                                m1Z08h6Cfr.Text = "Task Note";
-                                Qbv0OFjQRo.Text = "Date";
+                                olvColumnSubject.Text = "Task Name";
+                                olvColumnFrom.Text = "Task Note";
+                                olvColumnDate.Text = "Date";
                             }));
                         }
                         else
                         {
-                            Q2c0H6xyHW.Text = "Task Name";
-                            m1Z08h6Cfr.Text = "Task Note";
-                            Qbv0OFjQRo.Text = "Date";
+                            olvColumnSubject.Text = "Task Name";
+                            olvColumnFrom.Text = "Task Note";
+                            olvColumnDate.Text = "Date";
                         }
                         #endregion
                         if (oINmessageInfo.taskList != null)
@@ -311,16 +311,16 @@ namespace GardaBex
                         {
                             treeViewFolder.Invoke(new MethodInvoker(delegate
                             {
-                                Q2c0H6xyHW.Text = "Note Creation Date";
-                                m1Z08h6Cfr.Text = "Note Title";
-                                Qbv0OFjQRo.Text = "Date";
+                                olvColumnSubject.Text = "Note Creation Date";
+                                olvColumnFrom.Text = "Note Title";
+                                olvColumnDate.Text = "Date";
                             }));
                         }
                         else
                         {
-                            Q2c0H6xyHW.Text = "Note Creation Date";
-                            m1Z08h6Cfr.Text = "Note Title";
-                            Qbv0OFjQRo.Text = "Date";
+                            olvColumnSubject.Text = "Note Creation Date";
+                            olvColumnFrom.Text = "Note Title";
+                            olvColumnDate.Text = "Date";
                         }
                         #endregion
                         if (oINmessageInfo.noteList != null)
@@ -370,14 +370,14 @@ namespace GardaBex
             {
                 treeViewFolder.Invoke(new MethodInvoker(delegate
                 {
-                    kbSl7iLgrd.Visible = false;
+                    btnStop.Visible = false;
                     treeViewFolder.Enabled = true;
                     panelProgress.Visible = false;
                     loadingCircle.Active = false;
                 }));
                 return;
             }
-            kbSl7iLgrd.Visible = false;
+            btnStop.Visible = false;
             treeViewFolder.Enabled = true;
             panelProgress.Visible = false;
             loadingCircle.Active = false;

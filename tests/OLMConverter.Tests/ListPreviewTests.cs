@@ -55,7 +55,7 @@ namespace OLMConverter.Tests
             Assert.Equal(new DateTime(2024, 3, 5, 10, 15, 0).ToString(), mails[0].szDate);
             Assert.Equal(new[] { true, false }, mails.Select(m => m.Att));
             Assert.Equal(new[] { "8", "6" }, window.OnUi(() => MainWindow.Get<Paravit.FastObjectListView>(window.Form, "messageListView").Items.Cast<ListViewItem>().Select(i => i.ImageKey).ToArray()));
-            Assert.Equal("Subject", Get<Paravit.OLVColumn>("Q2c0H6xyHW").Text);
+            Assert.Equal("Subject", Get<Paravit.OLVColumn>("olvColumnSubject").Text);
 
             // each row shows under the subject and from columns the fields their headers name
             foreach (string[] folder in new[] { new[] { @"Local\Contacts", "Contact First Name", "Erin", "Erin Example (erin@example.com)" }, new[] { @"Local\Calendar", "Calendar Event Subject", "Project review", "Room 4" },
@@ -63,7 +63,7 @@ namespace OLMConverter.Tests
             {
                 List(folder[0], 1);
                 Assert.Equal(new[] { folder[2], folder[3] }, window.OnUi(() => MainWindow.Get<Paravit.FastObjectListView>(window.Form, "messageListView").Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Take(2).Select(c => c.Text).ToArray()));
-                Assert.Equal(folder[1], Get<Paravit.OLVColumn>("Q2c0H6xyHW").Text);
+                Assert.Equal(folder[1], Get<Paravit.OLVColumn>("olvColumnSubject").Text);
             }
         }
 
@@ -74,9 +74,9 @@ namespace OLMConverter.Tests
             Select(0);
 
             MainWindow.WaitFor(() => Get<ListView>("fileListView").Items.Count == 1);
-            Assert.Equal("Alice Sender (alice@example.com)", Get<Label>("FYp0A0Bp0S").Text);
-            Assert.Equal("Quarterly report & plan", Get<Label>("j1k01Pl7KT").Text);
-            Assert.Equal("Bob Receiver (bob@example.com)", Get<Label>("qvg0yJTf16").Text);
+            Assert.Equal("Alice Sender (alice@example.com)", Get<Label>("labelFrom").Text);
+            Assert.Equal("Quarterly report & plan", Get<Label>("labelSubject").Text);
+            Assert.Equal("Bob Receiver (bob@example.com)", Get<Label>("labelTo").Text);
             Assert.Equal("report.txt", window.OnUi(() => MainWindow.Get<ListView>(window.Form, "fileListView").Items[0].Text));
             string body = Path.Combine(Get<string>("tempPath"), "message.html");
             Assert.Contains("The report is attached.", File.ReadAllText(body));
@@ -174,11 +174,11 @@ namespace OLMConverter.Tests
             {
                 window.OnUi(() =>
                 {
-                    OutlookBar bar = MainWindow.Get<OutlookBar>(window.Form, "EOS00JfYam");
+                    OutlookBar bar = MainWindow.Get<OutlookBar>(window.Form, "outlookBar1");
                     return MainWindow.Call(window.Form, "OutlookBar1_ButtonClick", bar, new OutlookBar.ButtonClickEventArgs(bar.Buttons[i]));
                 });
 
-                Assert.Equal(captions[i], Get<Label>("pgg0myOROe").Text);
+                Assert.Equal(captions[i], Get<Label>("labelCategory").Text);
                 List<string> tree = window.Tree();
                 Assert.Equal(expected[i] == null ? "" : expected[i] + " [ ]", tree.LastOrDefault() ?? "");
                 Assert.Equal(expected[i] == null ? 0 : expected[i].Split('\\').Length, tree.Count);
