@@ -38,7 +38,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Attendees;
                     if (appointInfo.OPFCalendarEventCopyAttendeeList != null)
                     {
-                        strTemp = strTemp + yUclOrqgqh.RemoveSpecialCharacters(appointInfo.OPFCalendarEventCopyAttendeeList) + Constants.Chars8;
+                        strTemp = strTemp + itemReader.RemoveSpecialCharacters(appointInfo.OPFCalendarEventCopyAttendeeList) + Constants.Chars8;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -188,7 +188,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Calendar_Description;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyDescription))
                     {
-                        strTemp = strTemp + yUclOrqgqh.ConvertHtmlToText(appointInfo.OPFCalendarEventCopyDescription) + Constants.Chars8;
+                        strTemp = strTemp + itemReader.ConvertHtmlToText(appointInfo.OPFCalendarEventCopyDescription) + Constants.Chars8;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }

@@ -373,11 +373,11 @@ namespace GardaBex
         private List<OLMFileInfo> olmfileInfo;
         private FolderDataProcessor folderProcessor;
         private bool isLoaded;
-        private OLMParsing.OLMItemReader yUclOrqgqh = new OLMParsing.OLMItemReader();
-        private SevenZip.SevenZipExtractor opxlHpOZhD;
-        private string G2kl3BJwot, kLflkInpWA, csylEaLNNv, jLBlUUhcjD;
-        private List<SevenZip.ArchiveFileInfo> giflZGPekX;
-        private List<clsMessageHeader> pZhl82G7Ol;
-        private bool e5NlM5ofBm, WAtlJI72Tm, yeOlVhHxGu;
+        private OLMParsing.OLMItemReader itemReader = new OLMParsing.OLMItemReader();
+        private SevenZip.SevenZipExtractor zipfile;
+        private string selectedFolderPath, listedFolderPath, destinationStoreName, folderClass;
+        private List<SevenZip.ArchiveFileInfo> fileList;
+        private List<clsMessageHeader> messageHeaderList;
+        private bool stopListing, itemsLoaded, foldersLoaded;
     }
 }

@@ -48,7 +48,7 @@ namespace GardaBex
                     SevenZipBase.SetLibraryPath(path + "\\7z.dll");
                 }
 
-                soFileList.zipfile = opxlHpOZhD = new SevenZipExtractor(filename);
+                soFileList.zipfile = zipfile = new SevenZipExtractor(filename);
             }
             catch (Exception ex)
             {
@@ -83,7 +83,7 @@ namespace GardaBex
 
                     try
                     {
-                        foreach (ArchiveFileInfo entry in opxlHpOZhD.ArchiveFileData)  //ArchiveFileDataで情報を取得する
+                        foreach (ArchiveFileInfo entry in zipfile.ArchiveFileData)  //ArchiveFileDataで情報を取得する
                         {
                             try
                             {

@@ -14,18 +14,18 @@ namespace GardaBex
         void NfHYmWWcW1(clsMessageHeader header)
         {
             ArchiveFileInfo entry = header.entry;
-            yUclOrqgqh.Files = olmfileInfo;
-            OLMMessageInfo message = yUclOrqgqh.LoadMessage(entry, entry.FileName);
+            itemReader.Files = olmfileInfo;
+            OLMMessageInfo message = itemReader.LoadMessage(entry, entry.FileName);
             fileListView.Items.Clear();
             string folderPath = tempPath + StringTable.Get(30);
             EraseDirectory(folderPath, true);
             if (message.messagetype == StringTable.Get(9650))
             {
-                labelFrom.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.FromEmailAddress);
-                labelSubject.Text = yUclOrqgqh.UnescapeText(message.MessageInfo.Subject);
-                labelTo.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.ToEmailAddress);
-                labelCc.Text = yUclOrqgqh.FormatAddresses(message.MessageInfo.CcEmailAddress);
-                labelDate.Text = yUclOrqgqh.ParseDate(message.MessageInfo.ReceivedTime).ToString();
+                labelFrom.Text = itemReader.FormatAddresses(message.MessageInfo.FromEmailAddress);
+                labelSubject.Text = itemReader.UnescapeText(message.MessageInfo.Subject);
+                labelTo.Text = itemReader.FormatAddresses(message.MessageInfo.ToEmailAddress);
+                labelCc.Text = itemReader.FormatAddresses(message.MessageInfo.CcEmailAddress);
+                labelDate.Text = itemReader.ParseDate(message.MessageInfo.ReceivedTime).ToString();
                 if (header.Att)
                 {
                     try
@@ -46,11 +46,11 @@ namespace GardaBex
                                     }
                                     else if (NetAttibute.Name.ToLower().ToString() == StringTable.Get(108))
                                     {
-                                        yUclOrqgqh.UnescapeText(NetAttibute.Value.ToString());
+                                        itemReader.UnescapeText(NetAttibute.Value.ToString());
                                     }
                                 }
                                 bdm.destinationPath = tempPath + StringTable.Get(12) + Path.GetFileName(bdm.attachmentName);
-                                bdm.destinationPath = yUclOrqgqh.CopyFile(attach.FullPath, bdm.destinationPath);
+                                bdm.destinationPath = itemReader.CopyFile(attach.FullPath, bdm.destinationPath);
                                 if (treeViewFolder.InvokeRequired)
                                 {
                                     treeViewFolder.Invoke(invoker = invoker ?? new MethodInvoker(bdm.je));
@@ -70,7 +70,7 @@ namespace GardaBex
                 {
                     string path = tempPath + StringTable.Get(33028);
                     StreamWriter STRbody = new StreamWriter(path, false, Encoding.UTF8);
-                    STRbody.Write(new Ganss.Xss.HtmlSanitizer().SanitizeDocument(yUclOrqgqh.UnescapeText(message.MessageInfo.HTMLBody)));
+                    STRbody.Write(new Ganss.Xss.HtmlSanitizer().SanitizeDocument(itemReader.UnescapeText(message.MessageInfo.HTMLBody)));
                     STRbody.Close();
                     if (File.Exists(path))
                     {
@@ -81,7 +81,7 @@ namespace GardaBex
                 {
                     string path = tempPath + StringTable.Get(36760);
                     StreamWriter STRbody = new StreamWriter(path);
-                    STRbody.Write(yUclOrqgqh.UnescapeText(message.MessageInfo.TextBody));
+                    STRbody.Write(itemReader.UnescapeText(message.MessageInfo.TextBody));
                     STRbody.Close();
                     if (File.Exists(path))
                     {
@@ -92,7 +92,7 @@ namespace GardaBex
                 {
                     string path = tempPath + StringTable.Get(36760);
                     StreamWriter STRbody = new StreamWriter(path);
-                    STRbody.Write(yUclOrqgqh.UnescapeText(message.MessageInfo.TextBody));
+                    STRbody.Write(itemReader.UnescapeText(message.MessageInfo.TextBody));
                     STRbody.Close();
                     if (File.Exists(path))
                     {
@@ -119,9 +119,9 @@ namespace GardaBex
             MainDC.pd = pd;
             MainDC.olmfolderInfo = olmfolderInfo;
             MainDC.olmfileInfo = olmfileInfo;
-            MainDC.zipfile = opxlHpOZhD;
+            MainDC.zipfile = zipfile;
             MainDC.sourceFileListData = sourceFileListData;
-            MainDC.DestinationStoreName = csylEaLNNv;
+            MainDC.DestinationStoreName = destinationStoreName;
             MainDC.FormClosed += new FormClosedEventHandler(Lrr07E7a02);
             MainDC.StartPosition = FormStartPosition.CenterParent;
             MainDC.ShowDialog();
@@ -184,9 +184,9 @@ namespace GardaBex
             MainDC.Plan = lc.Plan;
             MainDC.olmfolderInfo = olmfolderInfo;
             MainDC.olmfileInfo = olmfileInfo;
-            MainDC.zipfile = opxlHpOZhD;
+            MainDC.zipfile = zipfile;
             MainDC.sourceFileListData = sourceFileListData;
-            MainDC.DestinationStoreName = csylEaLNNv;
+            MainDC.DestinationStoreName = destinationStoreName;
             MainDC.FormClosed += new FormClosedEventHandler(huM0rEGf7e);
             MainDC.StartPosition = FormStartPosition.CenterParent;
             MainDC.ShowDialog();
@@ -194,7 +194,7 @@ namespace GardaBex
 
         void xbVYh6Sxqr(object sender, EventArgs e)
         {
-            e5NlM5ofBm = true;
+            stopListing = true;
         }
 
         void YRSYnTbnN2(object sender, FormClosingEventArgs e)
@@ -218,17 +218,17 @@ namespace GardaBex
             RightExportItems MainDC = new RightExportItems();
             MainDC.Owner = (Form)this;
             MainDC.tempPath = tempPath;
-            MainDC.folderClass = jLBlUUhcjD;
+            MainDC.folderClass = folderClass;
             MainDC.SoftwareAs = licenseType;
             MainDC.OLMFilePath = sourceFilePath;
             MainDC.objectListView1 = this.messageListView;
-            MainDC.FileList = giflZGPekX;
+            MainDC.FileList = fileList;
             MainDC.pd = pd;
-            MainDC.SelectedFolder = kLflkInpWA;
+            MainDC.SelectedFolder = listedFolderPath;
             MainDC.olmfolderInfo = olmfolderInfo;
             MainDC.olmfileInfo = olmfileInfo;
-            MainDC.zipfile = opxlHpOZhD;
-            MainDC.DestinationStoreName = csylEaLNNv;
+            MainDC.zipfile = zipfile;
+            MainDC.DestinationStoreName = destinationStoreName;
             MainDC.FormClosed += new FormClosedEventHandler(fwy0TosXXW);
             MainDC.StartPosition = FormStartPosition.CenterScreen;
             MainDC.ShowDialog();
@@ -251,9 +251,9 @@ namespace GardaBex
             MainDC.Plan = lc.Plan;
             MainDC.olmfolderInfo = olmfolderInfo;
             MainDC.olmfileInfo = olmfileInfo;
-            MainDC.zipfile = opxlHpOZhD;
+            MainDC.zipfile = zipfile;
             MainDC.sourceFileListData = sourceFileListData;
-            MainDC.DestinationStoreName = csylEaLNNv;
+            MainDC.DestinationStoreName = destinationStoreName;
             MainDC.FormClosed += new FormClosedEventHandler(MwT0WNmIw6);
             MainDC.StartPosition = FormStartPosition.CenterParent;
             MainDC.ShowDialog();
@@ -525,7 +525,7 @@ namespace GardaBex
                 if ((this.frm != null) && !this.frm.CancelProcess)
                 {
                     this.iq.tempPath = this.frm.tempPath;
-                    this.iq.yeOlVhHxGu = false;
+                    this.iq.foldersLoaded = false;
                     this.iq.sourceFileListData = this.frm.sourceFileListData;
                     this.iq.treeViewFolder.Nodes.Clear();
                     try

@@ -25,8 +25,8 @@ namespace GardaBex
         #region load items of the selected folder
         private void LoadFolderItems_DoWork(object sender, DoWorkEventArgs e)
         {
-            yUclOrqgqh.Files = olmfileInfo;
-            yUclOrqgqh.Folders = olmfolderInfo;
+            itemReader.Files = olmfileInfo;
+            itemReader.Folders = olmfolderInfo;
 
             #region Invoked
             if (treeViewFolder.InvokeRequired)
@@ -51,15 +51,15 @@ namespace GardaBex
             #endregion
             try
             {
-                this.pZhl82G7Ol = new List<clsMessageHeader>();
+                this.messageHeaderList = new List<clsMessageHeader>();
             }
             catch (Exception ar)
             {
                 Debug.Print(ar.Message);
             }
-            this.giflZGPekX = new List<SevenZip.ArchiveFileInfo>();
+            this.fileList = new List<SevenZip.ArchiveFileInfo>();
 
-            giflZGPekX = GetXmlEntries(G2kl3BJwot);
+            fileList = GetXmlEntries(selectedFolderPath);
 
             #region Invoked
             if (treeViewFolder.InvokeRequired)
@@ -83,23 +83,23 @@ namespace GardaBex
 
             EraseDirectory(TempOutPath, true);
 
-            e5NlM5ofBm = false;
-            foreach (SevenZip.ArchiveFileInfo info in giflZGPekX)
+            stopListing = false;
+            foreach (SevenZip.ArchiveFileInfo info in fileList)
             {
-                if (e5NlM5ofBm == true)
+                if (stopListing == true)
                 {
                     break;
                 }
                 try
                 {
-                    OLMMessageInfo oINmessageInfo = yUclOrqgqh.LoadMessage(info, info.FileName);
+                    OLMMessageInfo oINmessageInfo = itemReader.LoadMessage(info, info.FileName);
 
                     //for Mail
                     if (oINmessageInfo.messagetype == "email")
                     {
                         #region if E
                         clsMessageHeader obj_Header = new clsMessageHeader();
-                        obj_Header.no = giflZGPekX.IndexOf(info);
+                        obj_Header.no = fileList.IndexOf(info);
                         obj_Header.cPath = info.FileName;
                         obj_Header.entry = info;
                         obj_Header.Att = false;
@@ -113,11 +113,11 @@ namespace GardaBex
                             obj_Header.isRead = false;
                         }
                         obj_Header.szTYPE = oINmessageInfo.messagetype;
-                        obj_Header.szFrom = yUclOrqgqh.FormatAddresses(oINmessageInfo.MessageInfo.FromEmailAddress);
-                        obj_Header.szSubject = yUclOrqgqh.UnescapeText(oINmessageInfo.MessageInfo.Subject);
-                        obj_Header.szDate = yUclOrqgqh.ParseDate(oINmessageInfo.MessageInfo.ReceivedTime).ToString();
+                        obj_Header.szFrom = itemReader.FormatAddresses(oINmessageInfo.MessageInfo.FromEmailAddress);
+                        obj_Header.szSubject = itemReader.UnescapeText(oINmessageInfo.MessageInfo.Subject);
+                        obj_Header.szDate = itemReader.ParseDate(oINmessageInfo.MessageInfo.ReceivedTime).ToString();
                         messageListView.AddObject(obj_Header);
-                        pZhl82G7Ol.Add(obj_Header);
+                        messageHeaderList.Add(obj_Header);
                         #region INVOKE
                         if (treeViewFolder.InvokeRequired)
                         {
@@ -158,20 +158,20 @@ namespace GardaBex
                         {
                             foreach (ContactInfoData contactInfo in oINmessageInfo.ContactInfo)
                             {
-                                if (e5NlM5ofBm == true)
+                                if (stopListing == true)
                                 {
                                     break;
                                 }
                                 clsMessageHeader obj_Header = new clsMessageHeader();
-                                obj_Header.no = giflZGPekX.IndexOf(info);
+                                obj_Header.no = fileList.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.FormatAddresses(contactInfo.OPFContactCopyDefaultEmailAddress);
-                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(contactInfo.OPFContactCopyFirstName);
-                                obj_Header.szDate = yUclOrqgqh.UnescapeText(contactInfo.OPFContactCopyLastName);
+                                obj_Header.szFrom = itemReader.FormatAddresses(contactInfo.OPFContactCopyDefaultEmailAddress);
+                                obj_Header.szSubject = itemReader.UnescapeText(contactInfo.OPFContactCopyFirstName);
+                                obj_Header.szDate = itemReader.UnescapeText(contactInfo.OPFContactCopyLastName);
                                 obj_Header.contactInfoData = contactInfo;
                                 messageListView.AddObject(obj_Header);
-                                pZhl82G7Ol.Add(obj_Header);
+                                messageHeaderList.Add(obj_Header);
                                 #region INVOKE
                                 if (treeViewFolder.InvokeRequired)
                                 {
@@ -214,21 +214,21 @@ namespace GardaBex
                         {
                             foreach (AppointmentInfoData appointmentInfo in oINmessageInfo.appointmentList)
                             {
-                                if (e5NlM5ofBm == true)
+                                if (stopListing == true)
                                 {
                                     break;
                                 }
 
                                 clsMessageHeader obj_Header = new clsMessageHeader();
-                                obj_Header.no = giflZGPekX.IndexOf(info);
+                                obj_Header.no = fileList.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopyLocation);
-                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopySummary);
-                                obj_Header.szDate = yUclOrqgqh.UnescapeText(appointmentInfo.OPFCalendarEventCopyModDate);
+                                obj_Header.szFrom = itemReader.UnescapeText(appointmentInfo.OPFCalendarEventCopyLocation);
+                                obj_Header.szSubject = itemReader.UnescapeText(appointmentInfo.OPFCalendarEventCopySummary);
+                                obj_Header.szDate = itemReader.UnescapeText(appointmentInfo.OPFCalendarEventCopyModDate);
                                 obj_Header.appointmentInfoData = appointmentInfo;
                                 messageListView.AddObject(obj_Header);
-                                pZhl82G7Ol.Add(obj_Header);
+                                messageHeaderList.Add(obj_Header);
                                 #region INVOKE
                                 if (treeViewFolder.InvokeRequired)
                                 {
@@ -271,20 +271,20 @@ namespace GardaBex
                         {
                             foreach (TaskInfoData taskInfo in oINmessageInfo.taskList)
                             {
-                                if (e5NlM5ofBm == true)
+                                if (stopListing == true)
                                 {
                                     break;
                                 }
                                 clsMessageHeader obj_Header = new clsMessageHeader();
-                                obj_Header.no = giflZGPekX.IndexOf(info);
+                                obj_Header.no = fileList.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyNote);
-                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyName);
-                                obj_Header.szDate = yUclOrqgqh.UnescapeText(taskInfo.OPFTaskCopyDueDateTime);
+                                obj_Header.szFrom = itemReader.UnescapeText(taskInfo.OPFTaskCopyNote);
+                                obj_Header.szSubject = itemReader.UnescapeText(taskInfo.OPFTaskCopyName);
+                                obj_Header.szDate = itemReader.UnescapeText(taskInfo.OPFTaskCopyDueDateTime);
                                 obj_Header.taskInfoData = taskInfo;
                                 messageListView.AddObject(obj_Header);
-                                pZhl82G7Ol.Add(obj_Header);
+                                messageHeaderList.Add(obj_Header);
                                 #region INVOKE
                                 if (treeViewFolder.InvokeRequired)
                                 {
@@ -327,20 +327,20 @@ namespace GardaBex
                         {
                             foreach (NoteInfoData noteInfo in oINmessageInfo.noteList)
                             {
-                                if (e5NlM5ofBm == true)
+                                if (stopListing == true)
                                 {
                                     break;
                                 }
                                 clsMessageHeader obj_Header = new clsMessageHeader();
-                                obj_Header.no = giflZGPekX.IndexOf(info);
+                                obj_Header.no = fileList.IndexOf(info);
                                 obj_Header.Att = false;
                                 obj_Header.szTYPE = oINmessageInfo.messagetype;
-                                obj_Header.szFrom = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyTitle);
-                                obj_Header.szSubject = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyCreationDate);
-                                obj_Header.szDate = yUclOrqgqh.UnescapeText(noteInfo.OPFNoteCopyModDate);
+                                obj_Header.szFrom = itemReader.UnescapeText(noteInfo.OPFNoteCopyTitle);
+                                obj_Header.szSubject = itemReader.UnescapeText(noteInfo.OPFNoteCopyCreationDate);
+                                obj_Header.szDate = itemReader.UnescapeText(noteInfo.OPFNoteCopyModDate);
                                 obj_Header.noteInfoData = noteInfo;
                                 messageListView.AddObject(obj_Header);
-                                pZhl82G7Ol.Add(obj_Header);
+                                messageHeaderList.Add(obj_Header);
                                 #region INVOKE
                                 if (treeViewFolder.InvokeRequired)
                                 {
@@ -451,18 +451,18 @@ namespace GardaBex
                     break;
                 }
                 currentSourceFile = list;
-                csylEaLNNv = list.FileName;
+                destinationStoreName = list.FileName;
                 folderList = list.FolderList;
-                yUclOrqgqh.WorkingFolder = tempPath = currentSourceFile.tempPath;
+                itemReader.WorkingFolder = tempPath = currentSourceFile.tempPath;
                 sourceFilePath = currentSourceFile.FilePath;
                 
-                yUclOrqgqh.Folders = this.olmfolderInfo = currentSourceFile.olmfolderInfo;
-                yUclOrqgqh.Files = this.olmfileInfo = currentSourceFile.olmfileInfo;
-                yUclOrqgqh.Extractor = this.opxlHpOZhD = currentSourceFile.zipfile;
-                WAtlJI72Tm = false;
+                itemReader.Folders = this.olmfolderInfo = currentSourceFile.olmfolderInfo;
+                itemReader.Files = this.olmfileInfo = currentSourceFile.olmfileInfo;
+                itemReader.Extractor = this.zipfile = currentSourceFile.zipfile;
+                itemsLoaded = false;
                 TreeNode selectedNode = this.treeViewFolder.SelectedNode;
                 string str = "";
-                this.G2kl3BJwot = "";
+                this.selectedFolderPath = "";
                 str = selectedNode.FullPath;
                 str = str.Replace(currentSourceFile.FilePath + @"\", "");
                 if (str != "")
@@ -482,7 +482,7 @@ namespace GardaBex
                         {
                             if (!info.FolderPath.Contains(@"CollCon\Items"))
                             {
-                                this.G2kl3BJwot = info.FolderPath;
+                                this.selectedFolderPath = info.FolderPath;
                             }
                             flag = true;
                             break;
@@ -504,11 +504,11 @@ namespace GardaBex
                 {
                     try
                     {
-                        this.WAtlJI72Tm = false;
+                        this.itemsLoaded = false;
                         FindSelectedFolder();
-                        if (this.G2kl3BJwot != "")
+                        if (this.selectedFolderPath != "")
                         {
-                            this.kLflkInpWA = this.G2kl3BJwot;
+                            this.listedFolderPath = this.selectedFolderPath;
                             BackgroundWorker worker = new BackgroundWorker();
                             worker.DoWork += new DoWorkEventHandler(LoadFolderItems_DoWork);
                             worker.RunWorkerAsync();
@@ -554,8 +554,8 @@ namespace GardaBex
         #region show the selected item
         private void ItemList_SelectionChanged(object sender, EventArgs e)
         {
-            yUclOrqgqh.Folders = olmfolderInfo;
-            yUclOrqgqh.Extractor = opxlHpOZhD;
+            itemReader.Folders = olmfolderInfo;
+            itemReader.Extractor = zipfile;
             object objTmp = messageListView.SelectedObject;
             if (objTmp == null)
             {

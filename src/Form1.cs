@@ -707,7 +707,7 @@ namespace GardaBex
 		private void ResetOlmData()
 		{
 			// the archive of the previous file is not read for the next one
-			this.opxlHpOZhD = null;
+			this.zipfile = null;
 		}
 		#endregion Background Methods
 
