@@ -92,36 +92,36 @@ namespace GardaBex
             this.browserOLMoutlookFormToolStripMenuItem.Text = "&Add OLM Files...";
             this.browserOLMoutlookFormToolStripMenuItem.Click += new System.EventHandler(this.BrowserOLMoutlookFormToolStripMenuItem_Click);
             this.convertToolStripMenuItem.Text = "&Convert...";
-            this.convertToolStripMenuItem.Click += new System.EventHandler(this.qg1YHxaACc);
+            this.convertToolStripMenuItem.Click += new System.EventHandler(this.convertToolStripMenuItem_Click);
             this.exitToolStripMenuItem.Text = "E&xit";
-            this.exitToolStripMenuItem.Click += new System.EventHandler(this.adRY8NTEPW);
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.helpContentsToolStripMenuItem, this.buyNowToolStripMenuItem, this.aboutToolStripMenuItem });
             this.helpToolStripMenuItem.Text = "&Help";
             this.helpContentsToolStripMenuItem.Text = "&Help";
-            this.helpContentsToolStripMenuItem.Click += new System.EventHandler(this.z8jYXSey3p);
+            this.helpContentsToolStripMenuItem.Click += new System.EventHandler(this.helpContentsToolStripMenuItem_Click);
             this.buyNowToolStripMenuItem.Text = "&Buy Now";
-            this.buyNowToolStripMenuItem.Click += new System.EventHandler(this.bSNY2kCj6s);
+            this.buyNowToolStripMenuItem.Click += new System.EventHandler(this.buyNowToolStripMenuItem_Click);
             this.aboutToolStripMenuItem.Text = "&About";
-            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.uMnYOOSWPA);
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             //
             // toolStrip1
             //
             this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.btnSource, this.btnConvert, this.btnTarget, this.btnGmail, this.btnAbout, this.btnBuy, this.btnSupport, this.btnExit });
             this.toolStrip1.Name = "toolStrip1";
             this.btnSource.Text = "Add OLM";
-            this.btnSource.Click += new System.EventHandler(this.bIVYJwgriy);
+            this.btnSource.Click += new System.EventHandler(this.btnSource_Click);
             this.btnConvert.Text = "Convert";
-            this.btnConvert.Click += new System.EventHandler(this.X7TYMLZWSQ);
+            this.btnConvert.Click += new System.EventHandler(this.btnConvert_Click);
             this.btnTarget.Text = "Office 365";
-            this.btnTarget.Click += new System.EventHandler(this.qkAYj93qel);
+            this.btnTarget.Click += new System.EventHandler(this.btnTarget_Click);
             this.btnGmail.Text = "Gmail / IMAP";
-            this.btnGmail.Click += new System.EventHandler(this.HF0Yef1XXC);
+            this.btnGmail.Click += new System.EventHandler(this.btnGmail_Click);
             this.btnAbout.Text = "About";
-            this.btnAbout.Click += new System.EventHandler(this.bP3YdSPswN);
+            this.btnAbout.Click += new System.EventHandler(this.btnAbout_Click);
             this.btnBuy.Text = "Buy Now";
-            this.btnBuy.Click += new System.EventHandler(this.sfxYgKTgvj);
+            this.btnBuy.Click += new System.EventHandler(this.btnBuy_Click);
             this.btnSupport.Text = "Support";
-            this.btnSupport.Click += new System.EventHandler(this.MypYVoyfWT);
+            this.btnSupport.Click += new System.EventHandler(this.btnSupport_Click);
             this.btnExit.Text = "Exit";
             this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
             //
@@ -222,7 +222,7 @@ namespace GardaBex
             }
             this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.exportItemsToolStripMenuItem });
             this.exportItemsToolStripMenuItem.Text = "Export Items...";
-            this.exportItemsToolStripMenuItem.Click += new System.EventHandler(this.ztJYcrBcar);
+            this.exportItemsToolStripMenuItem.Click += new System.EventHandler(this.exportItemsToolStripMenuItem_Click);
             //
             // panelProgress
             //
@@ -244,7 +244,7 @@ namespace GardaBex
             this.btnStop.Size = new System.Drawing.Size(75, 24);
             this.btnStop.Text = "Stop";
             this.btnStop.Visible = false;
-            this.btnStop.Click += new System.EventHandler(this.xbVYh6Sxqr);
+            this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
             //
             // mail header: From, Subject, To, Cc, Date
             //
@@ -284,7 +284,7 @@ namespace GardaBex
             this.Name = "Form1";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "OLM Converter";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.YRSYnTbnN2);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
             this.Load += new System.EventHandler(this.Form1_Load);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();

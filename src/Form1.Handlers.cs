@@ -102,12 +102,12 @@ namespace GardaBex
             }
         }
 
-        void bP3YdSPswN(object sender, EventArgs e)
+        void btnAbout_Click(object sender, EventArgs e)
         {
             Process.Start(pd.pd_about_url);
         }
 
-        void X7TYMLZWSQ(object sender, EventArgs e)
+        void btnConvert_Click(object sender, EventArgs e)
         {
             SaveData MainDC = new SaveData();
             MainDC.Owner = (Form)this;
@@ -122,52 +122,52 @@ namespace GardaBex
             MainDC.zipfile = zipfile;
             MainDC.sourceFileListData = sourceFileListData;
             MainDC.DestinationStoreName = destinationStoreName;
-            MainDC.FormClosed += new FormClosedEventHandler(Lrr07E7a02);
+            MainDC.FormClosed += new FormClosedEventHandler(SaveData_FormClosed);
             MainDC.StartPosition = FormStartPosition.CenterParent;
             MainDC.ShowDialog();
         }
 
-        void sfxYgKTgvj(object sender, EventArgs e)
+        void btnBuy_Click(object sender, EventArgs e)
         {
             Process.Start(pd.pd_buyurl);
         }
 
-        void MypYVoyfWT(object sender, EventArgs e)
+        void btnSupport_Click(object sender, EventArgs e)
         {
             Process.Start(pd.pd_support_url);
         }
 
-        void bIVYJwgriy(object sender, EventArgs e)
+        void btnSource_Click(object sender, EventArgs e)
         {
             BrowserOLMoutlookFormToolStripMenuItem_Click(null, null);
         }
 
-        void qg1YHxaACc(object sender, EventArgs e)
+        void convertToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            X7TYMLZWSQ(null, null);
+            btnConvert_Click(null, null);
         }
 
-        void adRY8NTEPW(object sender, EventArgs e)
+        void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();
         }
 
-        void uMnYOOSWPA(object sender, EventArgs e)
+        void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Process.Start(pd.pd_about_url);
         }
 
-        void bSNY2kCj6s(object sender, EventArgs e)
+        void buyNowToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Process.Start(pd.pd_buyurl);
         }
 
-        void z8jYXSey3p(object sender, EventArgs e)
+        void helpContentsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Process.Start(pd.pd_helpurl);
         }
 
-        void qkAYj93qel(object sender, EventArgs e)
+        void btnTarget_Click(object sender, EventArgs e)
         {
             if (treeViewFolder.Nodes.Count == 0)
             {
@@ -187,17 +187,17 @@ namespace GardaBex
             MainDC.zipfile = zipfile;
             MainDC.sourceFileListData = sourceFileListData;
             MainDC.DestinationStoreName = destinationStoreName;
-            MainDC.FormClosed += new FormClosedEventHandler(huM0rEGf7e);
+            MainDC.FormClosed += new FormClosedEventHandler(Office365_FormClosed);
             MainDC.StartPosition = FormStartPosition.CenterParent;
             MainDC.ShowDialog();
         }
 
-        void xbVYh6Sxqr(object sender, EventArgs e)
+        void btnStop_Click(object sender, EventArgs e)
         {
             stopListing = true;
         }
 
-        void YRSYnTbnN2(object sender, FormClosingEventArgs e)
+        void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (MessageBox.Show(StringTable.Get(36788), pd.pd_title, MessageBoxButtons.YesNo) == DialogResult.No)
             {
@@ -205,11 +205,11 @@ namespace GardaBex
             }
         }
 
-        void rK3YIqbpWq(object sender, EventArgs e)
+        void IgnoreEvent(object sender, EventArgs e)
         {
         }
 
-        void ztJYcrBcar(object sender, EventArgs e)
+        void exportItemsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (this.messageListView.Items.Count == 0)
             {
@@ -229,12 +229,12 @@ namespace GardaBex
             MainDC.olmfileInfo = olmfileInfo;
             MainDC.zipfile = zipfile;
             MainDC.DestinationStoreName = destinationStoreName;
-            MainDC.FormClosed += new FormClosedEventHandler(fwy0TosXXW);
+            MainDC.FormClosed += new FormClosedEventHandler(RightExportItems_FormClosed);
             MainDC.StartPosition = FormStartPosition.CenterScreen;
             MainDC.ShowDialog();
         }
 
-        void HF0Yef1XXC(object sender, EventArgs e)
+        void btnGmail_Click(object sender, EventArgs e)
         {
             if (treeViewFolder.Nodes.Count == 0)
             {
@@ -254,7 +254,7 @@ namespace GardaBex
             MainDC.zipfile = zipfile;
             MainDC.sourceFileListData = sourceFileListData;
             MainDC.DestinationStoreName = destinationStoreName;
-            MainDC.FormClosed += new FormClosedEventHandler(MwT0WNmIw6);
+            MainDC.FormClosed += new FormClosedEventHandler(GMailMigration_FormClosed);
             MainDC.StartPosition = FormStartPosition.CenterParent;
             MainDC.ShowDialog();
         }
@@ -382,19 +382,19 @@ namespace GardaBex
             btnStop.Visible = false;
         }
 
-        static void Lrr07E7a02(object sender, FormClosedEventArgs e)
+        static void SaveData_FormClosed(object sender, FormClosedEventArgs e)
         {
         }
 
-        static void huM0rEGf7e(object sender, FormClosedEventArgs e)
+        static void Office365_FormClosed(object sender, FormClosedEventArgs e)
         {
         }
 
-        static void fwy0TosXXW(object sender, FormClosedEventArgs e)
+        static void RightExportItems_FormClosed(object sender, FormClosedEventArgs e)
         {
         }
 
-        static void MwT0WNmIw6(object sender, FormClosedEventArgs e)
+        static void GMailMigration_FormClosed(object sender, FormClosedEventArgs e)
         {
         }
 

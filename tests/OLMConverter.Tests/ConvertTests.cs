@@ -16,7 +16,7 @@ namespace OLMConverter.Tests
     {
     }
 
-    // The Convert dialog (SaveData), fed as Form1.Handlers.cs (X7TYMLZWSQ) feeds it after Form1 has loaded the test archive.
+    // The Convert dialog (SaveData), fed as Form1.Handlers.cs (btnConvert_Click) feeds it after Form1 has loaded the test archive.
     [Collection("Dialogs")]
     public class ConvertTests : IDisposable
     {

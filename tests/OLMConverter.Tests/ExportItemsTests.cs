@@ -12,7 +12,7 @@ using Xunit;
 
 namespace OLMConverter.Tests
 {
-    // The Export Items dialog (RightExportItems), fed as Form1.Handlers.cs (ztJYcrBcar) feeds it, with the test archive's
+    // The Export Items dialog (RightExportItems), fed as Form1.Handlers.cs (exportItemsToolStripMenuItem_Click) feeds it, with the test archive's
     // Inbox listed as Form1.ItemList.cs lists it (read by the reader, one row a mail, `no` = its index in the file list).
     public class ExportItemsTests : IDisposable
     {

@@ -120,7 +120,7 @@ namespace OLMConverter.Tests
             };
             timer.Start();
             Form1 main = LoadTestArchive(archive ?? TestOlm);
-            Call(main, "HF0Yef1XXC", null, EventArgs.Empty);
+            Call(main, "btnGmail_Click", null, EventArgs.Empty);
             timer.Stop();
             return status;
         }

@@ -109,7 +109,7 @@ namespace OLMConverter.Tests
             main.GetType().GetField("tempPath", Members).SetValue(main, Path.Combine(work, "AutoLoad"));
             Field<List<sourceFileList>>(main, "sourceFileListData").Add(new sourceFileList { FilePath = archive, FileName = "test" });
             Call(main, "LoadWorker_DoWork", null, null);
-            Call(main, "qkAYj93qel", null, EventArgs.Empty);
+            Call(main, "btnTarget_Click", null, EventArgs.Empty);
             user.Join();
             Assert.Null(failure);
             return Path.Combine(work, "Exchange", "bob@example.com", "test");
