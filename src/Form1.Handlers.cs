@@ -11,7 +11,7 @@ namespace GardaBex
 {
     public partial class Form1 : Form
     {
-        void NfHYmWWcW1(clsMessageHeader header)
+        void ShowMail(clsMessageHeader header)
         {
             ArchiveFileInfo entry = header.entry;
             itemReader.Files = olmfileInfo;
@@ -320,17 +320,17 @@ namespace GardaBex
             this.btnConvert.Enabled = true;
         }
 
-        void PBaYKIUx5N()
+        void BeginTreeUpdate()
         {
             treeViewFolder.BeginUpdate();
         }
 
-        void YSFYNCFlMl()
+        void EndTreeUpdate()
         {
             treeViewFolder.EndUpdate();
         }
 
-        void S3aYyAiS6Z()
+        void ShowListingProgress()
         {
             treeViewFolder.Enabled = false;
             this.messageListView.ClearObjects();
@@ -339,42 +339,42 @@ namespace GardaBex
             btnStop.Visible = true;
         }
 
-        void q6WY1ju84h()
+        void SetMailColumnCaptions()
         {
             this.olvColumnSubject.Text = StringTable.Get(32744);
             this.olvColumnFrom.Text = StringTable.Get(22494);
             this.olvColumnDate.Text = StringTable.Get(22528);
         }
 
-        void j4BYAtqv8X()
+        void SetContactColumnCaptions()
         {
             this.olvColumnSubject.Text = StringTable.Get(32772);
             this.olvColumnFrom.Text = StringTable.Get(32802);
             this.olvColumnDate.Text = StringTable.Get(32826);
         }
 
-        void IZiYqba5GC()
+        void SetAppointmentColumnCaptions()
         {
             this.olvColumnSubject.Text = StringTable.Get(32848);
             this.olvColumnFrom.Text = StringTable.Get(32870);
             this.olvColumnDate.Text = StringTable.Get(22528);
         }
 
-        void xryYpF8Iv3()
+        void SetTaskColumnCaptions()
         {
             this.olvColumnSubject.Text = StringTable.Get(32890);
             this.olvColumnFrom.Text = StringTable.Get(12524);
             this.olvColumnDate.Text = StringTable.Get(22528);
         }
 
-        void cmsYzEAHfc()
+        void SetNoteColumnCaptions()
         {
             this.olvColumnSubject.Text = StringTable.Get(32902);
             this.olvColumnFrom.Text = StringTable.Get(32930);
             this.olvColumnDate.Text = StringTable.Get(22528);
         }
 
-        void U3U09Ic6U2()
+        void HideListingProgress()
         {
             treeViewFolder.Enabled = true;
             panelProgress.Visible = false;

@@ -566,7 +566,7 @@ namespace GardaBex
             if (obj_Header.szTYPE == "email")
             {
 
-                NfHYmWWcW1(obj_Header );
+                ShowMail(obj_Header );
             }
 
             //for Contact
