@@ -462,10 +462,10 @@ namespace GardaBex
                 frm.StartPosition = FormStartPosition.CenterScreen;
                 frm.sourceFileListData = sourceFileListData;
                 frm.pd = pd;
-                bg closure = new bg();
-                closure.frm = frm;
-                closure.iq = this;
-                frm.FormClosed += new FormClosedEventHandler(closure.ir);
+                BrowseDialogClosed browseClosed = new BrowseDialogClosed();
+                browseClosed.frm = frm;
+                browseClosed.form = this;
+                frm.FormClosed += new FormClosedEventHandler(browseClosed.LoadChosenFiles);
                 frm.ShowDialog();
             }
             catch (Exception ex)

@@ -35,29 +35,29 @@ namespace GardaBex
                             foreach (Attachments attach in message.MessageInfo.EmailAttachments)
                             {
                                 MethodInvoker invoker = null;
-                                bm bdm = new bm();
-                                bdm.jd = this;
-                                bdm.attachmentName = "";
+                                AttachmentItem item = new AttachmentItem();
+                                item.form = this;
+                                item.attachmentName = "";
                                 foreach (NodeAttibute NetAttibute in attach.Attachment)
                                 {
                                     if (NetAttibute.Name.ToLower().ToString() == StringTable.Get(70))
                                     {
-                                        bdm.attachmentName = NetAttibute.Value.ToString();
+                                        item.attachmentName = NetAttibute.Value.ToString();
                                     }
                                     else if (NetAttibute.Name.ToLower().ToString() == StringTable.Get(108))
                                     {
                                         itemReader.UnescapeText(NetAttibute.Value.ToString());
                                     }
                                 }
-                                bdm.destinationPath = tempPath + StringTable.Get(12) + Path.GetFileName(bdm.attachmentName);
-                                bdm.destinationPath = itemReader.CopyFile(attach.FullPath, bdm.destinationPath);
+                                item.destinationPath = tempPath + StringTable.Get(12) + Path.GetFileName(item.attachmentName);
+                                item.destinationPath = itemReader.CopyFile(attach.FullPath, item.destinationPath);
                                 if (treeViewFolder.InvokeRequired)
                                 {
-                                    treeViewFolder.Invoke(invoker = invoker ?? new MethodInvoker(bdm.je));
+                                    treeViewFolder.Invoke(invoker = invoker ?? new MethodInvoker(item.AddToList));
                                 }
                                 else
                                 {
-                                    fileListView.Items.Add(bdm.attachmentName, iconListManager.AddFileIcon(bdm.destinationPath));
+                                    fileListView.Items.Add(item.attachmentName, iconListManager.AddFileIcon(item.destinationPath));
                                 }
                             }
                         }
@@ -403,73 +403,73 @@ namespace GardaBex
             PdName = StringTable.Get(36904);
         }
 
-        private sealed class bb
+        private sealed class SourceRootNode
         {
             public TreeNode Node;
-            public Form1 ie;
+            public Form1 form;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void ig()
+            public void Check()
             {
                 Node.Checked = true;
             }
         }
 
-        private sealed class bc
+        private sealed class RootNodeWithImage
         {
-            public bb ih;
+            public SourceRootNode root;
             public int imageIndex;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void ii()
+            public void AddToTree()
             {
-                ih.ie.panelProgress.Visible = true;
-                ih.ie.loadingCircle.Active = true;
-                ih.ie.labelStatus.Text = StringTable.Get(26772);
-                ih.Node = ih.ie.treeViewFolder.Nodes.Add(ih.ie.sourceFilePath, ih.ie.sourceFilePath, imageIndex, imageIndex);
+                root.form.panelProgress.Visible = true;
+                root.form.loadingCircle.Active = true;
+                root.form.labelStatus.Text = StringTable.Get(26772);
+                root.Node = root.form.treeViewFolder.Nodes.Add(root.form.sourceFilePath, root.form.sourceFilePath, imageIndex, imageIndex);
             }
         }
 
-        private sealed class bd
+        private sealed class OpenError
         {
             public Exception ex;
-            public Form1 ij;
+            public Form1 form;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void ik()
+            public void ShowMessage()
             {
-                ij.panelProgressDetail.Text = ex.Message;
+                form.panelProgressDetail.Text = ex.Message;
             }
         }
 
-        private sealed class be
+        private sealed class ReadEntry
         {
             public ArchiveFileInfo entry;
-            public Form1 il;
+            public Form1 form;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void im()
+            public void ShowEntryName()
             {
-                ToolStripStatusLabel statusLabel = il.panelProgressDetail;
+                ToolStripStatusLabel statusLabel = form.panelProgressDetail;
                 ArchiveFileInfo archiveEntry = entry;
                 statusLabel.Text = archiveEntry.FileName;
             }
         }
 
-        private sealed class bf
+        private sealed class FolderNodePath
         {
             public TreeNode lastNode;
             public string subPathAgg;
-            public Form1 io;
+            public Form1 form;
             public TreeNode treeView;
             public string path;
             public char pathSeparator;
             public OLMFolderInfo tempFolder;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void ip()
+            public void AddNodes()
             {
-                io.panelProgressDetail.Text = path;
+                form.panelProgressDetail.Text = path;
                 foreach (string item in path.Split(new char[] { pathSeparator }))
                 {
                     if (item != "")
@@ -483,23 +483,23 @@ namespace GardaBex
                                 clsFolderList folder = null;
                                 if (lastNode == null)
                                 {
-                                    int imageIndex = io.GetFolderImageIndex(item, item);
+                                    int imageIndex = form.GetFolderImageIndex(item, item);
                                     lastNode = treeView.Nodes.Add(subPathAgg, item, imageIndex, imageIndex);
                                     folder = new clsFolderList();
                                     folder.FullPath = lastNode.FullPath;
-                                    folder.type = io.GetFolderType(item);
+                                    folder.type = form.GetFolderType(item);
                                     folder.TreeNode = lastNode;
-                                    io.folderList.Add(folder);
+                                    form.folderList.Add(folder);
                                 }
                                 else
                                 {
-                                    int imageIndex = io.GetFolderImageIndex(item, item);
+                                    int imageIndex = form.GetFolderImageIndex(item, item);
                                     lastNode = lastNode.Nodes.Add(subPathAgg, item, imageIndex, imageIndex);
                                     folder = new clsFolderList();
                                     folder.FullPath = lastNode.FullPath;
-                                    folder.type = io.GetFolderType(item);
+                                    folder.type = form.GetFolderType(item);
                                     folder.TreeNode = lastNode;
-                                    io.folderList.Add(folder);
+                                    form.folderList.Add(folder);
                                 }
                             }
                             else
@@ -514,34 +514,34 @@ namespace GardaBex
             }
         }
 
-        private sealed class bg
+        private sealed class BrowseDialogClosed
         {
             public BrowseLoadDialog frm;
-            public Form1 iq;
+            public Form1 form;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void ir(object sender, FormClosedEventArgs e)
+            public void LoadChosenFiles(object sender, FormClosedEventArgs e)
             {
                 if ((this.frm != null) && !this.frm.CancelProcess)
                 {
-                    this.iq.tempPath = this.frm.tempPath;
-                    this.iq.foldersLoaded = false;
-                    this.iq.sourceFileListData = this.frm.sourceFileListData;
-                    this.iq.treeViewFolder.Nodes.Clear();
+                    this.form.tempPath = this.frm.tempPath;
+                    this.form.foldersLoaded = false;
+                    this.form.sourceFileListData = this.frm.sourceFileListData;
+                    this.form.treeViewFolder.Nodes.Clear();
                     try
                     {
-                        this.iq.isLoaded = false;
+                        this.form.isLoaded = false;
                         try
                         {
                             BackgroundWorker worker = new BackgroundWorker();
-                            worker.DoWork += new DoWorkEventHandler(this.iq.LoadWorker_DoWork);
+                            worker.DoWork += new DoWorkEventHandler(this.form.LoadWorker_DoWork);
                             worker.RunWorkerAsync();
                         }
                         catch
                         {
                         }
-                        this.iq.panelProgressDetail.Text = StringTable.Get(22220);
-                        this.iq.panelProgressDetail.Visible = true;
+                        this.form.panelProgressDetail.Text = StringTable.Get(22220);
+                        this.form.panelProgressDetail.Visible = true;
                         this.frm = null;
                     }
                     catch
@@ -551,28 +551,28 @@ namespace GardaBex
             }
         }
 
-        private sealed class bm
+        private sealed class AttachmentItem
         {
-            public Form1 jd;
+            public Form1 form;
             public string attachmentName;
             public string destinationPath;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void je()
+            public void AddToList()
             {
-                jd.fileListView.Items.Add(attachmentName, jd.iconListManager.AddFileIcon(destinationPath));
+                form.fileListView.Items.Add(attachmentName, form.iconListManager.AddFileIcon(destinationPath));
             }
         }
 
-        private sealed class bh
+        private sealed class ListedItem
         {
             public clsMessageHeader msg;
-            public Form1 it;
+            public Form1 form;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void iu()
+            public void ShowSubject()
             {
-                it.panelProgressDetail.Text = msg.szSubject;
+                form.panelProgressDetail.Text = msg.szSubject;
             }
         }
     }
