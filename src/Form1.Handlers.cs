@@ -34,26 +34,25 @@ namespace GardaBex
                         {
                             foreach (Attachments attach in message.MessageInfo.EmailAttachments)
                             {
-                                MethodInvoker invoker = null;
                                 AttachmentItem item = new AttachmentItem();
                                 item.form = this;
                                 item.attachmentName = "";
-                                foreach (NodeAttibute NetAttibute in attach.Attachment)
+                                foreach (NodeAttibute attribute in attach.Attachment)
                                 {
-                                    if (NetAttibute.Name.ToLower().ToString() == StringTable.Get(70))
+                                    if (attribute.Name.ToLower() == StringTable.Get(70))
                                     {
-                                        item.attachmentName = NetAttibute.Value.ToString();
+                                        item.attachmentName = attribute.Value;
                                     }
-                                    else if (NetAttibute.Name.ToLower().ToString() == StringTable.Get(108))
+                                    else if (attribute.Name.ToLower() == StringTable.Get(108))
                                     {
-                                        itemReader.UnescapeText(NetAttibute.Value.ToString());
+                                        itemReader.UnescapeText(attribute.Value);
                                     }
                                 }
                                 item.destinationPath = tempPath + StringTable.Get(12) + Path.GetFileName(item.attachmentName);
                                 item.destinationPath = itemReader.CopyFile(attach.FullPath, item.destinationPath);
                                 if (treeViewFolder.InvokeRequired)
                                 {
-                                    treeViewFolder.Invoke(invoker = invoker ?? new MethodInvoker(item.AddToList));
+                                    treeViewFolder.Invoke(new MethodInvoker(item.AddToList));
                                 }
                                 else
                                 {
@@ -69,9 +68,9 @@ namespace GardaBex
                 if (message.MessageInfo.HasHTML == StringTable.Get(0))
                 {
                     string path = tempPath + StringTable.Get(33028);
-                    StreamWriter STRbody = new StreamWriter(path, false, Encoding.UTF8);
-                    STRbody.Write(new Ganss.Xss.HtmlSanitizer().SanitizeDocument(itemReader.UnescapeText(message.MessageInfo.HTMLBody)));
-                    STRbody.Close();
+                    StreamWriter bodyWriter = new StreamWriter(path, false, Encoding.UTF8);
+                    bodyWriter.Write(new Ganss.Xss.HtmlSanitizer().SanitizeDocument(itemReader.UnescapeText(message.MessageInfo.HTMLBody)));
+                    bodyWriter.Close();
                     if (File.Exists(path))
                     {
                         webBrowser2.Url = new Uri(path);
@@ -80,9 +79,9 @@ namespace GardaBex
                 else if (message.MessageInfo.HasRichText == StringTable.Get(0))
                 {
                     string path = tempPath + StringTable.Get(36760);
-                    StreamWriter STRbody = new StreamWriter(path);
-                    STRbody.Write(itemReader.UnescapeText(message.MessageInfo.TextBody));
-                    STRbody.Close();
+                    StreamWriter bodyWriter = new StreamWriter(path);
+                    bodyWriter.Write(itemReader.UnescapeText(message.MessageInfo.TextBody));
+                    bodyWriter.Close();
                     if (File.Exists(path))
                     {
                         webBrowser2.Url = new Uri(path);
@@ -91,9 +90,9 @@ namespace GardaBex
                 else
                 {
                     string path = tempPath + StringTable.Get(36760);
-                    StreamWriter STRbody = new StreamWriter(path);
-                    STRbody.Write(itemReader.UnescapeText(message.MessageInfo.TextBody));
-                    STRbody.Close();
+                    StreamWriter bodyWriter = new StreamWriter(path);
+                    bodyWriter.Write(itemReader.UnescapeText(message.MessageInfo.TextBody));
+                    bodyWriter.Close();
                     if (File.Exists(path))
                     {
                         webBrowser2.Url = new Uri(path);
@@ -109,22 +108,22 @@ namespace GardaBex
 
         void btnConvert_Click(object sender, EventArgs e)
         {
-            SaveData MainDC = new SaveData();
-            MainDC.Owner = (Form)this;
-            MainDC.tempPath = tempPath;
-            MainDC.treeView = treeViewFolder;
-            MainDC.SoftwareAs = licenseType;
-            MainDC.SourceOLMPath = sourceFilePath;
-            MainDC.FolderList = folderList;
-            MainDC.pd = pd;
-            MainDC.olmfolderInfo = olmfolderInfo;
-            MainDC.olmfileInfo = olmfileInfo;
-            MainDC.zipfile = zipfile;
-            MainDC.sourceFileListData = sourceFileListData;
-            MainDC.DestinationStoreName = destinationStoreName;
-            MainDC.FormClosed += new FormClosedEventHandler(SaveData_FormClosed);
-            MainDC.StartPosition = FormStartPosition.CenterParent;
-            MainDC.ShowDialog();
+            SaveData dialog = new SaveData();
+            dialog.Owner = this;
+            dialog.tempPath = tempPath;
+            dialog.treeView = treeViewFolder;
+            dialog.SoftwareAs = licenseType;
+            dialog.SourceOLMPath = sourceFilePath;
+            dialog.FolderList = folderList;
+            dialog.pd = pd;
+            dialog.olmfolderInfo = olmfolderInfo;
+            dialog.olmfileInfo = olmfileInfo;
+            dialog.zipfile = zipfile;
+            dialog.sourceFileListData = sourceFileListData;
+            dialog.DestinationStoreName = destinationStoreName;
+            dialog.FormClosed += new FormClosedEventHandler(SaveData_FormClosed);
+            dialog.StartPosition = FormStartPosition.CenterParent;
+            dialog.ShowDialog();
         }
 
         void btnBuy_Click(object sender, EventArgs e)
@@ -173,23 +172,23 @@ namespace GardaBex
             {
                 return;
             }
-            Office365 MainDC = new Office365();
-            MainDC.Owner = (Form)this;
-            MainDC.tempPath = tempPath;
-            MainDC.treeView = treeViewFolder;
-            MainDC.SoftwareAs = licenseType;
-            MainDC.SourceOLMPath = sourceFilePath;
-            MainDC.FolderList = folderList;
-            MainDC.pd = pd;
-            MainDC.Plan = lc.Plan;
-            MainDC.olmfolderInfo = olmfolderInfo;
-            MainDC.olmfileInfo = olmfileInfo;
-            MainDC.zipfile = zipfile;
-            MainDC.sourceFileListData = sourceFileListData;
-            MainDC.DestinationStoreName = destinationStoreName;
-            MainDC.FormClosed += new FormClosedEventHandler(Office365_FormClosed);
-            MainDC.StartPosition = FormStartPosition.CenterParent;
-            MainDC.ShowDialog();
+            Office365 dialog = new Office365();
+            dialog.Owner = this;
+            dialog.tempPath = tempPath;
+            dialog.treeView = treeViewFolder;
+            dialog.SoftwareAs = licenseType;
+            dialog.SourceOLMPath = sourceFilePath;
+            dialog.FolderList = folderList;
+            dialog.pd = pd;
+            dialog.Plan = lc.Plan;
+            dialog.olmfolderInfo = olmfolderInfo;
+            dialog.olmfileInfo = olmfileInfo;
+            dialog.zipfile = zipfile;
+            dialog.sourceFileListData = sourceFileListData;
+            dialog.DestinationStoreName = destinationStoreName;
+            dialog.FormClosed += new FormClosedEventHandler(Office365_FormClosed);
+            dialog.StartPosition = FormStartPosition.CenterParent;
+            dialog.ShowDialog();
         }
 
         void btnStop_Click(object sender, EventArgs e)
@@ -215,23 +214,23 @@ namespace GardaBex
             {
                 return;
             }
-            RightExportItems MainDC = new RightExportItems();
-            MainDC.Owner = (Form)this;
-            MainDC.tempPath = tempPath;
-            MainDC.folderClass = folderClass;
-            MainDC.SoftwareAs = licenseType;
-            MainDC.OLMFilePath = sourceFilePath;
-            MainDC.objectListView1 = this.messageListView;
-            MainDC.FileList = fileList;
-            MainDC.pd = pd;
-            MainDC.SelectedFolder = listedFolderPath;
-            MainDC.olmfolderInfo = olmfolderInfo;
-            MainDC.olmfileInfo = olmfileInfo;
-            MainDC.zipfile = zipfile;
-            MainDC.DestinationStoreName = destinationStoreName;
-            MainDC.FormClosed += new FormClosedEventHandler(RightExportItems_FormClosed);
-            MainDC.StartPosition = FormStartPosition.CenterScreen;
-            MainDC.ShowDialog();
+            RightExportItems dialog = new RightExportItems();
+            dialog.Owner = this;
+            dialog.tempPath = tempPath;
+            dialog.folderClass = folderClass;
+            dialog.SoftwareAs = licenseType;
+            dialog.OLMFilePath = sourceFilePath;
+            dialog.objectListView1 = this.messageListView;
+            dialog.FileList = fileList;
+            dialog.pd = pd;
+            dialog.SelectedFolder = listedFolderPath;
+            dialog.olmfolderInfo = olmfolderInfo;
+            dialog.olmfileInfo = olmfileInfo;
+            dialog.zipfile = zipfile;
+            dialog.DestinationStoreName = destinationStoreName;
+            dialog.FormClosed += new FormClosedEventHandler(RightExportItems_FormClosed);
+            dialog.StartPosition = FormStartPosition.CenterScreen;
+            dialog.ShowDialog();
         }
 
         void btnGmail_Click(object sender, EventArgs e)
@@ -240,23 +239,23 @@ namespace GardaBex
             {
                 return;
             }
-            GMailMigration MainDC = new GMailMigration();
-            MainDC.Owner = (Form)this;
-            MainDC.tempPath = tempPath;
-            MainDC.treeView = treeViewFolder;
-            MainDC.SoftwareAs = licenseType;
-            MainDC.SourceOLMPath = sourceFilePath;
-            MainDC.FolderList = folderList;
-            MainDC.pd = pd;
-            MainDC.Plan = lc.Plan;
-            MainDC.olmfolderInfo = olmfolderInfo;
-            MainDC.olmfileInfo = olmfileInfo;
-            MainDC.zipfile = zipfile;
-            MainDC.sourceFileListData = sourceFileListData;
-            MainDC.DestinationStoreName = destinationStoreName;
-            MainDC.FormClosed += new FormClosedEventHandler(GMailMigration_FormClosed);
-            MainDC.StartPosition = FormStartPosition.CenterParent;
-            MainDC.ShowDialog();
+            GMailMigration dialog = new GMailMigration();
+            dialog.Owner = this;
+            dialog.tempPath = tempPath;
+            dialog.treeView = treeViewFolder;
+            dialog.SoftwareAs = licenseType;
+            dialog.SourceOLMPath = sourceFilePath;
+            dialog.FolderList = folderList;
+            dialog.pd = pd;
+            dialog.Plan = lc.Plan;
+            dialog.olmfolderInfo = olmfolderInfo;
+            dialog.olmfileInfo = olmfileInfo;
+            dialog.zipfile = zipfile;
+            dialog.sourceFileListData = sourceFileListData;
+            dialog.DestinationStoreName = destinationStoreName;
+            dialog.FormClosed += new FormClosedEventHandler(GMailMigration_FormClosed);
+            dialog.StartPosition = FormStartPosition.CenterParent;
+            dialog.ShowDialog();
         }
 
         void CheckLicenseOnUiThread()
@@ -450,9 +449,7 @@ namespace GardaBex
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void ShowEntryName()
             {
-                ToolStripStatusLabel statusLabel = form.panelProgressDetail;
-                ArchiveFileInfo archiveEntry = entry;
-                statusLabel.Text = archiveEntry.FileName;
+                form.panelProgressDetail.Text = entry.FileName;
             }
         }
 

@@ -516,13 +516,13 @@ namespace GardaBex
                     }
                     catch (Exception f)
                     {
-                        MessageBox.Show(f.Message.ToString());
+                        MessageBox.Show(f.Message);
                     }
                 }
             }
             catch (Exception f)
             {
-                MessageBox.Show(f.Message.ToString());
+                MessageBox.Show(f.Message);
             }
         }
 
@@ -641,8 +641,7 @@ namespace GardaBex
                 string tmpPath = Path.Combine(this.tempPath, "note.html");
                 using (StreamWriter fileWriter = new StreamWriter(tmpPath))
                 {
-                    string htmlTmp = sb.ToString();
-                    fileWriter.Write(htmlTmp);
+                    fileWriter.Write(sb.ToString());
                 }
                 if (System.IO.File.Exists(tmpPath))
                 {
@@ -735,8 +734,7 @@ namespace GardaBex
                 string tmpPath = Path.Combine(this.tempPath, "note.html");
                 using (StreamWriter fileWriter = new StreamWriter(tmpPath))
                 {
-                    string htmlTmp = sb.ToString();
-                    fileWriter.Write(htmlTmp);
+                    fileWriter.Write(sb.ToString());
                 }
                 if (System.IO.File.Exists(tmpPath))
                 {
