@@ -66,7 +66,7 @@ namespace OLMConverter.Tests
                     {
                         browse.sourceFileListData.Add(new sourceFileList { FilePath = Olm, FileName = Path.GetFileName(Olm) });
                     }
-                    Call(browse, "btnEmailFileList_Click", null, EventArgs.Empty);
+                    Call(browse, "btnStart_Click", null, EventArgs.Empty);
                 }
             }
         }
