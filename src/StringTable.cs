@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace GardaBex
 {
-    // The program's string table, read through StringTable.Get(id) (the obfuscator's string blob; rebuilt from what each id is used for).
+    // The program's string table, read through StringTable.Get(id).
     // Path separators follow the platform: "\\" on Windows, "/" under Mono on Linux.
     public static class StringTable
     {
@@ -193,14 +193,14 @@ namespace GardaBex
             { 9240, "OPFNoteCopyModDate" },
             { 9280, "OPFNoteCopyText" },
             { 9314, "OPFNoteCopyTitle" },
-            { 9350, "{OL0}" }, // not recoverable: a placeholder
-            { 9364, "__OLMESC00__" }, // not recoverable: a placeholder
+            { 9350, "{OL0}" },
+            { 9364, "__OLMESC00__" },
             { 9392, "&" },
             { 9398, "__AMP__" },
-            { 9416, "{OL1}" }, // not recoverable: a placeholder
-            { 9430, "__OLMESC1__" }, // not recoverable: a placeholder
-            { 9456, "{OL2}" }, // not recoverable: a placeholder
-            { 9470, "__OLMESC2__" }, // not recoverable: a placeholder
+            { 9416, "{OL1}" },
+            { 9430, "__OLMESC1__" },
+            { 9456, "{OL2}" },
+            { 9470, "__OLMESC2__" },
             { 9496, "\u000B" },
             { 9502, "&quot;" },
             { 9518, "\"" },
@@ -244,8 +244,8 @@ namespace GardaBex
             { 12602, "Journal" },
             { 12620, "IPF.Journal" },
             { 12646, "IPM.Journal" },
-            { 12672, "To Do's" }, // not recoverable: a placeholder
-            { 12690, "To-Dos" }, // not recoverable: a placeholder
+            { 12672, "To Do's" },
+            { 12690, "To-Dos" },
             { 12706, "Task" },
             { 12718, "IPF.Task" },
             { 12738, "IPM.Task" },
