@@ -21,7 +21,7 @@ namespace GardaBex
         public const string Title_Calendar_GetAcceptStatus = "Accept Status: ";
         public const string Title_Calendar_Description = "Description: ";
         public const string Title_OPFCalendarEventGetStartTimeZoneICSData = "Start Time Zone: ";
-        public const string Chars8 = "\r\n";
+        public const string LineBreak = "\r\n";
         public const string TempFolderForAppointment = "TempAppointment";
         public const string SuccessText = "Conversion completed successfully.";
     }

@@ -27,7 +27,7 @@ namespace GardaBex
                     strTemp = Constants.Title_InvitationsHaveBeenSent;
                     if (!string.IsNullOrEmpty(appointInfo.InvitationsHaveBeenSent))
                     {
-                        strTemp = strTemp + appointInfo.InvitationsHaveBeenSent + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.InvitationsHaveBeenSent + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -38,7 +38,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Attendees;
                     if (appointInfo.OPFCalendarEventCopyAttendeeList != null)
                     {
-                        strTemp = strTemp + itemReader.RemoveSpecialCharacters(appointInfo.OPFCalendarEventCopyAttendeeList) + Constants.Chars8;
+                        strTemp = strTemp + itemReader.RemoveSpecialCharacters(appointInfo.OPFCalendarEventCopyAttendeeList) + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -48,7 +48,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Organizer;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyOrganizer))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyOrganizer + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyOrganizer + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -58,7 +58,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Location;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyLocation))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyLocation + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyLocation + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -68,7 +68,7 @@ namespace GardaBex
                     strTemp = Constants.Title_NewTimeProposal;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventAllowNewTimeProposal))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventAllowNewTimeProposal + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventAllowNewTimeProposal + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -78,7 +78,7 @@ namespace GardaBex
                     strTemp = Constants.Title_CalendarEventCopyDismissTime;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyDismissTime))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyDismissTime + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyDismissTime + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -88,7 +88,7 @@ namespace GardaBex
                     strTemp = Constants.Title_CalendarEventEndTime;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyEndTime))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyEndTime + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyEndTime + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -98,7 +98,7 @@ namespace GardaBex
                     strTemp = Constants.Title_CalendarEventEndTimeZone;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyEndTimeZone))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyEndTimeZone + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyEndTimeZone + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -108,7 +108,7 @@ namespace GardaBex
                     strTemp = Constants.Title_CalendarEventFreeBusyStatus;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyFreeBusyStatus))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyFreeBusyStatus + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyFreeBusyStatus + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -118,7 +118,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Calendar_ModifyDate;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyModDate))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyModDate + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyModDate + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -128,7 +128,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Calendar_ReminderDelta;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyReminderDelta))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyReminderDelta + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyReminderDelta + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -138,7 +138,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Calendar_StartTime;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyStartTime))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyStartTime + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyStartTime + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -148,7 +148,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Calendar_ReminderTime;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyReminderTime))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyReminderTime + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyReminderTime + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -158,7 +158,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Summary;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopySummary))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopySummary + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopySummary + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -168,7 +168,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Calendar_TravelTime;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyTravelTime))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyTravelTime + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyTravelTime + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -178,7 +178,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Calendar_GetAcceptStatus;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventGetAcceptStatus))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventGetAcceptStatus + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventGetAcceptStatus + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -188,7 +188,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Calendar_Description;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyDescription))
                     {
-                        strTemp = strTemp + itemReader.ConvertHtmlToText(appointInfo.OPFCalendarEventCopyDescription) + Constants.Chars8;
+                        strTemp = strTemp + itemReader.ConvertHtmlToText(appointInfo.OPFCalendarEventCopyDescription) + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -198,7 +198,7 @@ namespace GardaBex
                     strTemp = Constants.Title_Calendar_Description;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventCopyDescriptionPlain))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyDescriptionPlain + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventCopyDescriptionPlain + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -208,7 +208,7 @@ namespace GardaBex
                     strTemp = Constants.Title_OPFCalendarEventGetStartTimeZoneICSData;
                     if (!string.IsNullOrEmpty(appointInfo.OPFCalendarEventGetStartTimeZoneICSData))
                     {
-                        strTemp = strTemp + appointInfo.OPFCalendarEventGetStartTimeZoneICSData + Constants.Chars8;
+                        strTemp = strTemp + appointInfo.OPFCalendarEventGetStartTimeZoneICSData + Constants.LineBreak;
                         appoint.Append(strTemp);
                         appoint.AppendLine();
                     }
@@ -221,10 +221,7 @@ namespace GardaBex
                 string pathtoBodyFile = pathCalendarTemp + "myemail.txt";
 
                 StreamWriter outputFile = new StreamWriter(pathtoBodyFile);
-                string strAppointString = appoint.ToString();
-
-
-                outputFile.Write(strAppointString);
+                outputFile.Write(appoint.ToString());
 
 
                 outputFile.Close();
