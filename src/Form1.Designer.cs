@@ -42,7 +42,7 @@ namespace GardaBex
             this.btnExit = new System.Windows.Forms.ToolStripButton();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.labelStatus = new System.Windows.Forms.ToolStripStatusLabel();
-            this.panelProgressDetail = new System.Windows.Forms.ToolStripStatusLabel();
+            this.labelStatusDetail = new System.Windows.Forms.ToolStripStatusLabel();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.treeViewFolder = new System.Windows.Forms.TreeView();
             this.labelCategory = new System.Windows.Forms.Label();
@@ -127,12 +127,12 @@ namespace GardaBex
             //
             // statusStrip1
             //
-            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.labelStatus, this.panelProgressDetail });
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.labelStatus, this.labelStatusDetail });
             this.statusStrip1.Name = "statusStrip1";
             this.labelStatus.Name = "labelStatus";
-            this.panelProgressDetail.Name = "panelProgressDetail";
-            this.panelProgressDetail.Spring = true;
-            this.panelProgressDetail.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.labelStatusDetail.Name = "labelStatusDetail";
+            this.labelStatusDetail.Spring = true;
+            this.labelStatusDetail.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             //
             // splitContainer1: folders | items and preview
             //
@@ -154,7 +154,7 @@ namespace GardaBex
             this.treeViewFolder.Dock = System.Windows.Forms.DockStyle.Fill;
             this.treeViewFolder.HideSelection = false;
             this.treeViewFolder.Name = "treeViewFolder";
-            this.treeViewFolder.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterCheck);
+            this.treeViewFolder.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeViewFolder_AfterCheck);
             this.treeViewFolder.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.FolderTree_AfterSelect);
             this.outlookBar1.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Contacts", null));
             this.outlookBar1.Buttons.Add(new OutlookStyleControls.OutlookBarButton("Mail", null));
@@ -327,7 +327,7 @@ namespace GardaBex
         private System.Windows.Forms.ToolStripButton btnExit;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel labelStatus;
-        private System.Windows.Forms.ToolStripStatusLabel panelProgressDetail;
+        private System.Windows.Forms.ToolStripStatusLabel labelStatusDetail;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.TreeView treeViewFolder;
         private System.Windows.Forms.Label labelCategory;

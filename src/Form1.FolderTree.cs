@@ -56,12 +56,12 @@ namespace GardaBex
                 {
                     treeViewFolder.Invoke(new MethodInvoker(delegate
                     {
-                        panelProgressDetail.Text = ex.Message;
+                        labelStatusDetail.Text = ex.Message;
                     }));
                 }
                 else
                 {
-                    panelProgressDetail.Text = ex.Message;
+                    labelStatusDetail.Text = ex.Message;
                 }
             }
         }
@@ -113,12 +113,12 @@ namespace GardaBex
                                 {
                                     treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        panelProgressDetail.Text = entry.FileName;
+                                        labelStatusDetail.Text = entry.FileName;
                                     }));
                                 }
                                 else
                                 {
-                                    panelProgressDetail.Text = entry.FileName;
+                                    labelStatusDetail.Text = entry.FileName;
                                 }
 
 
@@ -181,7 +181,7 @@ namespace GardaBex
                 treeViewFolder.Invoke(new MethodInvoker(delegate
                 {
 
-                    panelProgressDetail.Text = path;
+                    labelStatusDetail.Text = path;
                     string[] folders = path.Split(pathSeparator);
 
                     // ルートのツリー
@@ -243,7 +243,7 @@ namespace GardaBex
             }
             else
             {
-                panelProgressDetail.Text = path;
+                labelStatusDetail.Text = path;
                 string[] folders = path.Split(pathSeparator);
 
                 // ルートのツリー
@@ -475,7 +475,7 @@ namespace GardaBex
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void treeView1_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
+        private void treeViewFolder_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
             //処理中はTreeViewを再描画しない
             this.treeViewFolder.Invoke(new MethodInvoker(treeViewFolder.BeginUpdate));

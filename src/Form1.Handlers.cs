@@ -306,7 +306,7 @@ namespace GardaBex
         {
             this.progressBar.Value = 0;
             treeViewFolder.ExpandAll();
-            this.panelProgressDetail.Visible = false;
+            this.labelStatusDetail.Visible = false;
             panelProgress.Visible = false;
             loadingCircle.Active = false;
             labelStatus.Text = StringTable.Get(22774);
@@ -437,7 +437,7 @@ namespace GardaBex
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void ShowMessage()
             {
-                form.panelProgressDetail.Text = ex.Message;
+                form.labelStatusDetail.Text = ex.Message;
             }
         }
 
@@ -449,7 +449,7 @@ namespace GardaBex
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void ShowEntryName()
             {
-                form.panelProgressDetail.Text = entry.FileName;
+                form.labelStatusDetail.Text = entry.FileName;
             }
         }
 
@@ -466,7 +466,7 @@ namespace GardaBex
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void AddNodes()
             {
-                form.panelProgressDetail.Text = path;
+                form.labelStatusDetail.Text = path;
                 foreach (string item in path.Split(new char[] { pathSeparator }))
                 {
                     if (item != "")
@@ -537,8 +537,8 @@ namespace GardaBex
                         catch
                         {
                         }
-                        this.form.panelProgressDetail.Text = StringTable.Get(22220);
-                        this.form.panelProgressDetail.Visible = true;
+                        this.form.labelStatusDetail.Text = StringTable.Get(22220);
+                        this.form.labelStatusDetail.Visible = true;
                         this.frm = null;
                     }
                     catch
@@ -569,7 +569,7 @@ namespace GardaBex
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void ShowSubject()
             {
-                form.panelProgressDetail.Text = msg.szSubject;
+                form.labelStatusDetail.Text = msg.szSubject;
             }
         }
     }

@@ -123,12 +123,12 @@ namespace GardaBex
                         {
                             treeViewFolder.Invoke(new MethodInvoker(delegate
                             {
-                                panelProgressDetail.Text = obj_Header.szSubject;
+                                labelStatusDetail.Text = obj_Header.szSubject;
                             }));
                         }
                         else
                         {
-                            panelProgressDetail.Text = obj_Header.szSubject;
+                            labelStatusDetail.Text = obj_Header.szSubject;
                         }
                         #endregion
                         #endregion
@@ -177,12 +177,12 @@ namespace GardaBex
                                 {
                                     treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        panelProgressDetail.Text = obj_Header.szSubject;
+                                        labelStatusDetail.Text = obj_Header.szSubject;
                                     }));
                                 }
                                 else
                                 {
-                                    panelProgressDetail.Text = obj_Header.szSubject;
+                                    labelStatusDetail.Text = obj_Header.szSubject;
                                 }
                                 #endregion
                             }
@@ -234,12 +234,12 @@ namespace GardaBex
                                 {
                                     treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        panelProgressDetail.Text = obj_Header.szSubject;
+                                        labelStatusDetail.Text = obj_Header.szSubject;
                                     }));
                                 }
                                 else
                                 {
-                                    panelProgressDetail.Text = obj_Header.szSubject;
+                                    labelStatusDetail.Text = obj_Header.szSubject;
                                 }
                                 #endregion
                             }
@@ -290,12 +290,12 @@ namespace GardaBex
                                 {
                                     treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        panelProgressDetail.Text = obj_Header.szSubject;
+                                        labelStatusDetail.Text = obj_Header.szSubject;
                                     }));
                                 }
                                 else
                                 {
-                                    panelProgressDetail.Text = obj_Header.szSubject;
+                                    labelStatusDetail.Text = obj_Header.szSubject;
                                 }
                                 #endregion
                             }
@@ -346,12 +346,12 @@ namespace GardaBex
                                 {
                                     treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        panelProgressDetail.Text = obj_Header.szSubject;
+                                        labelStatusDetail.Text = obj_Header.szSubject;
                                     }));
                                 }
                                 else
                                 {
-                                    panelProgressDetail.Text = obj_Header.szSubject;
+                                    labelStatusDetail.Text = obj_Header.szSubject;
                                 }
                                 #endregion
                             }

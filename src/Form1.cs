@@ -655,7 +655,7 @@ namespace GardaBex
 				{
 					this.progressBar.Value = 0;
 					this.treeViewFolder.ExpandAll();
-					this.panelProgressDetail.Visible = false;
+					this.labelStatusDetail.Visible = false;
 					this.panelProgress.Visible = false;
 					this.loadingCircle.Active = false;
 					this.labelStatus.Text = StringTable.Get(22774);
