@@ -655,7 +655,7 @@ namespace GardaBex
 				{
 					this.progressBar.Value = 0;
 					this.treeViewFolder.ExpandAll();
-					this.panelProgressDetail.Visible = false;
+					this.labelStatusDetail.Visible = false;
 					this.panelProgress.Visible = false;
 					this.loadingCircle.Active = false;
 					this.labelStatus.Text = StringTable.Get(22774);
@@ -707,7 +707,7 @@ namespace GardaBex
 		private void ResetOlmData()
 		{
 			// the archive of the previous file is not read for the next one
-			this.opxlHpOZhD = null;
+			this.zipfile = null;
 		}
 		#endregion Background Methods
 

@@ -48,7 +48,7 @@ namespace GardaBex
                     SevenZipBase.SetLibraryPath(path + "\\7z.dll");
                 }
 
-                soFileList.zipfile = opxlHpOZhD = new SevenZipExtractor(filename);
+                soFileList.zipfile = zipfile = new SevenZipExtractor(filename);
             }
             catch (Exception ex)
             {
@@ -56,12 +56,12 @@ namespace GardaBex
                 {
                     treeViewFolder.Invoke(new MethodInvoker(delegate
                     {
-                        panelProgressDetail.Text = ex.Message;
+                        labelStatusDetail.Text = ex.Message;
                     }));
                 }
                 else
                 {
-                    panelProgressDetail.Text = ex.Message;
+                    labelStatusDetail.Text = ex.Message;
                 }
             }
         }
@@ -83,7 +83,7 @@ namespace GardaBex
 
                     try
                     {
-                        foreach (ArchiveFileInfo entry in opxlHpOZhD.ArchiveFileData)  //ArchiveFileDataで情報を取得する
+                        foreach (ArchiveFileInfo entry in zipfile.ArchiveFileData)  //ArchiveFileDataで情報を取得する
                         {
                             try
                             {
@@ -113,12 +113,12 @@ namespace GardaBex
                                 {
                                     treeViewFolder.Invoke(new MethodInvoker(delegate
                                     {
-                                        panelProgressDetail.Text = entry.FileName;
+                                        labelStatusDetail.Text = entry.FileName;
                                     }));
                                 }
                                 else
                                 {
-                                    panelProgressDetail.Text = entry.FileName;
+                                    labelStatusDetail.Text = entry.FileName;
                                 }
 
 
@@ -181,7 +181,7 @@ namespace GardaBex
                 treeViewFolder.Invoke(new MethodInvoker(delegate
                 {
 
-                    panelProgressDetail.Text = path;
+                    labelStatusDetail.Text = path;
                     string[] folders = path.Split(pathSeparator);
 
                     // ルートのツリー
@@ -243,7 +243,7 @@ namespace GardaBex
             }
             else
             {
-                panelProgressDetail.Text = path;
+                labelStatusDetail.Text = path;
                 string[] folders = path.Split(pathSeparator);
 
                 // ルートのツリー
@@ -462,10 +462,10 @@ namespace GardaBex
                 frm.StartPosition = FormStartPosition.CenterScreen;
                 frm.sourceFileListData = sourceFileListData;
                 frm.pd = pd;
-                bg closure = new bg();
-                closure.frm = frm;
-                closure.iq = this;
-                frm.FormClosed += new FormClosedEventHandler(closure.ir);
+                BrowseDialogClosed browseClosed = new BrowseDialogClosed();
+                browseClosed.frm = frm;
+                browseClosed.form = this;
+                frm.FormClosed += new FormClosedEventHandler(browseClosed.LoadChosenFiles);
                 frm.ShowDialog();
             }
             catch (Exception ex)
@@ -475,7 +475,7 @@ namespace GardaBex
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void treeView1_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
+        private void treeViewFolder_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
             //処理中はTreeViewを再描画しない
             this.treeViewFolder.Invoke(new MethodInvoker(treeViewFolder.BeginUpdate));
@@ -761,36 +761,36 @@ namespace GardaBex
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OutlookBar1_ButtonClick(object sender, OutlookStyleControls.OutlookBar.ButtonClickEventArgs e)
         {
-            int index = EOS00JfYam.Buttons.IndexOf(e.SelectedButton);
+            int index = outlookBar1.Buttons.IndexOf(e.SelectedButton);
             switch (index)
             {
                 case 0:
                     ShowCategoryFolders("Contacts");
-                    pgg0myOROe.Text = "Contacts";
+                    labelCategory.Text = "Contacts";
                     break;
                 case 1:
                     ShowCategoryFolders("mail");
-                    pgg0myOROe.Text = "Mail";
+                    labelCategory.Text = "Mail";
                     break;
                 case 2:
                     ShowCategoryFolders("Appointment");
-                    pgg0myOROe.Text = "Calendar";
+                    labelCategory.Text = "Calendar";
                     break;
                 case 3:
                     ShowCategoryFolders("notes");
-                    pgg0myOROe.Text = "Notes";
+                    labelCategory.Text = "Notes";
                     break;
                 case 4:
                     ShowCategoryFolders("Journal");
-                    pgg0myOROe.Text = "Journal";
+                    labelCategory.Text = "Journal";
                     break;
                 case 5:
                     ShowCategoryFolders("tasks");
-                    pgg0myOROe.Text = "Task";
+                    labelCategory.Text = "Task";
                     break;
                 default:
                     ShowCategoryFolders("Contacts");
-                    pgg0myOROe.Text = "Contacts";
+                    labelCategory.Text = "Contacts";
                     break;
             }
         }
