@@ -21,16 +21,16 @@ namespace GardaBex
         public string DestinationStoreName { get; set; }
         public string FilePath { get; set; }
 
-        private string Fk2vpqW2bF;
-        private int BaSvqJLTHT;
-        private string YZ6b90eKuK;
-        private Thread YijvfDxwG6;
-        private ThreadStart k8UvKsjNOR;
-        private int qyGb7qPZng;
-        private List<TreeNode> LnGbSkerK4 = new List<TreeNode>();
-        private string cfNvtS0CFS;
-        private List<ExportDataOption> fiSbx8LVXh = new List<ExportDataOption>();
-        private OLMParsing.OLMItemReader olmTaskHelper;
+        private string pstFileName;
+        private int pstFileNumber;
+        private string pstFilePath;
+        private Thread exportThread;
+        private ThreadStart exportThreadStart;
+        private int terminateProcess;
+        private List<TreeNode> folderNodes = new List<TreeNode>();
+        private string ExportAs;
+        private List<ExportDataOption> exportOptions = new List<ExportDataOption>();
+        private OLMParsing.OLMItemReader olmReader;
         private string currentFolderPath;
         private FolderInfo pstFolder;
         private PersonalStorage pstStorage;

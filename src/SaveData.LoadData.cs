@@ -50,11 +50,11 @@ namespace GardaBex
 
                     foreach (sourceFileList p in sourceFileListData)
                     {
-                        olmTaskHelper.WorkingFolder = tempPath = p.tempPath;
+                        olmReader.WorkingFolder = tempPath = p.tempPath;
 
-                        olmTaskHelper.Folders = olmfolderInfo = p.olmfolderInfo;
-                        olmTaskHelper.Files = olmfileInfo = p.olmfileInfo;
-                        olmTaskHelper.Extractor = zipfile = p.zipfile;
+                        olmReader.Folders = olmfolderInfo = p.olmfolderInfo;
+                        olmReader.Files = olmfileInfo = p.olmfileInfo;
+                        olmReader.Extractor = zipfile = p.zipfile;
 
                         DestinationStoreName = p.FileName;
 
@@ -130,7 +130,7 @@ namespace GardaBex
                                                 foreach (ArchiveFileInfo file in FileList)
                                                 {
 
-                                                    OLMMessageInfo tempMessage = olmTaskHelper.LoadMessage(file, file.FileName);
+                                                    OLMMessageInfo tempMessage = olmReader.LoadMessage(file, file.FileName);
 
 
                                                     if (tempMessage.messagetype == "email")
@@ -141,7 +141,7 @@ namespace GardaBex
                                                             break;
                                                         }
 
-                                                        var message = olmTaskHelper.ConvertMessage(tempMessage);
+                                                        var message = olmReader.ConvertMessage(tempMessage);
 
 
                                                         var isfilter = false;
@@ -205,7 +205,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertContact(contacts);
+                                                                var message = olmReader.ConvertContact(contacts);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 i++;
@@ -258,7 +258,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertAppointment(appointment);
+                                                                var message = olmReader.ConvertAppointment(appointment);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 
@@ -295,7 +295,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertTask(task);
+                                                                var message = olmReader.ConvertTask(task);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 i++;
@@ -322,7 +322,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertNote(note);
+                                                                var message = olmReader.ConvertNote(note);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 i++;
@@ -436,7 +436,7 @@ namespace GardaBex
                                                 foreach (ArchiveFileInfo file in FileList)
                                                 {
 
-                                                    OLMMessageInfo tempMessage = olmTaskHelper.LoadMessage(file, file.FileName);
+                                                    OLMMessageInfo tempMessage = olmReader.LoadMessage(file, file.FileName);
 
 
                                                     if (tempMessage.messagetype == "email")
@@ -447,7 +447,7 @@ namespace GardaBex
                                                             break;
                                                         }
 
-                                                        var message = olmTaskHelper.ConvertMessage(tempMessage);
+                                                        var message = olmReader.ConvertMessage(tempMessage);
 
 
                                                         var isfilter = false;
@@ -529,7 +529,7 @@ namespace GardaBex
                                                                 {
                                                                     break;
                                                                 }
-                                                                var message = olmTaskHelper.ConvertContact(contacts);
+                                                                var message = olmReader.ConvertContact(contacts);
 
                                                                 if(radioButton9.Checked==true)
                                                                 {
@@ -573,7 +573,7 @@ namespace GardaBex
                                                                 {
                                                                     break;
                                                                 }
-                                                                var message = olmTaskHelper.ConvertAppointment(appointment);
+                                                                var message = olmReader.ConvertAppointment(appointment);
 
                                                                 if (radioButton9.Checked == true)
                                                                 {
@@ -616,7 +616,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertTask(task);
+                                                                var message = olmReader.ConvertTask(task);
 
                                                                 if (radioButton9.Checked == true)
                                                                 {
@@ -651,7 +651,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertNote(task);
+                                                                var message = olmReader.ConvertNote(task);
                                                                 
                                                                 if (radioButton9.Checked == true)
                                                                 {
@@ -811,7 +811,7 @@ namespace GardaBex
                                                 foreach (ArchiveFileInfo file in FileList)
                                                 {
 
-                                                    OLMMessageInfo tempMessage = olmTaskHelper.LoadMessage(file, file.FileName);
+                                                    OLMMessageInfo tempMessage = olmReader.LoadMessage(file, file.FileName);
 
 
                                                     if (tempMessage.messagetype == "email")
@@ -825,7 +825,7 @@ namespace GardaBex
                                                         try
                                                         {
 
-                                                            var message = olmTaskHelper.ConvertMessage(tempMessage);
+                                                            var message = olmReader.ConvertMessage(tempMessage);
 
 
                                                             var isfilter = false;
@@ -967,7 +967,7 @@ namespace GardaBex
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool GetSomeCheckStatus(TreeNode node)
         {
-            foreach (TreeNode checkNode in LnGbSkerK4)
+            foreach (TreeNode checkNode in folderNodes)
             {
                 if (checkNode.TreeView != null && checkNode.FullPath == node.FullPath)
                 {

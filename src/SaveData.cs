@@ -21,17 +21,17 @@ namespace GardaBex
 		{
 			if (ckbFileName.Checked)
 			{
-				Fk2vpqW2bF = DestinationStoreName;
-				Fk2vpqW2bF = Fk2vpqW2bF.Replace(StringTable.Get(16894), "");
-				Fk2vpqW2bF = Fk2vpqW2bF.Replace(StringTable.Get(16906), "");
-				Fk2vpqW2bF = Fk2vpqW2bF + StringTable.Get(13932) + BaSvqJLTHT.ToString() + StringTable.Get(13938);
-				BaSvqJLTHT++;
+				pstFileName = DestinationStoreName;
+				pstFileName = pstFileName.Replace(StringTable.Get(16894), "");
+				pstFileName = pstFileName.Replace(StringTable.Get(16906), "");
+				pstFileName = pstFileName + StringTable.Get(13932) + pstFileNumber.ToString() + StringTable.Get(13938);
+				pstFileNumber++;
 			}
 			else
 			{
-				Fk2vpqW2bF = DestinationStoreName;
+				pstFileName = DestinationStoreName;
 			}
-			string text = FilePath + StringTable.Get(12) + Fk2vpqW2bF + StringTable.Get(16918);
+			string text = FilePath + StringTable.Get(12) + pstFileName + StringTable.Get(16918);
 			if (File.Exists(text))
 			{
 				string text2 = DateTime.Now.ToString();
@@ -39,9 +39,9 @@ namespace GardaBex
 				text2 = text2.Replace(StringTable.Get(12), "");
 				text2 = text2.Replace(StringTable.Get(164), "");
 				text2 = text2.Replace(StringTable.Get(15398), "");
-				text = FilePath + StringTable.Get(12) + Fk2vpqW2bF + text2 + StringTable.Get(16918);
+				text = FilePath + StringTable.Get(12) + pstFileName + text2 + StringTable.Get(16918);
 			}
-			YZ6b90eKuK = text;
+			pstFilePath = text;
 			return text;
 		}
 		
@@ -50,10 +50,10 @@ namespace GardaBex
 		{
 			try
 			{
-				if (YijvfDxwG6.ThreadState.ToString() == ThreadState.Running.ToString() && YijvfDxwG6 != null)
+				if (exportThread.ThreadState.ToString() == ThreadState.Running.ToString() && exportThread != null)
 				{
-					YijvfDxwG6.Suspend();
-					k8UvKsjNOR = null;
+					exportThread.Suspend();
+					exportThreadStart = null;
 				}
 			}
 			catch
@@ -67,13 +67,13 @@ namespace GardaBex
 			DialogResult button = MessageBox.Show(StringTable.Get(16930), pd.pd_title, MessageBoxButtons.YesNo);
 			if (button == DialogResult.Yes)
 			{
-				qyGb7qPZng = 1;
+				terminateProcess = 1;
 				try
 				{
-					if (YijvfDxwG6.ThreadState.ToString() == ThreadState.Running.ToString() && YijvfDxwG6 != null)
+					if (exportThread.ThreadState.ToString() == ThreadState.Running.ToString() && exportThread != null)
 					{
-						YijvfDxwG6.Suspend();
-						k8UvKsjNOR = null;
+						exportThread.Suspend();
+						exportThreadStart = null;
 					}
 				}
 				catch
@@ -201,13 +201,13 @@ namespace GardaBex
 											if (nodeFolder == null)
 											{
 												nodeFolder = rootNode.Nodes.Add(key, text32, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder);
+												folderNodes.Add(nodeFolder);
 												lst.TreeNode = nodeFolder;
 											}
 											else
 											{
 												nodeFolder = nodeFolder.Nodes.Add(key, text32, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder);
+												folderNodes.Add(nodeFolder);
 												lst.TreeNode = nodeFolder;
 											}
 										}
@@ -244,13 +244,13 @@ namespace GardaBex
 											if (nodeFolder2 == null)
 											{
 												nodeFolder2 = rootNode.Nodes.Add(key2, text33, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder2);
+												folderNodes.Add(nodeFolder2);
 												lst.TreeNode = nodeFolder2;
 											}
 											else
 											{
 												nodeFolder2 = nodeFolder2.Nodes.Add(key2, text33, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder2);
+												folderNodes.Add(nodeFolder2);
 												lst.TreeNode = nodeFolder2;
 											}
 										}
@@ -287,13 +287,13 @@ namespace GardaBex
 											if (nodeFolder3 == null)
 											{
 												nodeFolder3 = rootNode.Nodes.Add(key3, text34, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder3);
+												folderNodes.Add(nodeFolder3);
 												lst.TreeNode = nodeFolder3;
 											}
 											else
 											{
 												nodeFolder3 = nodeFolder3.Nodes.Add(key3, text34, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder3);
+												folderNodes.Add(nodeFolder3);
 												lst.TreeNode = nodeFolder3;
 											}
 										}
@@ -330,13 +330,13 @@ namespace GardaBex
 											if (nodeFolder4 == null)
 											{
 												nodeFolder4 = rootNode.Nodes.Add(key4, text35, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder4);
+												folderNodes.Add(nodeFolder4);
 												lst.TreeNode = nodeFolder4;
 											}
 											else
 											{
 												nodeFolder4 = nodeFolder4.Nodes.Add(key4, text35, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder4);
+												folderNodes.Add(nodeFolder4);
 												lst.TreeNode = nodeFolder4;
 											}
 										}
@@ -373,13 +373,13 @@ namespace GardaBex
 											if (nodeFolder5 == null)
 											{
 												nodeFolder5 = rootNode.Nodes.Add(key5, text36, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder5);
+												folderNodes.Add(nodeFolder5);
 												lst.TreeNode = nodeFolder5;
 											}
 											else
 											{
 												nodeFolder5 = nodeFolder5.Nodes.Add(key5, text36, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder5);
+												folderNodes.Add(nodeFolder5);
 												lst.TreeNode = nodeFolder5;
 											}
 										}
@@ -416,13 +416,13 @@ namespace GardaBex
 											if (nodeFolder6 == null)
 											{
 												nodeFolder6 = rootNode.Nodes.Add(key6, text37, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder6);
+												folderNodes.Add(nodeFolder6);
 												lst.TreeNode = nodeFolder6;
 											}
 											else
 											{
 												nodeFolder6 = nodeFolder6.Nodes.Add(key6, text37, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder6);
+												folderNodes.Add(nodeFolder6);
 												lst.TreeNode = nodeFolder6;
 											}
 										}
@@ -489,65 +489,65 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void SaveForm_Load(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(14350);
+			ExportAs = StringTable.Get(14350);
 			LoadFolderList(StringTable.Get(12172));
 			treeData.ExpandAll();
 			arVbXDhb9J.Enabled = false;
-			olmTaskHelper = new OLMParsing.OLMItemReader();
-			olmTaskHelper.WorkingFolder = tempPath;
-			olmTaskHelper.Files = olmfileInfo;
-			olmTaskHelper.Folders = olmfolderInfo;
-			olmTaskHelper.Extractor = zipfile;
+			olmReader = new OLMParsing.OLMItemReader();
+			olmReader.WorkingFolder = tempPath;
+			olmReader.Files = olmfileInfo;
+			olmReader.Folders = olmfolderInfo;
+			olmReader.Extractor = zipfile;
 			int index = textFileSize.FindString(StringTable.Get(0));
 			textFileSize.SelectedIndex = index;
 			ExportDataOption item = new ExportDataOption();
 			item.exportcheck = true;
 			item.ExportOption = StringTable.Get(16978);
 			item.ExportDesc = StringTable.Get(16988);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17034);
 			item.ExportDesc = StringTable.Get(17044);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17108);
 			item.ExportDesc = StringTable.Get(17120);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17176);
 			item.ExportDesc = StringTable.Get(17186);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17240);
 			item.ExportDesc = StringTable.Get(17252);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17300);
 			item.ExportDesc = StringTable.Get(17312);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17358);
 			item.ExportDesc = StringTable.Get(17368);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17418);
 			item.ExportDesc = StringTable.Get(17428);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17476);
 			item.ExportDesc = StringTable.Get(17486);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17532);
 			item.ExportDesc = StringTable.Get(17542);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17588);
 			item.ExportDesc = StringTable.Get(17598);
-			fiSbx8LVXh.Add(item);
-			ME8bfkwgsM.AddObjects(fiSbx8LVXh);
+			exportOptions.Add(item);
+			ME8bfkwgsM.AddObjects(exportOptions);
 			ME8bfkwgsM.SelectedIndex = 0;
-			cfNvtS0CFS = StringTable.Get(14350);
+			ExportAs = StringTable.Get(14350);
 			LoadFolderList(StringTable.Get(12172));
 			treeData.ExpandAll();
 		}
@@ -555,42 +555,42 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat1_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(14350);
+			ExportAs = StringTable.Get(14350);
 			chmPST.Enabled = true;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat2_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15046);
+			ExportAs = StringTable.Get(15046);
 			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat3_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15056);
+			ExportAs = StringTable.Get(15056);
 			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat4_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15016);
+			ExportAs = StringTable.Get(15016);
 			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat5_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15068);
+			ExportAs = StringTable.Get(15068);
 			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat6_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15314);
+			ExportAs = StringTable.Get(15314);
 			chmPST.Enabled = false;
 			if (qxybihaRLA.Checked)
 			{
@@ -610,14 +610,14 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat8_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15026);
+			ExportAs = StringTable.Get(15026);
 			chmPST.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat9_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15036);
+			ExportAs = StringTable.Get(15036);
 			chmPST.Enabled = false;
 		}
 		
@@ -654,7 +654,7 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat10_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15016);
+			ExportAs = StringTable.Get(15016);
 			chmPST.Enabled = false;
 		}
 		
@@ -688,8 +688,8 @@ namespace GardaBex
 				return;
 			}
 			ExportDataOption item = (ExportDataOption)selectedObject;
-			cfNvtS0CFS = item.ExportOption.ToLower();
-			if (cfNvtS0CFS == StringTable.Get(14350))
+			ExportAs = item.ExportOption.ToLower();
+			if (ExportAs == StringTable.Get(14350))
 			{
 				chmPST.Enabled = true;
 			}
