@@ -41,40 +41,40 @@ namespace GardaBex
         {
             this.treeData = new System.Windows.Forms.TreeView();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.radioButton1 = new System.Windows.Forms.RadioButton();
-            this.radioButton9 = new System.Windows.Forms.RadioButton();
-            this.radioButton6 = new System.Windows.Forms.RadioButton();
-            this.radioButton7 = new System.Windows.Forms.RadioButton();
-            this.radioButton10 = new System.Windows.Forms.RadioButton();
-            this.radioButton11 = new System.Windows.Forms.RadioButton();
-            this.radioButton3 = new System.Windows.Forms.RadioButton();
-            this.radioButton5 = new System.Windows.Forms.RadioButton();
-            this.radioButton8 = new System.Windows.Forms.RadioButton();
-            this.checkBox2 = new System.Windows.Forms.CheckBox();
+            this.exportpst = new System.Windows.Forms.RadioButton();
+            this.exportmsg = new System.Windows.Forms.RadioButton();
+            this.exporteml = new System.Windows.Forms.RadioButton();
+            this.exportemlx = new System.Windows.Forms.RadioButton();
+            this.exporthtml = new System.Windows.Forms.RadioButton();
+            this.exportmhtml = new System.Windows.Forms.RadioButton();
+            this.exportvcf = new System.Windows.Forms.RadioButton();
+            this.exportics = new System.Windows.Forms.RadioButton();
+            this.exportmbox = new System.Windows.Forms.RadioButton();
+            this.chkSingleMbox = new System.Windows.Forms.CheckBox();
             this.chmPST = new System.Windows.Forms.GroupBox();
             this.lblSplitSize = new System.Windows.Forms.Label();
             this.textFileSize = new System.Windows.Forms.ComboBox();
             this.ckbFileName = new System.Windows.Forms.CheckBox();
-            this.checkBox1 = new System.Windows.Forms.CheckBox();
-            this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
-            this.dateTimePicker2 = new System.Windows.Forms.DateTimePicker();
+            this.chkDateFilter = new System.Windows.Forms.CheckBox();
+            this.dtpFrom = new System.Windows.Forms.DateTimePicker();
+            this.dtpTo = new System.Windows.Forms.DateTimePicker();
             this.lblDestination = new System.Windows.Forms.Label();
             this.txtDestination = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnBrowse = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
-            this.reset = new System.Windows.Forms.Panel();
+            this.pnlProgress = new System.Windows.Forms.Panel();
             this.circularProgress1 = new MRG.Controls.UI.LoadingCircle();
-            this.button2 = new System.Windows.Forms.Button();
-            this.button4 = new System.Windows.Forms.Button();
-            this.button3 = new System.Windows.Forms.Button();
-            this.ME8bfkwgsM = new Paravit.ObjectListView();
-            this.qxybihaRLA = new System.Windows.Forms.CheckBox();
-            this.arVbXDhb9J = new System.Windows.Forms.Panel();
+            this.btnStart = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.btnClose = new System.Windows.Forms.Button();
+            this.ExportOptionList = new Paravit.ObjectListView();
+            this.chkFormatOption = new System.Windows.Forms.CheckBox();
+            this.pnlFormatOption = new System.Windows.Forms.Panel();
             this.groupBox1.SuspendLayout();
             this.chmPST.SuspendLayout();
-            this.reset.SuspendLayout();
+            this.pnlProgress.SuspendLayout();
             this.SuspendLayout();
             // 
             // treeData
@@ -88,16 +88,16 @@ namespace GardaBex
             // 
             // groupBox1
             // 
-            this.groupBox1.Controls.Add(this.radioButton1);
-            this.groupBox1.Controls.Add(this.radioButton9);
-            this.groupBox1.Controls.Add(this.radioButton6);
-            this.groupBox1.Controls.Add(this.radioButton7);
-            this.groupBox1.Controls.Add(this.radioButton10);
-            this.groupBox1.Controls.Add(this.radioButton11);
-            this.groupBox1.Controls.Add(this.radioButton3);
-            this.groupBox1.Controls.Add(this.radioButton5);
-            this.groupBox1.Controls.Add(this.radioButton8);
-            this.groupBox1.Controls.Add(this.checkBox2);
+            this.groupBox1.Controls.Add(this.exportpst);
+            this.groupBox1.Controls.Add(this.exportmsg);
+            this.groupBox1.Controls.Add(this.exporteml);
+            this.groupBox1.Controls.Add(this.exportemlx);
+            this.groupBox1.Controls.Add(this.exporthtml);
+            this.groupBox1.Controls.Add(this.exportmhtml);
+            this.groupBox1.Controls.Add(this.exportvcf);
+            this.groupBox1.Controls.Add(this.exportics);
+            this.groupBox1.Controls.Add(this.exportmbox);
+            this.groupBox1.Controls.Add(this.chkSingleMbox);
             this.groupBox1.Location = new System.Drawing.Point(324, 12);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Size = new System.Drawing.Size(384, 124);
@@ -107,51 +107,51 @@ namespace GardaBex
             // 
             // radio buttons (format)
             // 
-            this.radioButton1.Checked = true;
-            this.radioButton1.Location = new System.Drawing.Point(12, 20);
-            this.radioButton1.Name = "radioButton1";
-            this.radioButton1.Size = new System.Drawing.Size(120, 20);
-            this.radioButton1.TabStop = true;
-            this.radioButton1.Text = "PST (Outlook)";
-            this.radioButton9.Location = new System.Drawing.Point(132, 20);
-            this.radioButton9.Name = "radioButton9";
-            this.radioButton9.Size = new System.Drawing.Size(120, 20);
-            this.radioButton9.Text = "MSG (Outlook)";
-            this.radioButton6.Location = new System.Drawing.Point(252, 20);
-            this.radioButton6.Name = "radioButton6";
-            this.radioButton6.Size = new System.Drawing.Size(120, 20);
-            this.radioButton6.Text = "EML";
-            this.radioButton7.Location = new System.Drawing.Point(12, 44);
-            this.radioButton7.Name = "radioButton7";
-            this.radioButton7.Size = new System.Drawing.Size(120, 20);
-            this.radioButton7.Text = "EMLX";
-            this.radioButton10.Location = new System.Drawing.Point(132, 44);
-            this.radioButton10.Name = "radioButton10";
-            this.radioButton10.Size = new System.Drawing.Size(120, 20);
-            this.radioButton10.Text = "HTML";
-            this.radioButton11.Location = new System.Drawing.Point(252, 44);
-            this.radioButton11.Name = "radioButton11";
-            this.radioButton11.Size = new System.Drawing.Size(120, 20);
-            this.radioButton11.Text = "MHTML";
-            this.radioButton3.Location = new System.Drawing.Point(12, 68);
-            this.radioButton3.Name = "radioButton3";
-            this.radioButton3.Size = new System.Drawing.Size(120, 20);
-            this.radioButton3.Text = "vCard (contacts)";
-            this.radioButton5.Location = new System.Drawing.Point(132, 68);
-            this.radioButton5.Name = "radioButton5";
-            this.radioButton5.Size = new System.Drawing.Size(120, 20);
-            this.radioButton5.Text = "ICS (calendar)";
-            this.radioButton8.Location = new System.Drawing.Point(252, 68);
-            this.radioButton8.Name = "radioButton8";
-            this.radioButton8.Size = new System.Drawing.Size(120, 20);
-            this.radioButton8.Text = "MBOX";
+            this.exportpst.Checked = true;
+            this.exportpst.Location = new System.Drawing.Point(12, 20);
+            this.exportpst.Name = "exportpst";
+            this.exportpst.Size = new System.Drawing.Size(120, 20);
+            this.exportpst.TabStop = true;
+            this.exportpst.Text = "PST (Outlook)";
+            this.exportmsg.Location = new System.Drawing.Point(132, 20);
+            this.exportmsg.Name = "exportmsg";
+            this.exportmsg.Size = new System.Drawing.Size(120, 20);
+            this.exportmsg.Text = "MSG (Outlook)";
+            this.exporteml.Location = new System.Drawing.Point(252, 20);
+            this.exporteml.Name = "exporteml";
+            this.exporteml.Size = new System.Drawing.Size(120, 20);
+            this.exporteml.Text = "EML";
+            this.exportemlx.Location = new System.Drawing.Point(12, 44);
+            this.exportemlx.Name = "exportemlx";
+            this.exportemlx.Size = new System.Drawing.Size(120, 20);
+            this.exportemlx.Text = "EMLX";
+            this.exporthtml.Location = new System.Drawing.Point(132, 44);
+            this.exporthtml.Name = "exporthtml";
+            this.exporthtml.Size = new System.Drawing.Size(120, 20);
+            this.exporthtml.Text = "HTML";
+            this.exportmhtml.Location = new System.Drawing.Point(252, 44);
+            this.exportmhtml.Name = "exportmhtml";
+            this.exportmhtml.Size = new System.Drawing.Size(120, 20);
+            this.exportmhtml.Text = "MHTML";
+            this.exportvcf.Location = new System.Drawing.Point(12, 68);
+            this.exportvcf.Name = "exportvcf";
+            this.exportvcf.Size = new System.Drawing.Size(120, 20);
+            this.exportvcf.Text = "vCard (contacts)";
+            this.exportics.Location = new System.Drawing.Point(132, 68);
+            this.exportics.Name = "exportics";
+            this.exportics.Size = new System.Drawing.Size(120, 20);
+            this.exportics.Text = "ICS (calendar)";
+            this.exportmbox.Location = new System.Drawing.Point(252, 68);
+            this.exportmbox.Name = "exportmbox";
+            this.exportmbox.Size = new System.Drawing.Size(120, 20);
+            this.exportmbox.Text = "MBOX";
             // 
-            // checkBox2
+            // chkSingleMbox
             // 
-            this.checkBox2.Location = new System.Drawing.Point(12, 94);
-            this.checkBox2.Name = "checkBox2";
-            this.checkBox2.Size = new System.Drawing.Size(360, 20);
-            this.checkBox2.Text = "One MBOX file for all folders";
+            this.chkSingleMbox.Location = new System.Drawing.Point(12, 94);
+            this.chkSingleMbox.Name = "chkSingleMbox";
+            this.chkSingleMbox.Size = new System.Drawing.Size(360, 20);
+            this.chkSingleMbox.Text = "One MBOX file for all folders";
             // 
             // chmPST
             // 
@@ -180,21 +180,21 @@ namespace GardaBex
             // 
             // date filter
             // 
-            this.checkBox1.Location = new System.Drawing.Point(324, 228);
-            this.checkBox1.Name = "checkBox1";
-            this.checkBox1.Size = new System.Drawing.Size(384, 20);
-            this.checkBox1.TabIndex = 3;
-            this.checkBox1.Text = "Only mails dated between";
-            this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.dateTimePicker1.Location = new System.Drawing.Point(324, 252);
-            this.dateTimePicker1.Name = "dateTimePicker1";
-            this.dateTimePicker1.Size = new System.Drawing.Size(188, 20);
-            this.dateTimePicker1.TabIndex = 4;
-            this.dateTimePicker2.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.dateTimePicker2.Location = new System.Drawing.Point(520, 252);
-            this.dateTimePicker2.Name = "dateTimePicker2";
-            this.dateTimePicker2.Size = new System.Drawing.Size(188, 20);
-            this.dateTimePicker2.TabIndex = 5;
+            this.chkDateFilter.Location = new System.Drawing.Point(324, 228);
+            this.chkDateFilter.Name = "chkDateFilter";
+            this.chkDateFilter.Size = new System.Drawing.Size(384, 20);
+            this.chkDateFilter.TabIndex = 3;
+            this.chkDateFilter.Text = "Only mails dated between";
+            this.dtpFrom.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtpFrom.Location = new System.Drawing.Point(324, 252);
+            this.dtpFrom.Name = "dtpFrom";
+            this.dtpFrom.Size = new System.Drawing.Size(188, 20);
+            this.dtpFrom.TabIndex = 4;
+            this.dtpTo.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtpTo.Location = new System.Drawing.Point(520, 252);
+            this.dtpTo.Name = "dtpTo";
+            this.dtpTo.Size = new System.Drawing.Size(188, 20);
+            this.dtpTo.TabIndex = 5;
             // 
             // destination
             // 
@@ -207,12 +207,12 @@ namespace GardaBex
             this.txtDestination.ReadOnly = true;
             this.txtDestination.Size = new System.Drawing.Size(290, 20);
             this.txtDestination.TabIndex = 6;
-            this.button1.Location = new System.Drawing.Point(620, 302);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(88, 24);
-            this.button1.TabIndex = 7;
-            this.button1.Text = "Browse...";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnBrowse.Location = new System.Drawing.Point(620, 302);
+            this.btnBrowse.Name = "btnBrowse";
+            this.btnBrowse.Size = new System.Drawing.Size(88, 24);
+            this.btnBrowse.TabIndex = 7;
+            this.btnBrowse.Text = "Browse...";
+            this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
             // progress
             // 
@@ -227,11 +227,11 @@ namespace GardaBex
             this.progressBar1.Location = new System.Drawing.Point(324, 378);
             this.progressBar1.Name = "progressBar1";
             this.progressBar1.Size = new System.Drawing.Size(384, 18);
-            this.reset.Controls.Add(this.circularProgress1);
-            this.reset.Location = new System.Drawing.Point(324, 404);
-            this.reset.Name = "reset";
-            this.reset.Size = new System.Drawing.Size(48, 48);
-            this.reset.Visible = false;
+            this.pnlProgress.Controls.Add(this.circularProgress1);
+            this.pnlProgress.Location = new System.Drawing.Point(324, 404);
+            this.pnlProgress.Name = "pnlProgress";
+            this.pnlProgress.Size = new System.Drawing.Size(48, 48);
+            this.pnlProgress.Visible = false;
             this.circularProgress1.Active = false;
             this.circularProgress1.Location = new System.Drawing.Point(0, 0);
             this.circularProgress1.Name = "circularProgress1";
@@ -239,36 +239,36 @@ namespace GardaBex
             // 
             // buttons
             // 
-            this.button2.Location = new System.Drawing.Point(428, 424);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(88, 28);
-            this.button2.TabIndex = 8;
-            this.button2.Text = "Start";
-            this.button2.Click += new System.EventHandler(this.button2_Click);
-            this.button4.Location = new System.Drawing.Point(524, 424);
-            this.button4.Name = "button4";
-            this.button4.Size = new System.Drawing.Size(88, 28);
-            this.button4.TabIndex = 9;
-            this.button4.Text = "Cancel";
-            this.button4.Click += new System.EventHandler(this.SaveForm_Shown);
-            this.button3.Location = new System.Drawing.Point(620, 424);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(88, 28);
-            this.button3.TabIndex = 10;
-            this.button3.Text = "Close";
-            this.button3.Click += new System.EventHandler(this.btnClose_Click);
+            this.btnStart.Location = new System.Drawing.Point(428, 424);
+            this.btnStart.Name = "btnStart";
+            this.btnStart.Size = new System.Drawing.Size(88, 28);
+            this.btnStart.TabIndex = 8;
+            this.btnStart.Text = "Start";
+            this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
+            this.btnCancel.Location = new System.Drawing.Point(524, 424);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(88, 28);
+            this.btnCancel.TabIndex = 9;
+            this.btnCancel.Text = "Cancel";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnClose.Location = new System.Drawing.Point(620, 424);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(88, 28);
+            this.btnClose.TabIndex = 10;
+            this.btnClose.Text = "Close";
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // 
-            // export option list, attachment option (the earlier layout's, kept hidden)
+            // export option list and format option (hidden)
             // 
-            this.ME8bfkwgsM.CheckBoxes = true;
-            this.ME8bfkwgsM.Name = "ME8bfkwgsM";
-            this.ME8bfkwgsM.Visible = false;
-            this.ME8bfkwgsM.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.ExportOptionList_ItemChecked);
-            this.ME8bfkwgsM.SelectedIndexChanged += new System.EventHandler(this.ExportOptionList_SelectedIndexChanged);
-            this.qxybihaRLA.Name = "qxybihaRLA";
-            this.qxybihaRLA.Visible = false;
-            this.arVbXDhb9J.Name = "arVbXDhb9J";
-            this.arVbXDhb9J.Visible = false;
+            this.ExportOptionList.CheckBoxes = true;
+            this.ExportOptionList.Name = "ExportOptionList";
+            this.ExportOptionList.Visible = false;
+            this.ExportOptionList.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.ExportOptionList_ItemChecked);
+            this.ExportOptionList.SelectedIndexChanged += new System.EventHandler(this.ExportOptionList_SelectedIndexChanged);
+            this.chkFormatOption.Name = "chkFormatOption";
+            this.chkFormatOption.Visible = false;
+            this.pnlFormatOption.Name = "pnlFormatOption";
+            this.pnlFormatOption.Visible = false;
             // 
             // SaveData
             // 
@@ -276,22 +276,22 @@ namespace GardaBex
             this.Controls.Add(this.treeData);
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.chmPST);
-            this.Controls.Add(this.checkBox1);
-            this.Controls.Add(this.dateTimePicker1);
-            this.Controls.Add(this.dateTimePicker2);
+            this.Controls.Add(this.chkDateFilter);
+            this.Controls.Add(this.dtpFrom);
+            this.Controls.Add(this.dtpTo);
             this.Controls.Add(this.lblDestination);
             this.Controls.Add(this.txtDestination);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnBrowse);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.progressBar1);
-            this.Controls.Add(this.reset);
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.button4);
-            this.Controls.Add(this.button3);
-            this.Controls.Add(this.ME8bfkwgsM);
-            this.Controls.Add(this.qxybihaRLA);
-            this.Controls.Add(this.arVbXDhb9J);
+            this.Controls.Add(this.pnlProgress);
+            this.Controls.Add(this.btnStart);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnClose);
+            this.Controls.Add(this.ExportOptionList);
+            this.Controls.Add(this.chkFormatOption);
+            this.Controls.Add(this.pnlFormatOption);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -301,43 +301,43 @@ namespace GardaBex
             this.Load += new System.EventHandler(this.SaveForm_Load);
             this.groupBox1.ResumeLayout(false);
             this.chmPST.ResumeLayout(false);
-            this.reset.ResumeLayout(false);
+            this.pnlProgress.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
 
         private TreeView treeData;
         private GroupBox groupBox1;
-        private RadioButton radioButton1;
-        private RadioButton radioButton9;
-        private RadioButton radioButton6;
-        private RadioButton radioButton7;
-        private RadioButton radioButton10;
-        private RadioButton radioButton11;
-        private RadioButton radioButton3;
-        private RadioButton radioButton5;
-        private RadioButton radioButton8;
-        private CheckBox checkBox2;
+        private RadioButton exportpst;
+        private RadioButton exportmsg;
+        private RadioButton exporteml;
+        private RadioButton exportemlx;
+        private RadioButton exporthtml;
+        private RadioButton exportmhtml;
+        private RadioButton exportvcf;
+        private RadioButton exportics;
+        private RadioButton exportmbox;
+        private CheckBox chkSingleMbox;
         private GroupBox chmPST;
         private Label lblSplitSize;
         private ComboBox textFileSize;
         private CheckBox ckbFileName;
-        private CheckBox checkBox1;
-        private DateTimePicker dateTimePicker1;
-        private DateTimePicker dateTimePicker2;
+        private CheckBox chkDateFilter;
+        private DateTimePicker dtpFrom;
+        private DateTimePicker dtpTo;
         private Label lblDestination;
         private TextBox txtDestination;
-        private Button button1;
+        private Button btnBrowse;
         private Label label1;
         private Label label2;
         private ProgressBar progressBar1;
-        private Panel reset;
+        private Panel pnlProgress;
         private MRG.Controls.UI.LoadingCircle circularProgress1;
-        private Button button2;
-        private Button button4;
-        private Button button3;
-        private Paravit.ObjectListView ME8bfkwgsM;
-        private CheckBox qxybihaRLA;
-        private Panel arVbXDhb9J;
+        private Button btnStart;
+        private Button btnCancel;
+        private Button btnClose;
+        private Paravit.ObjectListView ExportOptionList;
+        private CheckBox chkFormatOption;
+        private Panel pnlFormatOption;
     }
 }

@@ -29,10 +29,10 @@ namespace GardaBex
                 {
                     this.Invoke((MethodInvoker)delegate
                     {
-                        button4.Enabled = false;
-                        button3.Enabled = false;
-                        button2.Enabled = false;
-                        button1.Enabled = false;
+                        btnCancel.Enabled = false;
+                        btnClose.Enabled = false;
+                        btnStart.Enabled = false;
+                        btnBrowse.Enabled = false;
 
                     });
 
@@ -42,7 +42,7 @@ namespace GardaBex
                     {
                         textFileSize1 = Convert.ToInt32(textFileSize.Text);
 
-                        reset.Visible = true;
+                        pnlProgress.Visible = true;
                         circularProgress1.Active = true;
 
                     });
@@ -60,7 +60,7 @@ namespace GardaBex
 
                         FolderList = p.FolderList;
                         
-                        if (radioButton1.Checked == true)
+                        if (exportpst.Checked == true)
                         {
                             CreatePST(getPSTPath(FilePath), DestinationStoreName);
 
@@ -146,9 +146,9 @@ namespace GardaBex
 
                                                         var isfilter = false;
 
-                                                        if(checkBox1.Checked == true)
+                                                        if(chkDateFilter.Checked == true)
                                                         {
-                                                            if(CompareDateTime(message.DeliveryTime, dateTimePicker1.Value, dateTimePicker2.Value) == true)
+                                                            if(CompareDateTime(message.DeliveryTime, dtpFrom.Value, dtpTo.Value) == true)
                                                             {
                                                                 isfilter = false;
 
@@ -366,7 +366,7 @@ namespace GardaBex
                         }
 
 
-                        else if (radioButton9.Checked == true || radioButton3.Checked == true || radioButton5.Checked == true || radioButton6.Checked == true || radioButton7.Checked == true || radioButton10.Checked == true || radioButton11.Checked == true)
+                        else if (exportmsg.Checked == true || exportvcf.Checked == true || exportics.Checked == true || exporteml.Checked == true || exportemlx.Checked == true || exporthtml.Checked == true || exportmhtml.Checked == true)
                         {
                             foreach (OLMFolderInfo folder in olmfolderInfo)
                             {
@@ -452,9 +452,9 @@ namespace GardaBex
 
                                                         var isfilter = false;
 
-                                                        if (checkBox1.Checked == true)
+                                                        if (chkDateFilter.Checked == true)
                                                         {
-                                                            if (CompareDateTime(message.DeliveryTime, dateTimePicker1.Value, dateTimePicker2.Value) == true)
+                                                            if (CompareDateTime(message.DeliveryTime, dtpFrom.Value, dtpTo.Value) == true)
                                                             {
                                                                 isfilter = false;
 
@@ -468,30 +468,30 @@ namespace GardaBex
                                                         if (isfilter == false)
                                                         {
 
-                                                            if (radioButton9.Checked == true)
+                                                            if (exportmsg.Checked == true)
                                                             {
 
                                                                 message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg");
                                                                 i++;
                                                             }
 
-                                                            else if (radioButton6.Checked == true)
+                                                            else if (exporteml.Checked == true)
                                                             {
                                                                 message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".eml", SaveOptions.DefaultEml);
                                                                 i++;
                                                             }
 
-                                                            else if (radioButton7.Checked == true)
+                                                            else if (exportemlx.Checked == true)
                                                             {
                                                                 message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                                                 i++;
                                                             }
-                                                            else if (radioButton10.Checked == true)
+                                                            else if (exporthtml.Checked == true)
                                                             {
                                                                 message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".html", SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
                                                                 i++;
                                                             }
-                                                            else if (radioButton11.Checked == true)
+                                                            else if (exportmhtml.Checked == true)
                                                             {
                                                                 message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".mhtml", SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
                                                                 i++;
@@ -531,12 +531,12 @@ namespace GardaBex
                                                                 }
                                                                 var message = olmReader.ConvertContact(contacts);
 
-                                                                if(radioButton9.Checked==true)
+                                                                if(exportmsg.Checked==true)
                                                                 {
                                                                     message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.ContactSaveFormat.Msg);
                                                                     i++;
                                                                 }
-                                                                else if (radioButton3.Checked == true)
+                                                                else if (exportvcf.Checked == true)
                                                                 {
                                                                     message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".vcf", Aspose.Email.Mapi.ContactSaveFormat.VCard);
                                                                     i++;
@@ -575,12 +575,12 @@ namespace GardaBex
                                                                 }
                                                                 var message = olmReader.ConvertAppointment(appointment);
 
-                                                                if (radioButton9.Checked == true)
+                                                                if (exportmsg.Checked == true)
                                                                 {
                                                                     message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", AppointmentSaveFormat.Msg);
                                                                     i++;
                                                                 }
-                                                                else if (radioButton5.Checked == true)
+                                                                else if (exportics.Checked == true)
                                                                 {
 
                                                                     message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".ics", AppointmentSaveFormat.Ics);
@@ -618,7 +618,7 @@ namespace GardaBex
 
                                                                 var message = olmReader.ConvertTask(task);
 
-                                                                if (radioButton9.Checked == true)
+                                                                if (exportmsg.Checked == true)
                                                                 {
 
                                                                     message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.TaskSaveFormat.Msg);
@@ -653,7 +653,7 @@ namespace GardaBex
 
                                                                 var message = olmReader.ConvertNote(task);
                                                                 
-                                                                if (radioButton9.Checked == true)
+                                                                if (exportmsg.Checked == true)
                                                                 {
 
                                                                     message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.NoteSaveFormat.Msg);
@@ -717,14 +717,14 @@ namespace GardaBex
 
                             }
                         }
-                        else if (radioButton8.Checked == true)
+                        else if (exportmbox.Checked == true)
                         {
 
                             string filename = FilePath + Path.DirectorySeparatorChar + "Mbox" + Path.DirectorySeparatorChar + "default" + ".mbox";
 
                             var writer = null as MboxStorageWriter;
 
-                            if (checkBox2.Checked == true)
+                            if (chkSingleMbox.Checked == true)
                             {
                                 Directory.CreateDirectory(Path.GetDirectoryName(filename));
                                 writer = new MboxrdStorageWriter(filename, false);
@@ -775,7 +775,7 @@ namespace GardaBex
 
                                             filename = foldermbox + Path.DirectorySeparatorChar + folderName + ".mbox";
 
-                                            if(checkBox2.Checked==false)
+                                            if(chkSingleMbox.Checked==false)
                                             { 
                                                 writer = new MboxrdStorageWriter(filename, false);
                                             }
@@ -830,9 +830,9 @@ namespace GardaBex
 
                                                             var isfilter = false;
 
-                                                            if (checkBox1.Checked == true)
+                                                            if (chkDateFilter.Checked == true)
                                                             {
-                                                                if (CompareDateTime(message.DeliveryTime, dateTimePicker1.Value, dateTimePicker2.Value) == true)
+                                                                if (CompareDateTime(message.DeliveryTime, dtpFrom.Value, dtpTo.Value) == true)
                                                                 {
                                                                     isfilter = false;
 
@@ -882,7 +882,7 @@ namespace GardaBex
                                             }
 
 
-                                            if (checkBox2.Checked == false)
+                                            if (chkSingleMbox.Checked == false)
                                             {
                                                 writer.Dispose();
                                             }
@@ -897,7 +897,7 @@ namespace GardaBex
 
                             }
 
-                            if (checkBox2.Checked == true)
+                            if (chkSingleMbox.Checked == true)
                             {
                                 writer.Dispose();
 
@@ -913,13 +913,13 @@ namespace GardaBex
 
                     this.Invoke((MethodInvoker)delegate
                     {
-                        button4.Enabled = true;
-                        button1.Enabled = true;
-                        button3.Enabled = true;
-                        button2.Enabled = true;
+                        btnCancel.Enabled = true;
+                        btnBrowse.Enabled = true;
+                        btnClose.Enabled = true;
+                        btnStart.Enabled = true;
                         progressBar1.Value = 0;
                         label1.Text = "";
-                        reset.Visible = false;
+                        pnlProgress.Visible = false;
                         circularProgress1.Active = false;
 
                         label2.Text = "Process Completed";
@@ -935,13 +935,13 @@ namespace GardaBex
                     ReleaseStore();
                     this.Invoke((MethodInvoker)delegate
                     {
-                        button4.Enabled = true;
-                        button1.Enabled = true;
-                        button3.Enabled = true;
-                        button2.Enabled = true;
+                        btnCancel.Enabled = true;
+                        btnBrowse.Enabled = true;
+                        btnClose.Enabled = true;
+                        btnStart.Enabled = true;
                         progressBar1.Value = 0;
                         label1.Text = "";
-                        reset.Visible = false;
+                        pnlProgress.Visible = false;
                         circularProgress1.Active = false;
 
                         MessageBox.Show(ex.Message, pd.pd_title);

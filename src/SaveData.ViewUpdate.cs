@@ -34,7 +34,7 @@ namespace GardaBex
             ckbFileName.Enabled = true;
             progressBar1.Value = 0;
             label1.Text = "";
-            reset.Visible = false;
+            pnlProgress.Visible = false;
             circularProgress1.Active = false;
             label2.Text = Constants.SuccessText;
             MessageBox.Show(Constants.SuccessText, pd.pd_title);

@@ -62,7 +62,7 @@ namespace GardaBex
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void SaveForm_Shown(object sender, EventArgs e)
+		private void btnCancel_Click(object sender, EventArgs e)
 		{
 			DialogResult button = MessageBox.Show(StringTable.Get(16930), pd.pd_title, MessageBoxButtons.YesNo);
 			if (button == DialogResult.Yes)
@@ -454,7 +454,7 @@ namespace GardaBex
 		}
 
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void button1_Click(object sender, EventArgs e)
+		private void btnBrowse_Click(object sender, EventArgs e)
 		{
 			FolderBrowserDialog folderBCPC = new FolderBrowserDialog();
 			if (folderBCPC.ShowDialog() == DialogResult.OK)
@@ -465,7 +465,7 @@ namespace GardaBex
 		}
 
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void button2_Click(object sender, EventArgs e)
+		private void btnStart_Click(object sender, EventArgs e)
 		{
 			if (String.IsNullOrEmpty(FilePath))
 			{
@@ -492,7 +492,7 @@ namespace GardaBex
 			ExportAs = StringTable.Get(14350);
 			LoadFolderList(StringTable.Get(12172));
 			treeData.ExpandAll();
-			arVbXDhb9J.Enabled = false;
+			pnlFormatOption.Enabled = false;
 			olmReader = new OLMParsing.OLMItemReader();
 			olmReader.WorkingFolder = tempPath;
 			olmReader.Files = olmfileInfo;
@@ -545,8 +545,8 @@ namespace GardaBex
 			item.ExportOption = StringTable.Get(17588);
 			item.ExportDesc = StringTable.Get(17598);
 			exportOptions.Add(item);
-			ME8bfkwgsM.AddObjects(exportOptions);
-			ME8bfkwgsM.SelectedIndex = 0;
+			ExportOptionList.AddObjects(exportOptions);
+			ExportOptionList.SelectedIndex = 0;
 			ExportAs = StringTable.Get(14350);
 			LoadFolderList(StringTable.Get(12172));
 			treeData.ExpandAll();
@@ -592,13 +592,13 @@ namespace GardaBex
 		{
 			ExportAs = StringTable.Get(15314);
 			chmPST.Enabled = false;
-			if (qxybihaRLA.Checked)
+			if (chkFormatOption.Checked)
 			{
-				arVbXDhb9J.Enabled = true;
+				pnlFormatOption.Enabled = true;
 			}
 			else
 			{
-				arVbXDhb9J.Enabled = false;
+				pnlFormatOption.Enabled = false;
 			}
 		}
 		
@@ -664,25 +664,25 @@ namespace GardaBex
 			OLVListItem oLVListItem = e.Item as OLVListItem;
 			if (oLVListItem != null && e.Item.Checked)
 			{
-				ME8bfkwgsM.SelectedItem = oLVListItem;
-				ArrayList arrayList = ObjectListView.EnumerableToArray(ME8bfkwgsM.Objects, true);
+				ExportOptionList.SelectedItem = oLVListItem;
+				ArrayList arrayList = ObjectListView.EnumerableToArray(ExportOptionList.Objects, true);
 				arrayList.Remove(oLVListItem.RowObject);
-				ME8bfkwgsM.UncheckObjects(arrayList);
+				ExportOptionList.UncheckObjects(arrayList);
 			}
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void ExportOptionList_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			OLVListItem selectedItem = ME8bfkwgsM.SelectedItem;
+			OLVListItem selectedItem = ExportOptionList.SelectedItem;
 			if (selectedItem != null)
 			{
 				selectedItem.Checked = true;
-				ArrayList arrayList = ObjectListView.EnumerableToArray(ME8bfkwgsM.Objects, true);
+				ArrayList arrayList = ObjectListView.EnumerableToArray(ExportOptionList.Objects, true);
 				arrayList.Remove(selectedItem.RowObject);
-				ME8bfkwgsM.UncheckObjects(arrayList);
+				ExportOptionList.UncheckObjects(arrayList);
 			}
-			object selectedObject = ME8bfkwgsM.SelectedObject;
+			object selectedObject = ExportOptionList.SelectedObject;
 			if (selectedObject == null)
 			{
 				return;

@@ -73,7 +73,7 @@ namespace OLMConverter.Tests
                 }
             };
             answer.Start();
-            Button start = Field<Button>(dialog, "button2");
+            Button start = Field<Button>(dialog, "btnStart");
             start.PerformClick();
             DateTime end = DateTime.Now.AddSeconds(30);
             while (!(messages.Count > 0 && start.Enabled) && DateTime.Now < end)
@@ -127,7 +127,7 @@ namespace OLMConverter.Tests
         [Fact]
         public void TickedFoldersConvertToPst()
         {
-            string destination = Convert("radioButton1", dialog => Field<TreeView>(dialog, "treeData").Nodes.Find(@"Local\Notes\", true)[0].Checked = false);
+            string destination = Convert("exportpst", dialog => Field<TreeView>(dialog, "treeData").Nodes.Find(@"Local\Notes\", true)[0].Checked = false);
             using (ZipArchive pst = ZipFile.OpenRead(Path.Combine(destination, "test.pst")))
             {
                 string[] mails = pst.Entries.Where(e => e.FullName.StartsWith("Accounts/bob@example.com/com.microsoft.__Messages/Inbox/0")).Select(Text).ToArray();
@@ -146,7 +146,7 @@ namespace OLMConverter.Tests
         [Fact]
         public void ContactFilesOfAFolderConvertToOneContactsFolder()
         {
-            string destination = Convert("radioButton1", dialog => { }, SecondContact());
+            string destination = Convert("exportpst", dialog => { }, SecondContact());
             using (ZipArchive pst = ZipFile.OpenRead(Path.Combine(destination, "test.pst")))
             {
                 Assert.Equal(2, pst.Entries.Count(e => e.FullName.StartsWith("Local/Contacts/0")));
@@ -156,7 +156,7 @@ namespace OLMConverter.Tests
         [Fact]
         public void ContactFilesOfAFolderConvertToMsgEach()
         {
-            string destination = Convert("radioButton9", dialog => { }, SecondContact());
+            string destination = Convert("exportmsg", dialog => { }, SecondContact());
             string folder = Path.Combine(destination, System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(@"Local\Contacts")));
             string[] contacts = Directory.GetFiles(folder).Select(f => File.ReadAllText(f, System.Text.Encoding.Unicode)).ToArray();
             Assert.Contains(contacts, c => c.Contains("Erin"));
@@ -167,7 +167,7 @@ namespace OLMConverter.Tests
         [Fact]
         public void FailingMailIsReported()
         {
-            Convert("radioButton1", dialog => { }, Archive(work, "Accounts/bob@example.com/com.microsoft.__Messages/Inbox/message_00002.xml", "<emails><email/></emails>"));
+            Convert("exportpst", dialog => { }, Archive(work, "Accounts/bob@example.com/com.microsoft.__Messages/Inbox/message_00002.xml", "<emails><email/></emails>"));
             Assert.Equal(2, messages.Count);
             Assert.Equal("Process Completed", messages[1]);
         }
@@ -176,7 +176,7 @@ namespace OLMConverter.Tests
         [Fact]
         public void EmptySizeIsReported()
         {
-            Convert("radioButton1", dialog => Field<ComboBox>(dialog, "textFileSize").Text = "", null, false);
+            Convert("exportpst", dialog => Field<ComboBox>(dialog, "textFileSize").Text = "", null, false);
             Assert.NotEqual("Process Completed", Assert.Single(messages));
         }
 
@@ -184,11 +184,11 @@ namespace OLMConverter.Tests
         [Fact]
         public void MailsInTheDateRangeConvertToEml()
         {
-            string destination = Convert("radioButton6", dialog =>
+            string destination = Convert("exporteml", dialog =>
             {
-                Field<CheckBox>(dialog, "checkBox1").Checked = true;
-                Field<DateTimePicker>(dialog, "dateTimePicker1").Value = new DateTime(2024, 3, 6);
-                Field<DateTimePicker>(dialog, "dateTimePicker2").Value = new DateTime(2024, 3, 7);
+                Field<CheckBox>(dialog, "chkDateFilter").Checked = true;
+                Field<DateTimePicker>(dialog, "dtpFrom").Value = new DateTime(2024, 3, 6);
+                Field<DateTimePicker>(dialog, "dtpTo").Value = new DateTime(2024, 3, 7);
             });
             string eml = Assert.Single(Directory.GetFiles(destination, "*", SearchOption.AllDirectories));
             Assert.Equal(Path.Combine(destination, "QWNjb3VudHNcYm9iQGV4YW1wbGUuY29tXGNvbS5taWNyb3NvZnQuX19NZXNzYWdlc1xJbmJveA==", "0.eml"), eml);
@@ -199,7 +199,7 @@ namespace OLMConverter.Tests
         [Fact]
         public void ItemsConvertToMsgOneFolderEach()
         {
-            string destination = Convert("radioButton9", dialog => { });
+            string destination = Convert("exportmsg", dialog => { });
             Assert.Equal(new[] { 2, 1, 1, 1, 1 }, Directory.GetDirectories(destination).Select(d => Directory.GetFiles(d, "*.msg").Length).OrderByDescending(n => n));
         }
 
@@ -207,7 +207,7 @@ namespace OLMConverter.Tests
         [Fact]
         public void MailsConvertToOneMbox()
         {
-            string destination = Convert("radioButton8", dialog => Field<CheckBox>(dialog, "checkBox2").Checked = true);
+            string destination = Convert("exportmbox", dialog => Field<CheckBox>(dialog, "chkSingleMbox").Checked = true);
             string mbox = File.ReadAllText(Path.Combine(destination, "Mbox", "default.mbox"));
             Assert.Contains("Quarterly report & plan", mbox);
             Assert.Contains("Lunch on Friday?", mbox);
