@@ -1287,11 +1287,11 @@ namespace GardaBex
         }
         private void btnbrowse_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog folderBCPC = new FolderBrowserDialog();
-            DialogResult result = folderBCPC.ShowDialog();
+            FolderBrowserDialog folderDialog = new FolderBrowserDialog();
+            DialogResult result = folderDialog.ShowDialog();
             if (result == DialogResult.OK)
             {
-                DestinationPath = folderBCPC.SelectedPath;
+                DestinationPath = folderDialog.SelectedPath;
                 string nowkey = DateTime.Now.ToString();
                 nowkey = nowkey.Replace(":", "");
                 nowkey = nowkey.Replace(".", "");

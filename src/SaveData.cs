@@ -31,18 +31,18 @@ namespace GardaBex
 			{
 				pstFileName = DestinationStoreName;
 			}
-			string text = FilePath + StringTable.Get(12) + pstFileName + StringTable.Get(16918);
-			if (File.Exists(text))
+			string path = FilePath + StringTable.Get(12) + pstFileName + StringTable.Get(16918);
+			if (File.Exists(path))
 			{
-				string text2 = DateTime.Now.ToString();
-				text2 = text2.Replace(StringTable.Get(15386), "");
-				text2 = text2.Replace(StringTable.Get(12), "");
-				text2 = text2.Replace(StringTable.Get(164), "");
-				text2 = text2.Replace(StringTable.Get(15398), "");
-				text = FilePath + StringTable.Get(12) + pstFileName + text2 + StringTable.Get(16918);
+				string timeStamp = DateTime.Now.ToString();
+				timeStamp = timeStamp.Replace(StringTable.Get(15386), "");
+				timeStamp = timeStamp.Replace(StringTable.Get(12), "");
+				timeStamp = timeStamp.Replace(StringTable.Get(164), "");
+				timeStamp = timeStamp.Replace(StringTable.Get(15398), "");
+				path = FilePath + StringTable.Get(12) + pstFileName + timeStamp + StringTable.Get(16918);
 			}
-			pstFilePath = text;
-			return text;
+			pstFilePath = path;
+			return path;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -165,7 +165,7 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void LoadFolderList(string type)
 		{
-			char c = '\\';
+			char separator = '\\';
 			treeData.Nodes.Clear();
 			foreach (sourceFileList iList in sourceFileListData)
 			{
@@ -185,35 +185,35 @@ namespace GardaBex
 							if (fullPath != null)
 							{
 								fullPath = fullPath.Replace(filePath, "");
-								string[] array = fullPath.Split(new char[]
+								string[] folderNames = fullPath.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text32 in array)
+								foreach (string folderName in folderNames)
 								{
-									if (text32 != "")
+									if (folderName != "")
 									{
-										key = key + text32 + c;
-										folderImageIndex = getFolderImageIndex(text32, lst.type);
-										TreeNode[] array3 = rootNode.Nodes.Find(key, true);
-										if (array3.Length == 0)
+										key = key + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder == null)
 											{
-												nodeFolder = rootNode.Nodes.Add(key, text32, folderImageIndex, folderImageIndex);
+												nodeFolder = rootNode.Nodes.Add(key, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder);
 												lst.TreeNode = nodeFolder;
 											}
 											else
 											{
-												nodeFolder = nodeFolder.Nodes.Add(key, text32, folderImageIndex, folderImageIndex);
+												nodeFolder = nodeFolder.Nodes.Add(key, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder);
 												lst.TreeNode = nodeFolder;
 											}
 										}
 										else
 										{
-											nodeFolder = array3[0];
+											nodeFolder = foundNodes[0];
 										}
 										nodeFolder.Expand();
 									}
@@ -228,35 +228,35 @@ namespace GardaBex
 							if (fullPath2 != null && lst.type.ToLower().Contains(StringTable.Get(9664)))
 							{
 								fullPath2 = fullPath2.Replace(filePath, "");
-								string[] array4 = fullPath2.Split(new char[]
+								string[] folderNames = fullPath2.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text33 in array4)
+								foreach (string folderName in folderNames)
 								{
-									if (text33 != "")
+									if (folderName != "")
 									{
-										key2 = key2 + text33 + c;
-										folderImageIndex = getFolderImageIndex(text33, lst.type);
-										TreeNode[] array5 = rootNode.Nodes.Find(key2, true);
-										if (array5.Length == 0)
+										key2 = key2 + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key2, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder2 == null)
 											{
-												nodeFolder2 = rootNode.Nodes.Add(key2, text33, folderImageIndex, folderImageIndex);
+												nodeFolder2 = rootNode.Nodes.Add(key2, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder2);
 												lst.TreeNode = nodeFolder2;
 											}
 											else
 											{
-												nodeFolder2 = nodeFolder2.Nodes.Add(key2, text33, folderImageIndex, folderImageIndex);
+												nodeFolder2 = nodeFolder2.Nodes.Add(key2, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder2);
 												lst.TreeNode = nodeFolder2;
 											}
 										}
 										else
 										{
-											nodeFolder2 = array5[0];
+											nodeFolder2 = foundNodes[0];
 										}
 										nodeFolder2.Expand();
 									}
@@ -271,35 +271,35 @@ namespace GardaBex
 							if (fullPath3 != null && lst.type.ToLower().Contains(StringTable.Get(9682)))
 							{
 								fullPath3 = fullPath3.Replace(filePath, "");
-								string[] array6 = fullPath3.Split(new char[]
+								string[] folderNames = fullPath3.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text34 in array6)
+								foreach (string folderName in folderNames)
 								{
-									if (text34 != "")
+									if (folderName != "")
 									{
-										key3 = key3 + text34 + c;
-										folderImageIndex = getFolderImageIndex(text34, lst.type);
-										TreeNode[] array7 = rootNode.Nodes.Find(key3, true);
-										if (array7.Length == 0)
+										key3 = key3 + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key3, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder3 == null)
 											{
-												nodeFolder3 = rootNode.Nodes.Add(key3, text34, folderImageIndex, folderImageIndex);
+												nodeFolder3 = rootNode.Nodes.Add(key3, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder3);
 												lst.TreeNode = nodeFolder3;
 											}
 											else
 											{
-												nodeFolder3 = nodeFolder3.Nodes.Add(key3, text34, folderImageIndex, folderImageIndex);
+												nodeFolder3 = nodeFolder3.Nodes.Add(key3, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder3);
 												lst.TreeNode = nodeFolder3;
 											}
 										}
 										else
 										{
-											nodeFolder3 = array7[0];
+											nodeFolder3 = foundNodes[0];
 										}
 										nodeFolder3.Expand();
 									}
@@ -314,35 +314,35 @@ namespace GardaBex
 							if (fullPath4 != null && lst.type.ToLower().Contains(StringTable.Get(12858)))
 							{
 								fullPath4 = fullPath4.Replace(filePath, "");
-								string[] array8 = fullPath4.Split(new char[]
+								string[] folderNames = fullPath4.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text35 in array8)
+								foreach (string folderName in folderNames)
 								{
-									if (text35 != "")
+									if (folderName != "")
 									{
-										key4 = key4 + text35 + c;
-										folderImageIndex = getFolderImageIndex(text35, lst.type);
-										TreeNode[] array9 = rootNode.Nodes.Find(key4, true);
-										if (array9.Length == 0)
+										key4 = key4 + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key4, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder4 == null)
 											{
-												nodeFolder4 = rootNode.Nodes.Add(key4, text35, folderImageIndex, folderImageIndex);
+												nodeFolder4 = rootNode.Nodes.Add(key4, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder4);
 												lst.TreeNode = nodeFolder4;
 											}
 											else
 											{
-												nodeFolder4 = nodeFolder4.Nodes.Add(key4, text35, folderImageIndex, folderImageIndex);
+												nodeFolder4 = nodeFolder4.Nodes.Add(key4, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder4);
 												lst.TreeNode = nodeFolder4;
 											}
 										}
 										else
 										{
-											nodeFolder4 = array9[0];
+											nodeFolder4 = foundNodes[0];
 										}
 										nodeFolder4.Expand();
 									}
@@ -357,35 +357,35 @@ namespace GardaBex
 							if (fullPath5 != null && lst.type.ToLower().Contains(StringTable.Get(9708)))
 							{
 								fullPath5 = fullPath5.Replace(filePath, "");
-								string[] array10 = fullPath5.Split(new char[]
+								string[] folderNames = fullPath5.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text36 in array10)
+								foreach (string folderName in folderNames)
 								{
-									if (text36 != "")
+									if (folderName != "")
 									{
-										key5 = key5 + text36 + c;
-										folderImageIndex = getFolderImageIndex(text36, lst.type);
-										TreeNode[] array11 = rootNode.Nodes.Find(key5, true);
-										if (array11.Length == 0)
+										key5 = key5 + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key5, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder5 == null)
 											{
-												nodeFolder5 = rootNode.Nodes.Add(key5, text36, folderImageIndex, folderImageIndex);
+												nodeFolder5 = rootNode.Nodes.Add(key5, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder5);
 												lst.TreeNode = nodeFolder5;
 											}
 											else
 											{
-												nodeFolder5 = nodeFolder5.Nodes.Add(key5, text36, folderImageIndex, folderImageIndex);
+												nodeFolder5 = nodeFolder5.Nodes.Add(key5, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder5);
 												lst.TreeNode = nodeFolder5;
 											}
 										}
 										else
 										{
-											nodeFolder5 = array11[0];
+											nodeFolder5 = foundNodes[0];
 										}
 										nodeFolder5.Expand();
 									}
@@ -400,35 +400,35 @@ namespace GardaBex
 							if (fullPath6 != null && lst.type.ToLower().Contains(StringTable.Get(12882)))
 							{
 								fullPath6 = fullPath6.Replace(filePath, "");
-								string[] array12 = fullPath6.Split(new char[]
+								string[] folderNames = fullPath6.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text37 in array12)
+								foreach (string folderName in folderNames)
 								{
-									if (text37 != "")
+									if (folderName != "")
 									{
-										key6 = key6 + text37 + c;
-										folderImageIndex = getFolderImageIndex(text37, lst.type);
-										TreeNode[] array13 = rootNode.Nodes.Find(key6, true);
-										if (array13.Length == 0)
+										key6 = key6 + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key6, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder6 == null)
 											{
-												nodeFolder6 = rootNode.Nodes.Add(key6, text37, folderImageIndex, folderImageIndex);
+												nodeFolder6 = rootNode.Nodes.Add(key6, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder6);
 												lst.TreeNode = nodeFolder6;
 											}
 											else
 											{
-												nodeFolder6 = nodeFolder6.Nodes.Add(key6, text37, folderImageIndex, folderImageIndex);
+												nodeFolder6 = nodeFolder6.Nodes.Add(key6, folderName, folderImageIndex, folderImageIndex);
 												folderNodes.Add(nodeFolder6);
 												lst.TreeNode = nodeFolder6;
 											}
 										}
 										else
 										{
-											nodeFolder6 = array13[0];
+											nodeFolder6 = foundNodes[0];
 										}
 										nodeFolder6.Expand();
 									}
@@ -456,10 +456,10 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void btnBrowse_Click(object sender, EventArgs e)
 		{
-			FolderBrowserDialog folderBCPC = new FolderBrowserDialog();
-			if (folderBCPC.ShowDialog() == DialogResult.OK)
+			FolderBrowserDialog folderDialog = new FolderBrowserDialog();
+			if (folderDialog.ShowDialog() == DialogResult.OK)
 			{
-				FilePath = folderBCPC.SelectedPath;
+				FilePath = folderDialog.SelectedPath;
 				txtDestination.Text = FilePath;
 			}
 		}
@@ -498,8 +498,7 @@ namespace GardaBex
 			olmReader.Files = olmfileInfo;
 			olmReader.Folders = olmfolderInfo;
 			olmReader.Extractor = zipfile;
-			int index = textFileSize.FindString(StringTable.Get(0));
-			textFileSize.SelectedIndex = index;
+			textFileSize.SelectedIndex = textFileSize.FindString(StringTable.Get(0));
 			ExportDataOption item = new ExportDataOption();
 			item.exportcheck = true;
 			item.ExportOption = StringTable.Get(16978);
