@@ -298,7 +298,7 @@ namespace GardaBex
                                 path = path.Replace(@"\Calendar", "");
                                 path = path.Replace(@"\Tasks", "");
                                 AddFolder(path, "");
-                                pstFolder = GetPstFolder(path.ToString());
+                                pstFolder = GetPstFolder(path);
                                 try
                                 {
                                     int i = 0;
@@ -967,16 +967,16 @@ namespace GardaBex
             return false;
         }
 
-        Aspose.Email.Storage.Pst.FolderInfo GetPstFolder(string folderType)
+        Aspose.Email.Storage.Pst.FolderInfo GetPstFolder(string folderPath)
         {
             try
             {
-                string[] folderTypeArray = folderType.Split('\\');
+                string[] folderNames = folderPath.Split('\\');
                 Aspose.Email.Storage.Pst.FolderInfo folderInfo = null;
                 folderInfo = pstStorage.RootFolder;
                 IEnumerable<Aspose.Email.Storage.Pst.FolderInfo> _folderEnumerate;
                 bool checkFolder;
-                foreach (string tmpFolderType in folderTypeArray)
+                foreach (string folderName in folderNames)
                 {
                     if (pstStorage != null)
                     {
@@ -986,7 +986,7 @@ namespace GardaBex
                             checkFolder = false;
                             foreach (Aspose.Email.Storage.Pst.FolderInfo _innerFolder in _folderEnumerate)
                             {
-                                if (_innerFolder.DisplayName == tmpFolderType)
+                                if (_innerFolder.DisplayName == folderName)
                                 {
                                     checkFolder = true;
                                     folderInfo = _innerFolder;
@@ -994,7 +994,7 @@ namespace GardaBex
                             }
                             if (!checkFolder)
                             {
-                                folderInfo = folderInfo.AddSubFolder(tmpFolderType);
+                                folderInfo = folderInfo.AddSubFolder(folderName);
                             }
                         }
                         catch { }
@@ -1070,7 +1070,7 @@ namespace GardaBex
 
             IEnumerable<Aspose.Email.Storage.Pst.FolderInfo> _folderEnumerate;
             bool checkFolder;
-            foreach (string tmpFolderType in folderPathArray)
+            foreach (string folderName in folderPathArray)
             {
                 if (pstStorage != null)
                 {
@@ -1080,7 +1080,7 @@ namespace GardaBex
                         checkFolder = false;
                         foreach (Aspose.Email.Storage.Pst.FolderInfo _innerFolder in _folderEnumerate)
                         {
-                            if (_innerFolder.DisplayName == tmpFolderType)
+                            if (_innerFolder.DisplayName == folderName)
                             {
                                 checkFolder = true;
                                 folderInfo = _innerFolder;
@@ -1090,31 +1090,31 @@ namespace GardaBex
                         {
                             if (FolderType == "")
                             {
-                                if (tmpFolderType == "Inbox")
+                                if (folderName == "Inbox")
                                 {
                                     FolderType = Constant.FolderTypes.ANY_TYPE;
                                 }
-                                else if (tmpFolderType == "Contacts")
+                                else if (folderName == "Contacts")
                                 {
                                     FolderType = Constant.FolderTypes.CONTACT;
                                 }
-                                else if (tmpFolderType == "IPF.Contact")
+                                else if (folderName == "IPF.Contact")
                                 {
                                     FolderType = Constant.FolderTypes.CONTACT;
                                 }
-                                else if (tmpFolderType == "Deleted Items")
+                                else if (folderName == "Deleted Items")
                                 {
                                     FolderType = Constant.FolderTypes.ANY_TYPE;
                                 }
-                                else if (tmpFolderType == "Calendar")
+                                else if (folderName == "Calendar")
                                 {
                                     FolderType = Constant.FolderTypes.APPOINTMENT;
                                 }
-                                else if (tmpFolderType == "Notes")
+                                else if (folderName == "Notes")
                                 {
                                     FolderType = Constant.FolderTypes.NOTE;
                                 }
-                                else if (tmpFolderType == "Tasks")
+                                else if (folderName == "Tasks")
                                 {
                                     FolderType = Constant.FolderTypes.TASK;
                                 }
@@ -1123,7 +1123,7 @@ namespace GardaBex
                                     FolderType = Constant.FolderTypes.ANY_TYPE;
                                 }
                             }
-                            folderInfo = folderInfo.AddSubFolder(tmpFolderType, FolderType);
+                            folderInfo = folderInfo.AddSubFolder(folderName, FolderType);
                         }
                     }
                     catch { }

@@ -37,10 +37,10 @@ namespace GardaBex
                     });
 
 
-                    int textFileSize1 = 1;
+                    int splitSize = 1;
                     this.Invoke((MethodInvoker)delegate
                     {
-                        textFileSize1 = Convert.ToInt32(textFileSize.Text);
+                        splitSize = Convert.ToInt32(textFileSize.Text);
 
                         pnlProgress.Visible = true;
                         circularProgress1.Active = true;
@@ -98,7 +98,7 @@ namespace GardaBex
 
                                             AddFolder(path, "");
 
-                                            pstFolder = getSqlitePath(path.ToString());
+                                            pstFolder = GetPstFolder(path);
 
                                             try
                                             {
@@ -172,7 +172,7 @@ namespace GardaBex
                                                         {
                                                             
                                                             if (message.Subject != null)
-                                                                label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
 
                                                         });
 
@@ -193,7 +193,7 @@ namespace GardaBex
                                                             {
                                                                 path = path + @"\" + "Contacts";
                                                                 AddFolder(path, "contact");
-                                                                pstFolder = getSqlitePath(path.ToString());
+                                                                pstFolder = GetPstFolder(path);
                                                             }
 
 
@@ -214,7 +214,7 @@ namespace GardaBex
                                                                 {
                                                                     progressBar1.Value = i;
                                                                     if (message.Subject != null)
-                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
                                                                 });
 
 
@@ -231,7 +231,7 @@ namespace GardaBex
                                                         {
                                                             path = path + @"\" + "Calendar";
                                                             AddFolder(path, "appointment");
-                                                            pstFolder = getSqlitePath(path.ToString());
+                                                            pstFolder = GetPstFolder(path);
                                                         }
 
 
@@ -270,7 +270,7 @@ namespace GardaBex
                                                                     {
                                                                         progressBar1.Value = i;
                                                                         if (message.Subject != null)
-                                                                            label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                            label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
 
                                                                     }
                                                                     catch
@@ -305,7 +305,7 @@ namespace GardaBex
                                                                 {
                                                                     progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                                     if (message.Subject != null)
-                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
                                                                 });
                                                             }
                                                         }
@@ -331,7 +331,7 @@ namespace GardaBex
                                                                 {
                                                                     progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                                     if (message.Subject != null)
-                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
                                                                 });
 
                                                             }
@@ -400,9 +400,9 @@ namespace GardaBex
                                         if (!String.IsNullOrEmpty(path))
                                         {
 
-                                            string filename = FilePath + Path.DirectorySeparatorChar + ToBase64(folder.FolderTreePath);
+                                            string exportFolder = FilePath + Path.DirectorySeparatorChar + ToBase64(folder.FolderTreePath);
 
-                                            Directory.CreateDirectory(filename);
+                                            Directory.CreateDirectory(exportFolder);
 
 
                                             try
@@ -471,29 +471,29 @@ namespace GardaBex
                                                             if (exportmsg.Checked == true)
                                                             {
 
-                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg");
+                                                                message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg");
                                                                 i++;
                                                             }
 
                                                             else if (exporteml.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".eml", SaveOptions.DefaultEml);
+                                                                message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".eml", SaveOptions.DefaultEml);
                                                                 i++;
                                                             }
 
                                                             else if (exportemlx.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                                                                message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                                                 i++;
                                                             }
                                                             else if (exporthtml.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".html", SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+                                                                message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".html", SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
                                                                 i++;
                                                             }
                                                             else if (exportmhtml.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".mhtml", SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
+                                                                message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".mhtml", SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
                                                                 i++;
                                                             }
 
@@ -504,7 +504,7 @@ namespace GardaBex
                                                         {
 
                                                             if (message.Subject != null)
-                                                                label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
 
                                                         });
 
@@ -533,12 +533,12 @@ namespace GardaBex
 
                                                                 if(exportmsg.Checked==true)
                                                                 {
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.ContactSaveFormat.Msg);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.ContactSaveFormat.Msg);
                                                                     i++;
                                                                 }
                                                                 else if (exportvcf.Checked == true)
                                                                 {
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".vcf", Aspose.Email.Mapi.ContactSaveFormat.VCard);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".vcf", Aspose.Email.Mapi.ContactSaveFormat.VCard);
                                                                     i++;
                                                                 }
 
@@ -577,13 +577,13 @@ namespace GardaBex
 
                                                                 if (exportmsg.Checked == true)
                                                                 {
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", AppointmentSaveFormat.Msg);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", AppointmentSaveFormat.Msg);
                                                                     i++;
                                                                 }
                                                                 else if (exportics.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".ics", AppointmentSaveFormat.Ics);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".ics", AppointmentSaveFormat.Ics);
                                                                     i++;
                                                                 }
 
@@ -621,7 +621,7 @@ namespace GardaBex
                                                                 if (exportmsg.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.TaskSaveFormat.Msg);
                                                                     i++;
                                                                 }
 
@@ -644,19 +644,19 @@ namespace GardaBex
                                                     {
                                                         if (tempMessage.noteList != null)
                                                         {
-                                                            foreach (NoteInfoData task in tempMessage.noteList)
+                                                            foreach (NoteInfoData note in tempMessage.noteList)
                                                             {
                                                                 if (SoftwareAs.ToLower() != "premium" && i > 29)
                                                                 {
                                                                     break;
                                                                 }
 
-                                                                var message = olmReader.ConvertNote(task);
+                                                                var message = olmReader.ConvertNote(note);
                                                                 
                                                                 if (exportmsg.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.NoteSaveFormat.Msg);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.NoteSaveFormat.Msg);
                                                                     i++;
                                                                 }
 
@@ -684,12 +684,12 @@ namespace GardaBex
 
                                                 try
                                                 {
-                                                    var files = System.IO.Directory.GetFiles(filename, "*.*",
+                                                    var fileCount = System.IO.Directory.GetFiles(exportFolder, "*.*",
                                                                        SearchOption.AllDirectories).Length;
 
-                                                    if(files==0 && Directory.Exists(filename))
+                                                    if(fileCount==0 && Directory.Exists(exportFolder))
                                                     {
-                                                        System.IO.Directory.Delete(filename);
+                                                        System.IO.Directory.Delete(exportFolder);
 
                                                     }
                                                         
@@ -845,12 +845,12 @@ namespace GardaBex
 
                                                             if (isfilter == false)
                                                             {
-                                                                var tempstring1 = tempPath + Path.DirectorySeparatorChar + i.ToString() + ".eml";
+                                                                var tempFile = tempPath + Path.DirectorySeparatorChar + i.ToString() + ".eml";
 
-                                                                message.Save(tempstring1, SaveOptions.DefaultEml);
-                                                                writer.WriteMessage(MailMessage.Load(tempstring1));
+                                                                message.Save(tempFile, SaveOptions.DefaultEml);
+                                                                writer.WriteMessage(MailMessage.Load(tempFile));
 
-                                                                File.Delete(tempstring1);
+                                                                File.Delete(tempFile);
 
                                                             }
 
@@ -858,7 +858,7 @@ namespace GardaBex
                                                             this.Invoke((MethodInvoker)delegate
                                                             {
                                                                 if (message.Subject != null)
-                                                                    label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                    label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
                                                             });
                                                         }
 
@@ -1063,21 +1063,21 @@ namespace GardaBex
                 FolderType = Constant.FolderTypes.CONTACT;
             }
             FolderInfo folderInfo = pstStorage.RootFolder;
-            foreach (string tmpFolderType in folderPath.Split('\\'))
+            foreach (string folderName in folderPath.Split('\\'))
             {
-                if (tmpFolderType == "")
+                if (folderName == "")
                 {
                     continue;
                 }
-                FolderInfo innerFolder = FindSubFolder(folderInfo, tmpFolderType);
+                FolderInfo innerFolder = FindSubFolder(folderInfo, folderName);
                 if (innerFolder == null)
                 {
                     string type = FolderType;
                     if (type == "")
                     {
-                        type = tmpFolderType == "Contacts" ? Constant.FolderTypes.CONTACT : tmpFolderType == "Calendar" ? Constant.FolderTypes.APPOINTMENT : tmpFolderType == "Notes" ? Constant.FolderTypes.NOTE : tmpFolderType == "Tasks" ? Constant.FolderTypes.TASK : Constant.FolderTypes.ANY_TYPE;
+                        type = folderName == "Contacts" ? Constant.FolderTypes.CONTACT : folderName == "Calendar" ? Constant.FolderTypes.APPOINTMENT : folderName == "Notes" ? Constant.FolderTypes.NOTE : folderName == "Tasks" ? Constant.FolderTypes.TASK : Constant.FolderTypes.ANY_TYPE;
                     }
-                    innerFolder = folderInfo.AddSubFolder(tmpFolderType, type);
+                    innerFolder = folderInfo.AddSubFolder(folderName, type);
                 }
                 folderInfo = innerFolder;
             }
@@ -1085,14 +1085,14 @@ namespace GardaBex
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private FolderInfo getSqlitePath(string folderType)
+        private FolderInfo GetPstFolder(string folderPath)
         {
             FolderInfo folderInfo = pstStorage.RootFolder;
-            foreach (string tmpFolderType in folderType.Split('\\'))
+            foreach (string folderName in folderPath.Split('\\'))
             {
-                if (tmpFolderType != "")
+                if (folderName != "")
                 {
-                    folderInfo = FindSubFolder(folderInfo, tmpFolderType) ?? folderInfo.AddSubFolder(tmpFolderType);
+                    folderInfo = FindSubFolder(folderInfo, folderName) ?? folderInfo.AddSubFolder(folderName);
                 }
             }
             return folderInfo;
