@@ -347,7 +347,7 @@ namespace GardaBex
                                                     progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                     if (message.Subject != null)
                                                     {
-                                                        lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                        lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                     }
                                                 });
                                             }
@@ -355,7 +355,7 @@ namespace GardaBex
                                             {
                                                 if (message.Subject != null)
                                                 {
-                                                    lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                    lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                 }
                                             }
                                         }
@@ -583,7 +583,7 @@ namespace GardaBex
                                                     progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                     if (message.Subject != null)
                                                     {
-                                                        lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                        lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                     }
                                                 });
                                             }
@@ -591,7 +591,7 @@ namespace GardaBex
                                             {
                                                 if (message.Subject != null)
                                                 {
-                                                    lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                    lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                 }
                                             }
                                         }
@@ -860,7 +860,7 @@ namespace GardaBex
                                                         progressBar1.Value = i;
                                                         if (message.Subject != null)
                                                         {
-                                                            lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                            lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                         }
                                                     });
                                                 }
@@ -868,7 +868,7 @@ namespace GardaBex
                                                 {
                                                     if (message.Subject != null)
                                                     {
-                                                        lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                        lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                     }
                                                 }
                                             }
@@ -1049,7 +1049,7 @@ namespace GardaBex
             {
                 FolderType = Constant.FolderTypes.ANY_TYPE;
             }
-            else if (FolderType == "appointment" || FolderType == "IPF.Appointment")
+            else if (FolderType == "appointment" || FolderType == Constant.FolderTypes.APPOINTMENT)
             {
                 FolderType = Constant.FolderTypes.APPOINTMENT;
             }
@@ -1098,7 +1098,7 @@ namespace GardaBex
                                 {
                                     FolderType = Constant.FolderTypes.CONTACT;
                                 }
-                                else if (folderName == "IPF.Contact")
+                                else if (folderName == Constant.FolderTypes.CONTACT)
                                 {
                                     FolderType = Constant.FolderTypes.CONTACT;
                                 }
@@ -1288,8 +1288,7 @@ namespace GardaBex
         private void btnbrowse_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog folderDialog = new FolderBrowserDialog();
-            DialogResult result = folderDialog.ShowDialog();
-            if (result == DialogResult.OK)
+            if (folderDialog.ShowDialog() == DialogResult.OK)
             {
                 DestinationPath = folderDialog.SelectedPath;
                 string nowkey = DateTime.Now.ToString();
@@ -1309,8 +1308,7 @@ namespace GardaBex
             string Path = DestinationPath + System.IO.Path.DirectorySeparatorChar + DestinationStoreName + ".pst";
             if (File.Exists(Path))
             {
-                DateTime dtime = DateTime.Now;
-                string AddStr = dtime.ToString();
+                string AddStr = DateTime.Now.ToString();
                 AddStr = AddStr.Replace(":", "");
                 AddStr = AddStr.Replace("\\", "");
                 AddStr = AddStr.Replace("/", "");
@@ -1376,10 +1374,9 @@ namespace GardaBex
         void chkExport_CheckedChanged(object sender, EventArgs e)
         {
             List<int> ExportItemIndexTMP = new List<int>();
-            ListView.SelectedIndexCollection itemsValue = ((ListView)objectListView1).SelectedIndices;
-            foreach (var iItem in itemsValue)
+            foreach (int index in objectListView1.SelectedIndices)
             {
-                int no = ((clsMessageHeader)((OLVListItem)objectListView1.Items[int.Parse(iItem.ToString())]).RowObject).no;
+                int no = ((clsMessageHeader)((OLVListItem)objectListView1.Items[index]).RowObject).no;
                 if (!ExportItemIndexTMP.Contains(no)) ExportItemIndexTMP.Add(no);
             }
             ExportItemIndex = ExportItemIndexTMP;
@@ -1407,12 +1404,9 @@ namespace GardaBex
         void rdbEmails_CheckedChanged(object sender, EventArgs e)
         {
             List<int> ExportItemIndexTMP = new List<int>();
-            System.Collections.IList checkItems = ((ObjectListView)objectListView1).CheckedObjects;
-            foreach (clsMessageHeader newItem in checkItems)
+            foreach (clsMessageHeader newItem in objectListView1.CheckedObjects)
             {
-                int i;
-                i = int.Parse(newItem.no.ToString());
-                ExportItemIndexTMP.Add(i);
+                ExportItemIndexTMP.Add(newItem.no);
             }
             ExportItemIndex = ExportItemIndexTMP;
         }
