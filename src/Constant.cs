@@ -1,6 +1,6 @@
 namespace GardaBex
 {
-    // Constants of the Export Items dialog (RightExportItems), missing from the first commit.
+    // Constants of the Export Items dialog (RightExportItems).
     public static class Constant
     {
         public static class Product
