@@ -271,14 +271,14 @@ namespace GardaBex
                         btnExport.Invoke((MethodInvoker)delegate ()
                         {
                             btnExport.Enabled = false;
-                            ContactFrame.Visible = true;
+                            ProgressFrame.Visible = true;
                             loadingCircle1.Active = true;
                         });
                     }
                     else
                     {
                         btnExport.Enabled = false;
-                        ContactFrame.Visible = true;
+                        ProgressFrame.Visible = true;
                         loadingCircle1.Active = true;
                     }
 
@@ -892,7 +892,7 @@ namespace GardaBex
                             btnExport.Enabled = true;
                             progressBar1.Value = 0;
                             lblProcess.Text = "";
-                            ContactFrame.Visible = false;
+                            ProgressFrame.Visible = false;
                             loadingCircle1.Active = false;
                             lblStatus.Text = "Export Completed";
                             MessageBox.Show("Export Completed", pd.pd_title);
@@ -904,7 +904,7 @@ namespace GardaBex
                         btnExport.Enabled = true;
                         progressBar1.Value = 0;
                         lblProcess.Text = "";
-                        ContactFrame.Visible = false;
+                        ProgressFrame.Visible = false;
                         loadingCircle1.Active = false;
                         lblStatus.Text = "Export Completed";
                         MessageBox.Show("Export Completed", pd.pd_title);
@@ -920,7 +920,7 @@ namespace GardaBex
                         btnExport.Enabled = true;
                         progressBar1.Value = 0;
                         lblProcess.Text = "";
-                        ContactFrame.Visible = false;
+                        ProgressFrame.Visible = false;
                         loadingCircle1.Active = false;
                         MessageBox.Show(ex2.Message, pd.pd_title);
                     });
@@ -1431,7 +1431,7 @@ namespace GardaBex
             exportemlx = new RadioButton();
             DestinationGroup = new GroupBox();
             btnbrowse = new Button();
-            lblcreateforpst = new LinkLabel();
+            lblDestination = new LinkLabel();
             lblNote = new LinkLabel();
             progressBar1 = new ProgressBar();
             lblStatus = new Label();
@@ -1440,17 +1440,17 @@ namespace GardaBex
             selectitem = new LinkLabel();
             btnClose = new Button();
             btnExport = new Button();
-            Frame1 = new GroupBox();
+            ExportOptionsGroup = new GroupBox();
             rdbEmails = new RadioButton();
             chkNoExport = new RadioButton();
             chkExport = new RadioButton();
-            ContactFrame = new Panel();
+            ProgressFrame = new Panel();
             loadingCircle1 = new MRG.Controls.UI.LoadingCircle();
             lblFileDone = new Label();
             exportas.SuspendLayout();
             DestinationGroup.SuspendLayout();
-            Frame1.SuspendLayout();
-            ContactFrame.SuspendLayout();
+            ExportOptionsGroup.SuspendLayout();
+            ProgressFrame.SuspendLayout();
             SuspendLayout();
             // 
             // exportpst
@@ -1566,16 +1566,16 @@ namespace GardaBex
             btnbrowse.UseVisualStyleBackColor = true;
             btnbrowse.Click += new EventHandler(btnbrowse_Click);
             // 
-            // lblcreateforpst
+            // lblDestination
             // 
-            lblcreateforpst.AutoSize = true;
-            lblcreateforpst.LinkBehavior = LinkBehavior.NeverUnderline;
-            lblcreateforpst.Location = new System.Drawing.Point(11, 12);
-            lblcreateforpst.Name = "lblcreateforpst";
-            lblcreateforpst.Size = new System.Drawing.Size(91, 13);
-            lblcreateforpst.TabIndex = 13;
-            lblcreateforpst.TabStop = true;
-            lblcreateforpst.Text = "Select Destination :";
+            lblDestination.AutoSize = true;
+            lblDestination.LinkBehavior = LinkBehavior.NeverUnderline;
+            lblDestination.Location = new System.Drawing.Point(11, 12);
+            lblDestination.Name = "lblDestination";
+            lblDestination.Size = new System.Drawing.Size(91, 13);
+            lblDestination.TabIndex = 13;
+            lblDestination.TabStop = true;
+            lblDestination.Text = "Select Destination :";
             // 
             // lblNote
             // 
@@ -1648,17 +1648,17 @@ namespace GardaBex
             btnExport.UseVisualStyleBackColor = true;
             btnExport.Click += new EventHandler(btnExport_Click);
             // 
-            // Frame1
+            // ExportOptionsGroup
             // 
-            Frame1.Controls.Add(rdbEmails);
-            Frame1.Controls.Add(chkNoExport);
-            Frame1.Controls.Add(chkExport);
-            Frame1.Location = new System.Drawing.Point(3, 80);
-            Frame1.Name = "Frame1";
-            Frame1.Size = new System.Drawing.Size(470, 54);
-            Frame1.TabIndex = 21;
-            Frame1.TabStop = false;
-            Frame1.Text = "Export Options";
+            ExportOptionsGroup.Controls.Add(rdbEmails);
+            ExportOptionsGroup.Controls.Add(chkNoExport);
+            ExportOptionsGroup.Controls.Add(chkExport);
+            ExportOptionsGroup.Location = new System.Drawing.Point(3, 80);
+            ExportOptionsGroup.Name = "ExportOptionsGroup";
+            ExportOptionsGroup.Size = new System.Drawing.Size(470, 54);
+            ExportOptionsGroup.TabIndex = 21;
+            ExportOptionsGroup.TabStop = false;
+            ExportOptionsGroup.Text = "Export Options";
             // 
             // rdbEmails
             // 
@@ -1697,17 +1697,17 @@ namespace GardaBex
             chkExport.UseVisualStyleBackColor = true;
             chkExport.CheckedChanged += new EventHandler(chkExport_CheckedChanged);
             // 
-            // ContactFrame
+            // ProgressFrame
             // 
-            ContactFrame.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            ContactFrame.BorderStyle = BorderStyle.FixedSingle;
-            ContactFrame.Controls.Add(loadingCircle1);
-            ContactFrame.Controls.Add(lblFileDone);
-            ContactFrame.Location = new System.Drawing.Point(252, 263);
-            ContactFrame.Name = "ContactFrame";
-            ContactFrame.Size = new System.Drawing.Size(214, 31);
-            ContactFrame.TabIndex = 22;
-            ContactFrame.Visible = false;
+            ProgressFrame.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            ProgressFrame.BorderStyle = BorderStyle.FixedSingle;
+            ProgressFrame.Controls.Add(loadingCircle1);
+            ProgressFrame.Controls.Add(lblFileDone);
+            ProgressFrame.Location = new System.Drawing.Point(252, 263);
+            ProgressFrame.Name = "ProgressFrame";
+            ProgressFrame.Size = new System.Drawing.Size(214, 31);
+            ProgressFrame.TabIndex = 22;
+            ProgressFrame.Visible = false;
             // 
             // loadingCircle1
             // 
@@ -1742,8 +1742,8 @@ namespace GardaBex
             AutoScaleMode = AutoScaleMode.Font;
             BackColor = System.Drawing.Color.FromArgb(243, 243, 243);
             ClientSize = new System.Drawing.Size(478, 466);
-            Controls.Add(ContactFrame);
-            Controls.Add(Frame1);
+            Controls.Add(ProgressFrame);
+            Controls.Add(ExportOptionsGroup);
             Controls.Add(selectitem);
             Controls.Add(lblProcess);
             Controls.Add(lblStatus);
@@ -1751,7 +1751,7 @@ namespace GardaBex
             Controls.Add(lblNote);
             Controls.Add(btnClose);
             Controls.Add(btnExport);
-            Controls.Add(lblcreateforpst);
+            Controls.Add(lblDestination);
             Controls.Add(DestinationGroup);
             Controls.Add(exportas);
             Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -1767,10 +1767,10 @@ namespace GardaBex
             exportas.PerformLayout();
             DestinationGroup.ResumeLayout(false);
             DestinationGroup.PerformLayout();
-            Frame1.ResumeLayout(false);
-            Frame1.PerformLayout();
-            ContactFrame.ResumeLayout(false);
-            ContactFrame.PerformLayout();
+            ExportOptionsGroup.ResumeLayout(false);
+            ExportOptionsGroup.PerformLayout();
+            ProgressFrame.ResumeLayout(false);
+            ProgressFrame.PerformLayout();
             ResumeLayout(false);
             PerformLayout();
 
@@ -1785,7 +1785,7 @@ namespace GardaBex
         GroupBox exportas;
 
         GroupBox DestinationGroup;
-        LinkLabel lblcreateforpst;
+        LinkLabel lblDestination;
         Button btnbrowse;
         Button btnExport;
         Button btnClose;
@@ -1798,11 +1798,11 @@ namespace GardaBex
         RadioButton exporthtml;
         RadioButton exportmbox;
         RadioButton exportemlx;
-        GroupBox Frame1;
+        GroupBox ExportOptionsGroup;
         RadioButton rdbEmails;
         RadioButton chkNoExport;
         RadioButton chkExport;
-        Panel ContactFrame;
+        Panel ProgressFrame;
         MRG.Controls.UI.LoadingCircle loadingCircle1;
         Label lblFileDone;
     }

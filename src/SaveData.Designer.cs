@@ -51,7 +51,7 @@ namespace GardaBex
             this.exportics = new System.Windows.Forms.RadioButton();
             this.exportmbox = new System.Windows.Forms.RadioButton();
             this.chkSingleMbox = new System.Windows.Forms.CheckBox();
-            this.chmPST = new System.Windows.Forms.GroupBox();
+            this.grpPstOptions = new System.Windows.Forms.GroupBox();
             this.lblSplitSize = new System.Windows.Forms.Label();
             this.textFileSize = new System.Windows.Forms.ComboBox();
             this.ckbFileName = new System.Windows.Forms.CheckBox();
@@ -73,7 +73,7 @@ namespace GardaBex
             this.chkFormatOption = new System.Windows.Forms.CheckBox();
             this.pnlFormatOption = new System.Windows.Forms.Panel();
             this.groupBox1.SuspendLayout();
-            this.chmPST.SuspendLayout();
+            this.grpPstOptions.SuspendLayout();
             this.pnlProgress.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -153,17 +153,17 @@ namespace GardaBex
             this.chkSingleMbox.Size = new System.Drawing.Size(360, 20);
             this.chkSingleMbox.Text = "One MBOX file for all folders";
             // 
-            // chmPST
+            // grpPstOptions
             // 
-            this.chmPST.Controls.Add(this.lblSplitSize);
-            this.chmPST.Controls.Add(this.textFileSize);
-            this.chmPST.Controls.Add(this.ckbFileName);
-            this.chmPST.Location = new System.Drawing.Point(324, 142);
-            this.chmPST.Name = "chmPST";
-            this.chmPST.Size = new System.Drawing.Size(384, 76);
-            this.chmPST.TabIndex = 2;
-            this.chmPST.TabStop = false;
-            this.chmPST.Text = "PST options";
+            this.grpPstOptions.Controls.Add(this.lblSplitSize);
+            this.grpPstOptions.Controls.Add(this.textFileSize);
+            this.grpPstOptions.Controls.Add(this.ckbFileName);
+            this.grpPstOptions.Location = new System.Drawing.Point(324, 142);
+            this.grpPstOptions.Name = "grpPstOptions";
+            this.grpPstOptions.Size = new System.Drawing.Size(384, 76);
+            this.grpPstOptions.TabIndex = 2;
+            this.grpPstOptions.TabStop = false;
+            this.grpPstOptions.Text = "PST options";
             this.lblSplitSize.Location = new System.Drawing.Point(12, 22);
             this.lblSplitSize.Name = "lblSplitSize";
             this.lblSplitSize.Size = new System.Drawing.Size(120, 20);
@@ -275,7 +275,7 @@ namespace GardaBex
             this.ClientSize = new System.Drawing.Size(720, 464);
             this.Controls.Add(this.treeData);
             this.Controls.Add(this.groupBox1);
-            this.Controls.Add(this.chmPST);
+            this.Controls.Add(this.grpPstOptions);
             this.Controls.Add(this.chkDateFilter);
             this.Controls.Add(this.dtpFrom);
             this.Controls.Add(this.dtpTo);
@@ -300,7 +300,7 @@ namespace GardaBex
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SaveForm_FormClosing);
             this.Load += new System.EventHandler(this.SaveForm_Load);
             this.groupBox1.ResumeLayout(false);
-            this.chmPST.ResumeLayout(false);
+            this.grpPstOptions.ResumeLayout(false);
             this.pnlProgress.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -318,7 +318,7 @@ namespace GardaBex
         private RadioButton exportics;
         private RadioButton exportmbox;
         private CheckBox chkSingleMbox;
-        private GroupBox chmPST;
+        private GroupBox grpPstOptions;
         private Label lblSplitSize;
         private ComboBox textFileSize;
         private CheckBox ckbFileName;

@@ -28,7 +28,7 @@ namespace GardaBex
         #region Undefine
         private void End()
         {
-            chmPST.Enabled = true;
+            grpPstOptions.Enabled = true;
             treeData.Enabled = true;
             groupBox1.Enabled = true;
             ckbFileName.Enabled = true;

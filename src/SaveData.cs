@@ -64,8 +64,8 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void btnCancel_Click(object sender, EventArgs e)
 		{
-			DialogResult button = MessageBox.Show(StringTable.Get(16930), pd.pd_title, MessageBoxButtons.YesNo);
-			if (button == DialogResult.Yes)
+			DialogResult dialogResult = MessageBox.Show(StringTable.Get(16930), pd.pd_title, MessageBoxButtons.YesNo);
+			if (dialogResult == DialogResult.Yes)
 			{
 				terminateProcess = 1;
 				try
@@ -555,42 +555,42 @@ namespace GardaBex
 		private void rdoFormat1_CheckedChanged(object sender, EventArgs e)
 		{
 			ExportAs = StringTable.Get(14350);
-			chmPST.Enabled = true;
+			grpPstOptions.Enabled = true;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat2_CheckedChanged(object sender, EventArgs e)
 		{
 			ExportAs = StringTable.Get(15046);
-			chmPST.Enabled = false;
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat3_CheckedChanged(object sender, EventArgs e)
 		{
 			ExportAs = StringTable.Get(15056);
-			chmPST.Enabled = false;
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat4_CheckedChanged(object sender, EventArgs e)
 		{
 			ExportAs = StringTable.Get(15016);
-			chmPST.Enabled = false;
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat5_CheckedChanged(object sender, EventArgs e)
 		{
 			ExportAs = StringTable.Get(15068);
-			chmPST.Enabled = false;
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat6_CheckedChanged(object sender, EventArgs e)
 		{
 			ExportAs = StringTable.Get(15314);
-			chmPST.Enabled = false;
+			grpPstOptions.Enabled = false;
 			if (chkFormatOption.Checked)
 			{
 				pnlFormatOption.Enabled = true;
@@ -610,14 +610,14 @@ namespace GardaBex
 		private void rdoFormat8_CheckedChanged(object sender, EventArgs e)
 		{
 			ExportAs = StringTable.Get(15026);
-			chmPST.Enabled = false;
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat9_CheckedChanged(object sender, EventArgs e)
 		{
 			ExportAs = StringTable.Get(15036);
-			chmPST.Enabled = false;
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -654,7 +654,7 @@ namespace GardaBex
 		private void rdoFormat10_CheckedChanged(object sender, EventArgs e)
 		{
 			ExportAs = StringTable.Get(15016);
-			chmPST.Enabled = false;
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -690,11 +690,11 @@ namespace GardaBex
 			ExportAs = item.ExportOption.ToLower();
 			if (ExportAs == StringTable.Get(14350))
 			{
-				chmPST.Enabled = true;
+				grpPstOptions.Enabled = true;
 			}
 			else
 			{
-				chmPST.Enabled = false;
+				grpPstOptions.Enabled = false;
 			}
 		}
 		
