@@ -21,28 +21,28 @@ namespace GardaBex
 		{
 			if (ckbFileName.Checked)
 			{
-				Fk2vpqW2bF = DestinationStoreName;
-				Fk2vpqW2bF = Fk2vpqW2bF.Replace(StringTable.Get(16894), "");
-				Fk2vpqW2bF = Fk2vpqW2bF.Replace(StringTable.Get(16906), "");
-				Fk2vpqW2bF = Fk2vpqW2bF + StringTable.Get(13932) + BaSvqJLTHT.ToString() + StringTable.Get(13938);
-				BaSvqJLTHT++;
+				pstFileName = DestinationStoreName;
+				pstFileName = pstFileName.Replace(StringTable.Get(16894), "");
+				pstFileName = pstFileName.Replace(StringTable.Get(16906), "");
+				pstFileName = pstFileName + StringTable.Get(13932) + pstFileNumber.ToString() + StringTable.Get(13938);
+				pstFileNumber++;
 			}
 			else
 			{
-				Fk2vpqW2bF = DestinationStoreName;
+				pstFileName = DestinationStoreName;
 			}
-			string text = FilePath + StringTable.Get(12) + Fk2vpqW2bF + StringTable.Get(16918);
-			if (File.Exists(text))
+			string path = FilePath + StringTable.Get(12) + pstFileName + StringTable.Get(16918);
+			if (File.Exists(path))
 			{
-				string text2 = DateTime.Now.ToString();
-				text2 = text2.Replace(StringTable.Get(15386), "");
-				text2 = text2.Replace(StringTable.Get(12), "");
-				text2 = text2.Replace(StringTable.Get(164), "");
-				text2 = text2.Replace(StringTable.Get(15398), "");
-				text = FilePath + StringTable.Get(12) + Fk2vpqW2bF + text2 + StringTable.Get(16918);
+				string timeStamp = DateTime.Now.ToString();
+				timeStamp = timeStamp.Replace(StringTable.Get(15386), "");
+				timeStamp = timeStamp.Replace(StringTable.Get(12), "");
+				timeStamp = timeStamp.Replace(StringTable.Get(164), "");
+				timeStamp = timeStamp.Replace(StringTable.Get(15398), "");
+				path = FilePath + StringTable.Get(12) + pstFileName + timeStamp + StringTable.Get(16918);
 			}
-			YZ6b90eKuK = text;
-			return text;
+			pstFilePath = path;
+			return path;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -50,10 +50,10 @@ namespace GardaBex
 		{
 			try
 			{
-				if (YijvfDxwG6.ThreadState.ToString() == ThreadState.Running.ToString() && YijvfDxwG6 != null)
+				if (exportThread.ThreadState.ToString() == ThreadState.Running.ToString() && exportThread != null)
 				{
-					YijvfDxwG6.Suspend();
-					k8UvKsjNOR = null;
+					exportThread.Suspend();
+					exportThreadStart = null;
 				}
 			}
 			catch
@@ -62,18 +62,18 @@ namespace GardaBex
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void SaveForm_Shown(object sender, EventArgs e)
+		private void btnCancel_Click(object sender, EventArgs e)
 		{
-			DialogResult button = MessageBox.Show(StringTable.Get(16930), pd.pd_title, MessageBoxButtons.YesNo);
-			if (button == DialogResult.Yes)
+			DialogResult dialogResult = MessageBox.Show(StringTable.Get(16930), pd.pd_title, MessageBoxButtons.YesNo);
+			if (dialogResult == DialogResult.Yes)
 			{
-				qyGb7qPZng = 1;
+				terminateProcess = 1;
 				try
 				{
-					if (YijvfDxwG6.ThreadState.ToString() == ThreadState.Running.ToString() && YijvfDxwG6 != null)
+					if (exportThread.ThreadState.ToString() == ThreadState.Running.ToString() && exportThread != null)
 					{
-						YijvfDxwG6.Suspend();
-						k8UvKsjNOR = null;
+						exportThread.Suspend();
+						exportThreadStart = null;
 					}
 				}
 				catch
@@ -165,7 +165,7 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void LoadFolderList(string type)
 		{
-			char c = '\\';
+			char separator = '\\';
 			treeData.Nodes.Clear();
 			foreach (sourceFileList iList in sourceFileListData)
 			{
@@ -185,35 +185,35 @@ namespace GardaBex
 							if (fullPath != null)
 							{
 								fullPath = fullPath.Replace(filePath, "");
-								string[] array = fullPath.Split(new char[]
+								string[] folderNames = fullPath.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text32 in array)
+								foreach (string folderName in folderNames)
 								{
-									if (text32 != "")
+									if (folderName != "")
 									{
-										key = key + text32 + c;
-										folderImageIndex = getFolderImageIndex(text32, lst.type);
-										TreeNode[] array3 = rootNode.Nodes.Find(key, true);
-										if (array3.Length == 0)
+										key = key + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder == null)
 											{
-												nodeFolder = rootNode.Nodes.Add(key, text32, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder);
+												nodeFolder = rootNode.Nodes.Add(key, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder);
 												lst.TreeNode = nodeFolder;
 											}
 											else
 											{
-												nodeFolder = nodeFolder.Nodes.Add(key, text32, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder);
+												nodeFolder = nodeFolder.Nodes.Add(key, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder);
 												lst.TreeNode = nodeFolder;
 											}
 										}
 										else
 										{
-											nodeFolder = array3[0];
+											nodeFolder = foundNodes[0];
 										}
 										nodeFolder.Expand();
 									}
@@ -228,35 +228,35 @@ namespace GardaBex
 							if (fullPath2 != null && lst.type.ToLower().Contains(StringTable.Get(9664)))
 							{
 								fullPath2 = fullPath2.Replace(filePath, "");
-								string[] array4 = fullPath2.Split(new char[]
+								string[] folderNames = fullPath2.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text33 in array4)
+								foreach (string folderName in folderNames)
 								{
-									if (text33 != "")
+									if (folderName != "")
 									{
-										key2 = key2 + text33 + c;
-										folderImageIndex = getFolderImageIndex(text33, lst.type);
-										TreeNode[] array5 = rootNode.Nodes.Find(key2, true);
-										if (array5.Length == 0)
+										key2 = key2 + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key2, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder2 == null)
 											{
-												nodeFolder2 = rootNode.Nodes.Add(key2, text33, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder2);
+												nodeFolder2 = rootNode.Nodes.Add(key2, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder2);
 												lst.TreeNode = nodeFolder2;
 											}
 											else
 											{
-												nodeFolder2 = nodeFolder2.Nodes.Add(key2, text33, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder2);
+												nodeFolder2 = nodeFolder2.Nodes.Add(key2, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder2);
 												lst.TreeNode = nodeFolder2;
 											}
 										}
 										else
 										{
-											nodeFolder2 = array5[0];
+											nodeFolder2 = foundNodes[0];
 										}
 										nodeFolder2.Expand();
 									}
@@ -271,35 +271,35 @@ namespace GardaBex
 							if (fullPath3 != null && lst.type.ToLower().Contains(StringTable.Get(9682)))
 							{
 								fullPath3 = fullPath3.Replace(filePath, "");
-								string[] array6 = fullPath3.Split(new char[]
+								string[] folderNames = fullPath3.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text34 in array6)
+								foreach (string folderName in folderNames)
 								{
-									if (text34 != "")
+									if (folderName != "")
 									{
-										key3 = key3 + text34 + c;
-										folderImageIndex = getFolderImageIndex(text34, lst.type);
-										TreeNode[] array7 = rootNode.Nodes.Find(key3, true);
-										if (array7.Length == 0)
+										key3 = key3 + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key3, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder3 == null)
 											{
-												nodeFolder3 = rootNode.Nodes.Add(key3, text34, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder3);
+												nodeFolder3 = rootNode.Nodes.Add(key3, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder3);
 												lst.TreeNode = nodeFolder3;
 											}
 											else
 											{
-												nodeFolder3 = nodeFolder3.Nodes.Add(key3, text34, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder3);
+												nodeFolder3 = nodeFolder3.Nodes.Add(key3, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder3);
 												lst.TreeNode = nodeFolder3;
 											}
 										}
 										else
 										{
-											nodeFolder3 = array7[0];
+											nodeFolder3 = foundNodes[0];
 										}
 										nodeFolder3.Expand();
 									}
@@ -314,35 +314,35 @@ namespace GardaBex
 							if (fullPath4 != null && lst.type.ToLower().Contains(StringTable.Get(12858)))
 							{
 								fullPath4 = fullPath4.Replace(filePath, "");
-								string[] array8 = fullPath4.Split(new char[]
+								string[] folderNames = fullPath4.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text35 in array8)
+								foreach (string folderName in folderNames)
 								{
-									if (text35 != "")
+									if (folderName != "")
 									{
-										key4 = key4 + text35 + c;
-										folderImageIndex = getFolderImageIndex(text35, lst.type);
-										TreeNode[] array9 = rootNode.Nodes.Find(key4, true);
-										if (array9.Length == 0)
+										key4 = key4 + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key4, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder4 == null)
 											{
-												nodeFolder4 = rootNode.Nodes.Add(key4, text35, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder4);
+												nodeFolder4 = rootNode.Nodes.Add(key4, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder4);
 												lst.TreeNode = nodeFolder4;
 											}
 											else
 											{
-												nodeFolder4 = nodeFolder4.Nodes.Add(key4, text35, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder4);
+												nodeFolder4 = nodeFolder4.Nodes.Add(key4, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder4);
 												lst.TreeNode = nodeFolder4;
 											}
 										}
 										else
 										{
-											nodeFolder4 = array9[0];
+											nodeFolder4 = foundNodes[0];
 										}
 										nodeFolder4.Expand();
 									}
@@ -357,35 +357,35 @@ namespace GardaBex
 							if (fullPath5 != null && lst.type.ToLower().Contains(StringTable.Get(9708)))
 							{
 								fullPath5 = fullPath5.Replace(filePath, "");
-								string[] array10 = fullPath5.Split(new char[]
+								string[] folderNames = fullPath5.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text36 in array10)
+								foreach (string folderName in folderNames)
 								{
-									if (text36 != "")
+									if (folderName != "")
 									{
-										key5 = key5 + text36 + c;
-										folderImageIndex = getFolderImageIndex(text36, lst.type);
-										TreeNode[] array11 = rootNode.Nodes.Find(key5, true);
-										if (array11.Length == 0)
+										key5 = key5 + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key5, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder5 == null)
 											{
-												nodeFolder5 = rootNode.Nodes.Add(key5, text36, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder5);
+												nodeFolder5 = rootNode.Nodes.Add(key5, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder5);
 												lst.TreeNode = nodeFolder5;
 											}
 											else
 											{
-												nodeFolder5 = nodeFolder5.Nodes.Add(key5, text36, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder5);
+												nodeFolder5 = nodeFolder5.Nodes.Add(key5, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder5);
 												lst.TreeNode = nodeFolder5;
 											}
 										}
 										else
 										{
-											nodeFolder5 = array11[0];
+											nodeFolder5 = foundNodes[0];
 										}
 										nodeFolder5.Expand();
 									}
@@ -400,35 +400,35 @@ namespace GardaBex
 							if (fullPath6 != null && lst.type.ToLower().Contains(StringTable.Get(12882)))
 							{
 								fullPath6 = fullPath6.Replace(filePath, "");
-								string[] array12 = fullPath6.Split(new char[]
+								string[] folderNames = fullPath6.Split(new char[]
 								{
-									c
+									separator
 								});
-								foreach (string text37 in array12)
+								foreach (string folderName in folderNames)
 								{
-									if (text37 != "")
+									if (folderName != "")
 									{
-										key6 = key6 + text37 + c;
-										folderImageIndex = getFolderImageIndex(text37, lst.type);
-										TreeNode[] array13 = rootNode.Nodes.Find(key6, true);
-										if (array13.Length == 0)
+										key6 = key6 + folderName + separator;
+										folderImageIndex = getFolderImageIndex(folderName, lst.type);
+										TreeNode[] foundNodes = rootNode.Nodes.Find(key6, true);
+										if (foundNodes.Length == 0)
 										{
 											if (nodeFolder6 == null)
 											{
-												nodeFolder6 = rootNode.Nodes.Add(key6, text37, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder6);
+												nodeFolder6 = rootNode.Nodes.Add(key6, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder6);
 												lst.TreeNode = nodeFolder6;
 											}
 											else
 											{
-												nodeFolder6 = nodeFolder6.Nodes.Add(key6, text37, folderImageIndex, folderImageIndex);
-												LnGbSkerK4.Add(nodeFolder6);
+												nodeFolder6 = nodeFolder6.Nodes.Add(key6, folderName, folderImageIndex, folderImageIndex);
+												folderNodes.Add(nodeFolder6);
 												lst.TreeNode = nodeFolder6;
 											}
 										}
 										else
 										{
-											nodeFolder6 = array13[0];
+											nodeFolder6 = foundNodes[0];
 										}
 										nodeFolder6.Expand();
 									}
@@ -454,18 +454,18 @@ namespace GardaBex
 		}
 
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void button1_Click(object sender, EventArgs e)
+		private void btnBrowse_Click(object sender, EventArgs e)
 		{
-			FolderBrowserDialog folderBCPC = new FolderBrowserDialog();
-			if (folderBCPC.ShowDialog() == DialogResult.OK)
+			FolderBrowserDialog folderDialog = new FolderBrowserDialog();
+			if (folderDialog.ShowDialog() == DialogResult.OK)
 			{
-				FilePath = folderBCPC.SelectedPath;
+				FilePath = folderDialog.SelectedPath;
 				txtDestination.Text = FilePath;
 			}
 		}
 
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void button2_Click(object sender, EventArgs e)
+		private void btnStart_Click(object sender, EventArgs e)
 		{
 			if (String.IsNullOrEmpty(FilePath))
 			{
@@ -489,65 +489,64 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void SaveForm_Load(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(14350);
+			ExportAs = StringTable.Get(14350);
 			LoadFolderList(StringTable.Get(12172));
 			treeData.ExpandAll();
-			arVbXDhb9J.Enabled = false;
-			olmTaskHelper = new OLMParsing.OLMItemReader();
-			olmTaskHelper.WorkingFolder = tempPath;
-			olmTaskHelper.Files = olmfileInfo;
-			olmTaskHelper.Folders = olmfolderInfo;
-			olmTaskHelper.Extractor = zipfile;
-			int index = textFileSize.FindString(StringTable.Get(0));
-			textFileSize.SelectedIndex = index;
+			pnlFormatOption.Enabled = false;
+			olmReader = new OLMParsing.OLMItemReader();
+			olmReader.WorkingFolder = tempPath;
+			olmReader.Files = olmfileInfo;
+			olmReader.Folders = olmfolderInfo;
+			olmReader.Extractor = zipfile;
+			textFileSize.SelectedIndex = textFileSize.FindString(StringTable.Get(0));
 			ExportDataOption item = new ExportDataOption();
 			item.exportcheck = true;
 			item.ExportOption = StringTable.Get(16978);
 			item.ExportDesc = StringTable.Get(16988);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17034);
 			item.ExportDesc = StringTable.Get(17044);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17108);
 			item.ExportDesc = StringTable.Get(17120);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17176);
 			item.ExportDesc = StringTable.Get(17186);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17240);
 			item.ExportDesc = StringTable.Get(17252);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17300);
 			item.ExportDesc = StringTable.Get(17312);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17358);
 			item.ExportDesc = StringTable.Get(17368);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17418);
 			item.ExportDesc = StringTable.Get(17428);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17476);
 			item.ExportDesc = StringTable.Get(17486);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17532);
 			item.ExportDesc = StringTable.Get(17542);
-			fiSbx8LVXh.Add(item);
+			exportOptions.Add(item);
 			item = new ExportDataOption();
 			item.ExportOption = StringTable.Get(17588);
 			item.ExportDesc = StringTable.Get(17598);
-			fiSbx8LVXh.Add(item);
-			ME8bfkwgsM.AddObjects(fiSbx8LVXh);
-			ME8bfkwgsM.SelectedIndex = 0;
-			cfNvtS0CFS = StringTable.Get(14350);
+			exportOptions.Add(item);
+			ExportOptionList.AddObjects(exportOptions);
+			ExportOptionList.SelectedIndex = 0;
+			ExportAs = StringTable.Get(14350);
 			LoadFolderList(StringTable.Get(12172));
 			treeData.ExpandAll();
 		}
@@ -555,50 +554,50 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat1_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(14350);
-			chmPST.Enabled = true;
+			ExportAs = StringTable.Get(14350);
+			grpPstOptions.Enabled = true;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat2_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15046);
-			chmPST.Enabled = false;
+			ExportAs = StringTable.Get(15046);
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat3_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15056);
-			chmPST.Enabled = false;
+			ExportAs = StringTable.Get(15056);
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat4_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15016);
-			chmPST.Enabled = false;
+			ExportAs = StringTable.Get(15016);
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat5_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15068);
-			chmPST.Enabled = false;
+			ExportAs = StringTable.Get(15068);
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat6_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15314);
-			chmPST.Enabled = false;
-			if (qxybihaRLA.Checked)
+			ExportAs = StringTable.Get(15314);
+			grpPstOptions.Enabled = false;
+			if (chkFormatOption.Checked)
 			{
-				arVbXDhb9J.Enabled = true;
+				pnlFormatOption.Enabled = true;
 			}
 			else
 			{
-				arVbXDhb9J.Enabled = false;
+				pnlFormatOption.Enabled = false;
 			}
 		}
 		
@@ -610,15 +609,15 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat8_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15026);
-			chmPST.Enabled = false;
+			ExportAs = StringTable.Get(15026);
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat9_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15036);
-			chmPST.Enabled = false;
+			ExportAs = StringTable.Get(15036);
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -654,8 +653,8 @@ namespace GardaBex
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void rdoFormat10_CheckedChanged(object sender, EventArgs e)
 		{
-			cfNvtS0CFS = StringTable.Get(15016);
-			chmPST.Enabled = false;
+			ExportAs = StringTable.Get(15016);
+			grpPstOptions.Enabled = false;
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -664,38 +663,38 @@ namespace GardaBex
 			OLVListItem oLVListItem = e.Item as OLVListItem;
 			if (oLVListItem != null && e.Item.Checked)
 			{
-				ME8bfkwgsM.SelectedItem = oLVListItem;
-				ArrayList arrayList = ObjectListView.EnumerableToArray(ME8bfkwgsM.Objects, true);
+				ExportOptionList.SelectedItem = oLVListItem;
+				ArrayList arrayList = ObjectListView.EnumerableToArray(ExportOptionList.Objects, true);
 				arrayList.Remove(oLVListItem.RowObject);
-				ME8bfkwgsM.UncheckObjects(arrayList);
+				ExportOptionList.UncheckObjects(arrayList);
 			}
 		}
 		
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void ExportOptionList_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			OLVListItem selectedItem = ME8bfkwgsM.SelectedItem;
+			OLVListItem selectedItem = ExportOptionList.SelectedItem;
 			if (selectedItem != null)
 			{
 				selectedItem.Checked = true;
-				ArrayList arrayList = ObjectListView.EnumerableToArray(ME8bfkwgsM.Objects, true);
+				ArrayList arrayList = ObjectListView.EnumerableToArray(ExportOptionList.Objects, true);
 				arrayList.Remove(selectedItem.RowObject);
-				ME8bfkwgsM.UncheckObjects(arrayList);
+				ExportOptionList.UncheckObjects(arrayList);
 			}
-			object selectedObject = ME8bfkwgsM.SelectedObject;
+			object selectedObject = ExportOptionList.SelectedObject;
 			if (selectedObject == null)
 			{
 				return;
 			}
 			ExportDataOption item = (ExportDataOption)selectedObject;
-			cfNvtS0CFS = item.ExportOption.ToLower();
-			if (cfNvtS0CFS == StringTable.Get(14350))
+			ExportAs = item.ExportOption.ToLower();
+			if (ExportAs == StringTable.Get(14350))
 			{
-				chmPST.Enabled = true;
+				grpPstOptions.Enabled = true;
 			}
 			else
 			{
-				chmPST.Enabled = false;
+				grpPstOptions.Enabled = false;
 			}
 		}
 		

@@ -271,14 +271,14 @@ namespace GardaBex
                         btnExport.Invoke((MethodInvoker)delegate ()
                         {
                             btnExport.Enabled = false;
-                            ContactFrame.Visible = true;
+                            ProgressFrame.Visible = true;
                             loadingCircle1.Active = true;
                         });
                     }
                     else
                     {
                         btnExport.Enabled = false;
-                        ContactFrame.Visible = true;
+                        ProgressFrame.Visible = true;
                         loadingCircle1.Active = true;
                     }
 
@@ -298,7 +298,7 @@ namespace GardaBex
                                 path = path.Replace(@"\Calendar", "");
                                 path = path.Replace(@"\Tasks", "");
                                 AddFolder(path, "");
-                                pstFolder = GetPstFolder(path.ToString());
+                                pstFolder = GetPstFolder(path);
                                 try
                                 {
                                     int i = 0;
@@ -347,7 +347,7 @@ namespace GardaBex
                                                     progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                     if (message.Subject != null)
                                                     {
-                                                        lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                        lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                     }
                                                 });
                                             }
@@ -355,7 +355,7 @@ namespace GardaBex
                                             {
                                                 if (message.Subject != null)
                                                 {
-                                                    lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                    lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                 }
                                             }
                                         }
@@ -583,7 +583,7 @@ namespace GardaBex
                                                     progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                     if (message.Subject != null)
                                                     {
-                                                        lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                        lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                     }
                                                 });
                                             }
@@ -591,7 +591,7 @@ namespace GardaBex
                                             {
                                                 if (message.Subject != null)
                                                 {
-                                                    lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                    lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                 }
                                             }
                                         }
@@ -860,7 +860,7 @@ namespace GardaBex
                                                         progressBar1.Value = i;
                                                         if (message.Subject != null)
                                                         {
-                                                            lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                            lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                         }
                                                     });
                                                 }
@@ -868,7 +868,7 @@ namespace GardaBex
                                                 {
                                                     if (message.Subject != null)
                                                     {
-                                                        lblStatus.Text = "File : " + i + " - " + message.Subject.ToString() + "\r\n";
+                                                        lblStatus.Text = "File : " + i + " - " + message.Subject + "\r\n";
                                                     }
                                                 }
                                             }
@@ -892,7 +892,7 @@ namespace GardaBex
                             btnExport.Enabled = true;
                             progressBar1.Value = 0;
                             lblProcess.Text = "";
-                            ContactFrame.Visible = false;
+                            ProgressFrame.Visible = false;
                             loadingCircle1.Active = false;
                             lblStatus.Text = "Export Completed";
                             MessageBox.Show("Export Completed", pd.pd_title);
@@ -904,7 +904,7 @@ namespace GardaBex
                         btnExport.Enabled = true;
                         progressBar1.Value = 0;
                         lblProcess.Text = "";
-                        ContactFrame.Visible = false;
+                        ProgressFrame.Visible = false;
                         loadingCircle1.Active = false;
                         lblStatus.Text = "Export Completed";
                         MessageBox.Show("Export Completed", pd.pd_title);
@@ -920,7 +920,7 @@ namespace GardaBex
                         btnExport.Enabled = true;
                         progressBar1.Value = 0;
                         lblProcess.Text = "";
-                        ContactFrame.Visible = false;
+                        ProgressFrame.Visible = false;
                         loadingCircle1.Active = false;
                         MessageBox.Show(ex2.Message, pd.pd_title);
                     });
@@ -967,16 +967,16 @@ namespace GardaBex
             return false;
         }
 
-        Aspose.Email.Storage.Pst.FolderInfo GetPstFolder(string folderType)
+        Aspose.Email.Storage.Pst.FolderInfo GetPstFolder(string folderPath)
         {
             try
             {
-                string[] folderTypeArray = folderType.Split('\\');
+                string[] folderNames = folderPath.Split('\\');
                 Aspose.Email.Storage.Pst.FolderInfo folderInfo = null;
                 folderInfo = pstStorage.RootFolder;
                 IEnumerable<Aspose.Email.Storage.Pst.FolderInfo> _folderEnumerate;
                 bool checkFolder;
-                foreach (string tmpFolderType in folderTypeArray)
+                foreach (string folderName in folderNames)
                 {
                     if (pstStorage != null)
                     {
@@ -986,7 +986,7 @@ namespace GardaBex
                             checkFolder = false;
                             foreach (Aspose.Email.Storage.Pst.FolderInfo _innerFolder in _folderEnumerate)
                             {
-                                if (_innerFolder.DisplayName == tmpFolderType)
+                                if (_innerFolder.DisplayName == folderName)
                                 {
                                     checkFolder = true;
                                     folderInfo = _innerFolder;
@@ -994,7 +994,7 @@ namespace GardaBex
                             }
                             if (!checkFolder)
                             {
-                                folderInfo = folderInfo.AddSubFolder(tmpFolderType);
+                                folderInfo = folderInfo.AddSubFolder(folderName);
                             }
                         }
                         catch { }
@@ -1049,7 +1049,7 @@ namespace GardaBex
             {
                 FolderType = Constant.FolderTypes.ANY_TYPE;
             }
-            else if (FolderType == "appointment" || FolderType == "IPF.Appointment")
+            else if (FolderType == "appointment" || FolderType == Constant.FolderTypes.APPOINTMENT)
             {
                 FolderType = Constant.FolderTypes.APPOINTMENT;
             }
@@ -1070,7 +1070,7 @@ namespace GardaBex
 
             IEnumerable<Aspose.Email.Storage.Pst.FolderInfo> _folderEnumerate;
             bool checkFolder;
-            foreach (string tmpFolderType in folderPathArray)
+            foreach (string folderName in folderPathArray)
             {
                 if (pstStorage != null)
                 {
@@ -1080,7 +1080,7 @@ namespace GardaBex
                         checkFolder = false;
                         foreach (Aspose.Email.Storage.Pst.FolderInfo _innerFolder in _folderEnumerate)
                         {
-                            if (_innerFolder.DisplayName == tmpFolderType)
+                            if (_innerFolder.DisplayName == folderName)
                             {
                                 checkFolder = true;
                                 folderInfo = _innerFolder;
@@ -1090,31 +1090,31 @@ namespace GardaBex
                         {
                             if (FolderType == "")
                             {
-                                if (tmpFolderType == "Inbox")
+                                if (folderName == "Inbox")
                                 {
                                     FolderType = Constant.FolderTypes.ANY_TYPE;
                                 }
-                                else if (tmpFolderType == "Contacts")
+                                else if (folderName == "Contacts")
                                 {
                                     FolderType = Constant.FolderTypes.CONTACT;
                                 }
-                                else if (tmpFolderType == "IPF.Contact")
+                                else if (folderName == Constant.FolderTypes.CONTACT)
                                 {
                                     FolderType = Constant.FolderTypes.CONTACT;
                                 }
-                                else if (tmpFolderType == "Deleted Items")
+                                else if (folderName == "Deleted Items")
                                 {
                                     FolderType = Constant.FolderTypes.ANY_TYPE;
                                 }
-                                else if (tmpFolderType == "Calendar")
+                                else if (folderName == "Calendar")
                                 {
                                     FolderType = Constant.FolderTypes.APPOINTMENT;
                                 }
-                                else if (tmpFolderType == "Notes")
+                                else if (folderName == "Notes")
                                 {
                                     FolderType = Constant.FolderTypes.NOTE;
                                 }
-                                else if (tmpFolderType == "Tasks")
+                                else if (folderName == "Tasks")
                                 {
                                     FolderType = Constant.FolderTypes.TASK;
                                 }
@@ -1123,7 +1123,7 @@ namespace GardaBex
                                     FolderType = Constant.FolderTypes.ANY_TYPE;
                                 }
                             }
-                            folderInfo = folderInfo.AddSubFolder(tmpFolderType, FolderType);
+                            folderInfo = folderInfo.AddSubFolder(folderName, FolderType);
                         }
                     }
                     catch { }
@@ -1287,11 +1287,10 @@ namespace GardaBex
         }
         private void btnbrowse_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog folderBCPC = new FolderBrowserDialog();
-            DialogResult result = folderBCPC.ShowDialog();
-            if (result == DialogResult.OK)
+            FolderBrowserDialog folderDialog = new FolderBrowserDialog();
+            if (folderDialog.ShowDialog() == DialogResult.OK)
             {
-                DestinationPath = folderBCPC.SelectedPath;
+                DestinationPath = folderDialog.SelectedPath;
                 string nowkey = DateTime.Now.ToString();
                 nowkey = nowkey.Replace(":", "");
                 nowkey = nowkey.Replace(".", "");
@@ -1309,8 +1308,7 @@ namespace GardaBex
             string Path = DestinationPath + System.IO.Path.DirectorySeparatorChar + DestinationStoreName + ".pst";
             if (File.Exists(Path))
             {
-                DateTime dtime = DateTime.Now;
-                string AddStr = dtime.ToString();
+                string AddStr = DateTime.Now.ToString();
                 AddStr = AddStr.Replace(":", "");
                 AddStr = AddStr.Replace("\\", "");
                 AddStr = AddStr.Replace("/", "");
@@ -1376,10 +1374,9 @@ namespace GardaBex
         void chkExport_CheckedChanged(object sender, EventArgs e)
         {
             List<int> ExportItemIndexTMP = new List<int>();
-            ListView.SelectedIndexCollection itemsValue = ((ListView)objectListView1).SelectedIndices;
-            foreach (var iItem in itemsValue)
+            foreach (int index in objectListView1.SelectedIndices)
             {
-                int no = ((clsMessageHeader)((OLVListItem)objectListView1.Items[int.Parse(iItem.ToString())]).RowObject).no;
+                int no = ((clsMessageHeader)((OLVListItem)objectListView1.Items[index]).RowObject).no;
                 if (!ExportItemIndexTMP.Contains(no)) ExportItemIndexTMP.Add(no);
             }
             ExportItemIndex = ExportItemIndexTMP;
@@ -1407,12 +1404,9 @@ namespace GardaBex
         void rdbEmails_CheckedChanged(object sender, EventArgs e)
         {
             List<int> ExportItemIndexTMP = new List<int>();
-            System.Collections.IList checkItems = ((ObjectListView)objectListView1).CheckedObjects;
-            foreach (clsMessageHeader newItem in checkItems)
+            foreach (clsMessageHeader newItem in objectListView1.CheckedObjects)
             {
-                int i;
-                i = int.Parse(newItem.no.ToString());
-                ExportItemIndexTMP.Add(i);
+                ExportItemIndexTMP.Add(newItem.no);
             }
             ExportItemIndex = ExportItemIndexTMP;
         }
@@ -1437,7 +1431,7 @@ namespace GardaBex
             exportemlx = new RadioButton();
             DestinationGroup = new GroupBox();
             btnbrowse = new Button();
-            lblcreateforpst = new LinkLabel();
+            lblDestination = new LinkLabel();
             lblNote = new LinkLabel();
             progressBar1 = new ProgressBar();
             lblStatus = new Label();
@@ -1446,17 +1440,17 @@ namespace GardaBex
             selectitem = new LinkLabel();
             btnClose = new Button();
             btnExport = new Button();
-            Frame1 = new GroupBox();
+            ExportOptionsGroup = new GroupBox();
             rdbEmails = new RadioButton();
             chkNoExport = new RadioButton();
             chkExport = new RadioButton();
-            ContactFrame = new Panel();
+            ProgressFrame = new Panel();
             loadingCircle1 = new MRG.Controls.UI.LoadingCircle();
             lblFileDone = new Label();
             exportas.SuspendLayout();
             DestinationGroup.SuspendLayout();
-            Frame1.SuspendLayout();
-            ContactFrame.SuspendLayout();
+            ExportOptionsGroup.SuspendLayout();
+            ProgressFrame.SuspendLayout();
             SuspendLayout();
             // 
             // exportpst
@@ -1572,16 +1566,16 @@ namespace GardaBex
             btnbrowse.UseVisualStyleBackColor = true;
             btnbrowse.Click += new EventHandler(btnbrowse_Click);
             // 
-            // lblcreateforpst
+            // lblDestination
             // 
-            lblcreateforpst.AutoSize = true;
-            lblcreateforpst.LinkBehavior = LinkBehavior.NeverUnderline;
-            lblcreateforpst.Location = new System.Drawing.Point(11, 12);
-            lblcreateforpst.Name = "lblcreateforpst";
-            lblcreateforpst.Size = new System.Drawing.Size(91, 13);
-            lblcreateforpst.TabIndex = 13;
-            lblcreateforpst.TabStop = true;
-            lblcreateforpst.Text = "Select Destination :";
+            lblDestination.AutoSize = true;
+            lblDestination.LinkBehavior = LinkBehavior.NeverUnderline;
+            lblDestination.Location = new System.Drawing.Point(11, 12);
+            lblDestination.Name = "lblDestination";
+            lblDestination.Size = new System.Drawing.Size(91, 13);
+            lblDestination.TabIndex = 13;
+            lblDestination.TabStop = true;
+            lblDestination.Text = "Select Destination :";
             // 
             // lblNote
             // 
@@ -1654,17 +1648,17 @@ namespace GardaBex
             btnExport.UseVisualStyleBackColor = true;
             btnExport.Click += new EventHandler(btnExport_Click);
             // 
-            // Frame1
+            // ExportOptionsGroup
             // 
-            Frame1.Controls.Add(rdbEmails);
-            Frame1.Controls.Add(chkNoExport);
-            Frame1.Controls.Add(chkExport);
-            Frame1.Location = new System.Drawing.Point(3, 80);
-            Frame1.Name = "Frame1";
-            Frame1.Size = new System.Drawing.Size(470, 54);
-            Frame1.TabIndex = 21;
-            Frame1.TabStop = false;
-            Frame1.Text = "Export Options";
+            ExportOptionsGroup.Controls.Add(rdbEmails);
+            ExportOptionsGroup.Controls.Add(chkNoExport);
+            ExportOptionsGroup.Controls.Add(chkExport);
+            ExportOptionsGroup.Location = new System.Drawing.Point(3, 80);
+            ExportOptionsGroup.Name = "ExportOptionsGroup";
+            ExportOptionsGroup.Size = new System.Drawing.Size(470, 54);
+            ExportOptionsGroup.TabIndex = 21;
+            ExportOptionsGroup.TabStop = false;
+            ExportOptionsGroup.Text = "Export Options";
             // 
             // rdbEmails
             // 
@@ -1703,17 +1697,17 @@ namespace GardaBex
             chkExport.UseVisualStyleBackColor = true;
             chkExport.CheckedChanged += new EventHandler(chkExport_CheckedChanged);
             // 
-            // ContactFrame
+            // ProgressFrame
             // 
-            ContactFrame.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            ContactFrame.BorderStyle = BorderStyle.FixedSingle;
-            ContactFrame.Controls.Add(loadingCircle1);
-            ContactFrame.Controls.Add(lblFileDone);
-            ContactFrame.Location = new System.Drawing.Point(252, 263);
-            ContactFrame.Name = "ContactFrame";
-            ContactFrame.Size = new System.Drawing.Size(214, 31);
-            ContactFrame.TabIndex = 22;
-            ContactFrame.Visible = false;
+            ProgressFrame.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            ProgressFrame.BorderStyle = BorderStyle.FixedSingle;
+            ProgressFrame.Controls.Add(loadingCircle1);
+            ProgressFrame.Controls.Add(lblFileDone);
+            ProgressFrame.Location = new System.Drawing.Point(252, 263);
+            ProgressFrame.Name = "ProgressFrame";
+            ProgressFrame.Size = new System.Drawing.Size(214, 31);
+            ProgressFrame.TabIndex = 22;
+            ProgressFrame.Visible = false;
             // 
             // loadingCircle1
             // 
@@ -1748,8 +1742,8 @@ namespace GardaBex
             AutoScaleMode = AutoScaleMode.Font;
             BackColor = System.Drawing.Color.FromArgb(243, 243, 243);
             ClientSize = new System.Drawing.Size(478, 466);
-            Controls.Add(ContactFrame);
-            Controls.Add(Frame1);
+            Controls.Add(ProgressFrame);
+            Controls.Add(ExportOptionsGroup);
             Controls.Add(selectitem);
             Controls.Add(lblProcess);
             Controls.Add(lblStatus);
@@ -1757,7 +1751,7 @@ namespace GardaBex
             Controls.Add(lblNote);
             Controls.Add(btnClose);
             Controls.Add(btnExport);
-            Controls.Add(lblcreateforpst);
+            Controls.Add(lblDestination);
             Controls.Add(DestinationGroup);
             Controls.Add(exportas);
             Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -1773,10 +1767,10 @@ namespace GardaBex
             exportas.PerformLayout();
             DestinationGroup.ResumeLayout(false);
             DestinationGroup.PerformLayout();
-            Frame1.ResumeLayout(false);
-            Frame1.PerformLayout();
-            ContactFrame.ResumeLayout(false);
-            ContactFrame.PerformLayout();
+            ExportOptionsGroup.ResumeLayout(false);
+            ExportOptionsGroup.PerformLayout();
+            ProgressFrame.ResumeLayout(false);
+            ProgressFrame.PerformLayout();
             ResumeLayout(false);
             PerformLayout();
 
@@ -1791,7 +1785,7 @@ namespace GardaBex
         GroupBox exportas;
 
         GroupBox DestinationGroup;
-        LinkLabel lblcreateforpst;
+        LinkLabel lblDestination;
         Button btnbrowse;
         Button btnExport;
         Button btnClose;
@@ -1804,11 +1798,11 @@ namespace GardaBex
         RadioButton exporthtml;
         RadioButton exportmbox;
         RadioButton exportemlx;
-        GroupBox Frame1;
+        GroupBox ExportOptionsGroup;
         RadioButton rdbEmails;
         RadioButton chkNoExport;
         RadioButton chkExport;
-        Panel ContactFrame;
+        Panel ProgressFrame;
         MRG.Controls.UI.LoadingCircle loadingCircle1;
         Label lblFileDone;
     }

@@ -29,20 +29,20 @@ namespace GardaBex
                 {
                     this.Invoke((MethodInvoker)delegate
                     {
-                        button4.Enabled = false;
-                        button3.Enabled = false;
-                        button2.Enabled = false;
-                        button1.Enabled = false;
+                        btnCancel.Enabled = false;
+                        btnClose.Enabled = false;
+                        btnStart.Enabled = false;
+                        btnBrowse.Enabled = false;
 
                     });
 
 
-                    int textFileSize1 = 1;
+                    int splitSize = 1;
                     this.Invoke((MethodInvoker)delegate
                     {
-                        textFileSize1 = Convert.ToInt32(textFileSize.Text);
+                        splitSize = Convert.ToInt32(textFileSize.Text);
 
-                        reset.Visible = true;
+                        pnlProgress.Visible = true;
                         circularProgress1.Active = true;
 
                     });
@@ -50,17 +50,17 @@ namespace GardaBex
 
                     foreach (sourceFileList p in sourceFileListData)
                     {
-                        olmTaskHelper.WorkingFolder = tempPath = p.tempPath;
+                        olmReader.WorkingFolder = tempPath = p.tempPath;
 
-                        olmTaskHelper.Folders = olmfolderInfo = p.olmfolderInfo;
-                        olmTaskHelper.Files = olmfileInfo = p.olmfileInfo;
-                        olmTaskHelper.Extractor = zipfile = p.zipfile;
+                        olmReader.Folders = olmfolderInfo = p.olmfolderInfo;
+                        olmReader.Files = olmfileInfo = p.olmfileInfo;
+                        olmReader.Extractor = zipfile = p.zipfile;
 
                         DestinationStoreName = p.FileName;
 
                         FolderList = p.FolderList;
                         
-                        if (radioButton1.Checked == true)
+                        if (exportpst.Checked == true)
                         {
                             CreatePST(getPSTPath(FilePath), DestinationStoreName);
 
@@ -98,7 +98,7 @@ namespace GardaBex
 
                                             AddFolder(path, "");
 
-                                            pstFolder = getSqlitePath(path.ToString());
+                                            pstFolder = GetPstFolder(path);
 
                                             try
                                             {
@@ -130,7 +130,7 @@ namespace GardaBex
                                                 foreach (ArchiveFileInfo file in FileList)
                                                 {
 
-                                                    OLMMessageInfo tempMessage = olmTaskHelper.LoadMessage(file, file.FileName);
+                                                    OLMMessageInfo tempMessage = olmReader.LoadMessage(file, file.FileName);
 
 
                                                     if (tempMessage.messagetype == "email")
@@ -141,14 +141,14 @@ namespace GardaBex
                                                             break;
                                                         }
 
-                                                        var message = olmTaskHelper.ConvertMessage(tempMessage);
+                                                        var message = olmReader.ConvertMessage(tempMessage);
 
 
                                                         var isfilter = false;
 
-                                                        if(checkBox1.Checked == true)
+                                                        if(chkDateFilter.Checked == true)
                                                         {
-                                                            if(CompareDateTime(message.DeliveryTime, dateTimePicker1.Value, dateTimePicker2.Value) == true)
+                                                            if(CompareDateTime(message.DeliveryTime, dtpFrom.Value, dtpTo.Value) == true)
                                                             {
                                                                 isfilter = false;
 
@@ -172,7 +172,7 @@ namespace GardaBex
                                                         {
                                                             
                                                             if (message.Subject != null)
-                                                                label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
 
                                                         });
 
@@ -193,7 +193,7 @@ namespace GardaBex
                                                             {
                                                                 path = path + @"\" + "Contacts";
                                                                 AddFolder(path, "contact");
-                                                                pstFolder = getSqlitePath(path.ToString());
+                                                                pstFolder = GetPstFolder(path);
                                                             }
 
 
@@ -205,7 +205,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertContact(contacts);
+                                                                var message = olmReader.ConvertContact(contacts);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 i++;
@@ -214,7 +214,7 @@ namespace GardaBex
                                                                 {
                                                                     progressBar1.Value = i;
                                                                     if (message.Subject != null)
-                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
                                                                 });
 
 
@@ -231,7 +231,7 @@ namespace GardaBex
                                                         {
                                                             path = path + @"\" + "Calendar";
                                                             AddFolder(path, "appointment");
-                                                            pstFolder = getSqlitePath(path.ToString());
+                                                            pstFolder = GetPstFolder(path);
                                                         }
 
 
@@ -258,7 +258,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertAppointment(appointment);
+                                                                var message = olmReader.ConvertAppointment(appointment);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 
@@ -270,7 +270,7 @@ namespace GardaBex
                                                                     {
                                                                         progressBar1.Value = i;
                                                                         if (message.Subject != null)
-                                                                            label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                            label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
 
                                                                     }
                                                                     catch
@@ -295,7 +295,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertTask(task);
+                                                                var message = olmReader.ConvertTask(task);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 i++;
@@ -305,7 +305,7 @@ namespace GardaBex
                                                                 {
                                                                     progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                                     if (message.Subject != null)
-                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
                                                                 });
                                                             }
                                                         }
@@ -322,7 +322,7 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertNote(note);
+                                                                var message = olmReader.ConvertNote(note);
                                                                 pstFolder.AddMapiMessageItem(message);
 
                                                                 i++;
@@ -331,7 +331,7 @@ namespace GardaBex
                                                                 {
                                                                     progressBar1.Value = Math.Min(i, progressBar1.Maximum);
                                                                     if (message.Subject != null)
-                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                        label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
                                                                 });
 
                                                             }
@@ -366,7 +366,7 @@ namespace GardaBex
                         }
 
 
-                        else if (radioButton9.Checked == true || radioButton3.Checked == true || radioButton5.Checked == true || radioButton6.Checked == true || radioButton7.Checked == true || radioButton10.Checked == true || radioButton11.Checked == true)
+                        else if (exportmsg.Checked == true || exportvcf.Checked == true || exportics.Checked == true || exporteml.Checked == true || exportemlx.Checked == true || exporthtml.Checked == true || exportmhtml.Checked == true)
                         {
                             foreach (OLMFolderInfo folder in olmfolderInfo)
                             {
@@ -400,9 +400,9 @@ namespace GardaBex
                                         if (!String.IsNullOrEmpty(path))
                                         {
 
-                                            string filename = FilePath + Path.DirectorySeparatorChar + ToBase64(folder.FolderTreePath);
+                                            string exportFolder = FilePath + Path.DirectorySeparatorChar + ToBase64(folder.FolderTreePath);
 
-                                            Directory.CreateDirectory(filename);
+                                            Directory.CreateDirectory(exportFolder);
 
 
                                             try
@@ -436,7 +436,7 @@ namespace GardaBex
                                                 foreach (ArchiveFileInfo file in FileList)
                                                 {
 
-                                                    OLMMessageInfo tempMessage = olmTaskHelper.LoadMessage(file, file.FileName);
+                                                    OLMMessageInfo tempMessage = olmReader.LoadMessage(file, file.FileName);
 
 
                                                     if (tempMessage.messagetype == "email")
@@ -447,14 +447,14 @@ namespace GardaBex
                                                             break;
                                                         }
 
-                                                        var message = olmTaskHelper.ConvertMessage(tempMessage);
+                                                        var message = olmReader.ConvertMessage(tempMessage);
 
 
                                                         var isfilter = false;
 
-                                                        if (checkBox1.Checked == true)
+                                                        if (chkDateFilter.Checked == true)
                                                         {
-                                                            if (CompareDateTime(message.DeliveryTime, dateTimePicker1.Value, dateTimePicker2.Value) == true)
+                                                            if (CompareDateTime(message.DeliveryTime, dtpFrom.Value, dtpTo.Value) == true)
                                                             {
                                                                 isfilter = false;
 
@@ -468,32 +468,32 @@ namespace GardaBex
                                                         if (isfilter == false)
                                                         {
 
-                                                            if (radioButton9.Checked == true)
+                                                            if (exportmsg.Checked == true)
                                                             {
 
-                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg");
-                                                                i++;
-                                                            }
-
-                                                            else if (radioButton6.Checked == true)
-                                                            {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".eml", SaveOptions.DefaultEml);
+                                                                message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg");
                                                                 i++;
                                                             }
 
-                                                            else if (radioButton7.Checked == true)
+                                                            else if (exporteml.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                                                                message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".eml", SaveOptions.DefaultEml);
                                                                 i++;
                                                             }
-                                                            else if (radioButton10.Checked == true)
+
+                                                            else if (exportemlx.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".html", SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+                                                                message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                                                 i++;
                                                             }
-                                                            else if (radioButton11.Checked == true)
+                                                            else if (exporthtml.Checked == true)
                                                             {
-                                                                message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".mhtml", SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
+                                                                message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".html", SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+                                                                i++;
+                                                            }
+                                                            else if (exportmhtml.Checked == true)
+                                                            {
+                                                                message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".mhtml", SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
                                                                 i++;
                                                             }
 
@@ -504,7 +504,7 @@ namespace GardaBex
                                                         {
 
                                                             if (message.Subject != null)
-                                                                label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
 
                                                         });
 
@@ -529,16 +529,16 @@ namespace GardaBex
                                                                 {
                                                                     break;
                                                                 }
-                                                                var message = olmTaskHelper.ConvertContact(contacts);
+                                                                var message = olmReader.ConvertContact(contacts);
 
-                                                                if(radioButton9.Checked==true)
+                                                                if(exportmsg.Checked==true)
                                                                 {
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.ContactSaveFormat.Msg);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.ContactSaveFormat.Msg);
                                                                     i++;
                                                                 }
-                                                                else if (radioButton3.Checked == true)
+                                                                else if (exportvcf.Checked == true)
                                                                 {
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".vcf", Aspose.Email.Mapi.ContactSaveFormat.VCard);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".vcf", Aspose.Email.Mapi.ContactSaveFormat.VCard);
                                                                     i++;
                                                                 }
 
@@ -573,17 +573,17 @@ namespace GardaBex
                                                                 {
                                                                     break;
                                                                 }
-                                                                var message = olmTaskHelper.ConvertAppointment(appointment);
+                                                                var message = olmReader.ConvertAppointment(appointment);
 
-                                                                if (radioButton9.Checked == true)
+                                                                if (exportmsg.Checked == true)
                                                                 {
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", AppointmentSaveFormat.Msg);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", AppointmentSaveFormat.Msg);
                                                                     i++;
                                                                 }
-                                                                else if (radioButton5.Checked == true)
+                                                                else if (exportics.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".ics", AppointmentSaveFormat.Ics);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".ics", AppointmentSaveFormat.Ics);
                                                                     i++;
                                                                 }
 
@@ -616,12 +616,12 @@ namespace GardaBex
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertTask(task);
+                                                                var message = olmReader.ConvertTask(task);
 
-                                                                if (radioButton9.Checked == true)
+                                                                if (exportmsg.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.TaskSaveFormat.Msg);
                                                                     i++;
                                                                 }
 
@@ -644,19 +644,19 @@ namespace GardaBex
                                                     {
                                                         if (tempMessage.noteList != null)
                                                         {
-                                                            foreach (NoteInfoData task in tempMessage.noteList)
+                                                            foreach (NoteInfoData note in tempMessage.noteList)
                                                             {
                                                                 if (SoftwareAs.ToLower() != "premium" && i > 29)
                                                                 {
                                                                     break;
                                                                 }
 
-                                                                var message = olmTaskHelper.ConvertNote(task);
+                                                                var message = olmReader.ConvertNote(note);
                                                                 
-                                                                if (radioButton9.Checked == true)
+                                                                if (exportmsg.Checked == true)
                                                                 {
 
-                                                                    message.Save(filename + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.NoteSaveFormat.Msg);
+                                                                    message.Save(exportFolder + Path.DirectorySeparatorChar + (fileNumber++).ToString() + ".msg", Aspose.Email.Mapi.NoteSaveFormat.Msg);
                                                                     i++;
                                                                 }
 
@@ -684,12 +684,12 @@ namespace GardaBex
 
                                                 try
                                                 {
-                                                    var files = System.IO.Directory.GetFiles(filename, "*.*",
+                                                    var fileCount = System.IO.Directory.GetFiles(exportFolder, "*.*",
                                                                        SearchOption.AllDirectories).Length;
 
-                                                    if(files==0 && Directory.Exists(filename))
+                                                    if(fileCount==0 && Directory.Exists(exportFolder))
                                                     {
-                                                        System.IO.Directory.Delete(filename);
+                                                        System.IO.Directory.Delete(exportFolder);
 
                                                     }
                                                         
@@ -717,14 +717,14 @@ namespace GardaBex
 
                             }
                         }
-                        else if (radioButton8.Checked == true)
+                        else if (exportmbox.Checked == true)
                         {
 
                             string filename = FilePath + Path.DirectorySeparatorChar + "Mbox" + Path.DirectorySeparatorChar + "default" + ".mbox";
 
                             var writer = null as MboxStorageWriter;
 
-                            if (checkBox2.Checked == true)
+                            if (chkSingleMbox.Checked == true)
                             {
                                 Directory.CreateDirectory(Path.GetDirectoryName(filename));
                                 writer = new MboxrdStorageWriter(filename, false);
@@ -775,7 +775,7 @@ namespace GardaBex
 
                                             filename = foldermbox + Path.DirectorySeparatorChar + folderName + ".mbox";
 
-                                            if(checkBox2.Checked==false)
+                                            if(chkSingleMbox.Checked==false)
                                             { 
                                                 writer = new MboxrdStorageWriter(filename, false);
                                             }
@@ -811,7 +811,7 @@ namespace GardaBex
                                                 foreach (ArchiveFileInfo file in FileList)
                                                 {
 
-                                                    OLMMessageInfo tempMessage = olmTaskHelper.LoadMessage(file, file.FileName);
+                                                    OLMMessageInfo tempMessage = olmReader.LoadMessage(file, file.FileName);
 
 
                                                     if (tempMessage.messagetype == "email")
@@ -825,14 +825,14 @@ namespace GardaBex
                                                         try
                                                         {
 
-                                                            var message = olmTaskHelper.ConvertMessage(tempMessage);
+                                                            var message = olmReader.ConvertMessage(tempMessage);
 
 
                                                             var isfilter = false;
 
-                                                            if (checkBox1.Checked == true)
+                                                            if (chkDateFilter.Checked == true)
                                                             {
-                                                                if (CompareDateTime(message.DeliveryTime, dateTimePicker1.Value, dateTimePicker2.Value) == true)
+                                                                if (CompareDateTime(message.DeliveryTime, dtpFrom.Value, dtpTo.Value) == true)
                                                                 {
                                                                     isfilter = false;
 
@@ -845,12 +845,12 @@ namespace GardaBex
 
                                                             if (isfilter == false)
                                                             {
-                                                                var tempstring1 = tempPath + Path.DirectorySeparatorChar + i.ToString() + ".eml";
+                                                                var tempFile = tempPath + Path.DirectorySeparatorChar + i.ToString() + ".eml";
 
-                                                                message.Save(tempstring1, SaveOptions.DefaultEml);
-                                                                writer.WriteMessage(MailMessage.Load(tempstring1));
+                                                                message.Save(tempFile, SaveOptions.DefaultEml);
+                                                                writer.WriteMessage(MailMessage.Load(tempFile));
 
-                                                                File.Delete(tempstring1);
+                                                                File.Delete(tempFile);
 
                                                             }
 
@@ -858,7 +858,7 @@ namespace GardaBex
                                                             this.Invoke((MethodInvoker)delegate
                                                             {
                                                                 if (message.Subject != null)
-                                                                    label2.Text = "Processing " + i.ToString() + ": " + message.Subject.ToString() + "..";
+                                                                    label2.Text = "Processing " + i.ToString() + ": " + message.Subject + "..";
                                                             });
                                                         }
 
@@ -882,7 +882,7 @@ namespace GardaBex
                                             }
 
 
-                                            if (checkBox2.Checked == false)
+                                            if (chkSingleMbox.Checked == false)
                                             {
                                                 writer.Dispose();
                                             }
@@ -897,7 +897,7 @@ namespace GardaBex
 
                             }
 
-                            if (checkBox2.Checked == true)
+                            if (chkSingleMbox.Checked == true)
                             {
                                 writer.Dispose();
 
@@ -913,13 +913,13 @@ namespace GardaBex
 
                     this.Invoke((MethodInvoker)delegate
                     {
-                        button4.Enabled = true;
-                        button1.Enabled = true;
-                        button3.Enabled = true;
-                        button2.Enabled = true;
+                        btnCancel.Enabled = true;
+                        btnBrowse.Enabled = true;
+                        btnClose.Enabled = true;
+                        btnStart.Enabled = true;
                         progressBar1.Value = 0;
                         label1.Text = "";
-                        reset.Visible = false;
+                        pnlProgress.Visible = false;
                         circularProgress1.Active = false;
 
                         label2.Text = "Process Completed";
@@ -935,13 +935,13 @@ namespace GardaBex
                     ReleaseStore();
                     this.Invoke((MethodInvoker)delegate
                     {
-                        button4.Enabled = true;
-                        button1.Enabled = true;
-                        button3.Enabled = true;
-                        button2.Enabled = true;
+                        btnCancel.Enabled = true;
+                        btnBrowse.Enabled = true;
+                        btnClose.Enabled = true;
+                        btnStart.Enabled = true;
                         progressBar1.Value = 0;
                         label1.Text = "";
-                        reset.Visible = false;
+                        pnlProgress.Visible = false;
                         circularProgress1.Active = false;
 
                         MessageBox.Show(ex.Message, pd.pd_title);
@@ -967,7 +967,7 @@ namespace GardaBex
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool GetSomeCheckStatus(TreeNode node)
         {
-            foreach (TreeNode checkNode in LnGbSkerK4)
+            foreach (TreeNode checkNode in folderNodes)
             {
                 if (checkNode.TreeView != null && checkNode.FullPath == node.FullPath)
                 {
@@ -1063,21 +1063,21 @@ namespace GardaBex
                 FolderType = Constant.FolderTypes.CONTACT;
             }
             FolderInfo folderInfo = pstStorage.RootFolder;
-            foreach (string tmpFolderType in folderPath.Split('\\'))
+            foreach (string folderName in folderPath.Split('\\'))
             {
-                if (tmpFolderType == "")
+                if (folderName == "")
                 {
                     continue;
                 }
-                FolderInfo innerFolder = FindSubFolder(folderInfo, tmpFolderType);
+                FolderInfo innerFolder = FindSubFolder(folderInfo, folderName);
                 if (innerFolder == null)
                 {
                     string type = FolderType;
                     if (type == "")
                     {
-                        type = tmpFolderType == "Contacts" ? Constant.FolderTypes.CONTACT : tmpFolderType == "Calendar" ? Constant.FolderTypes.APPOINTMENT : tmpFolderType == "Notes" ? Constant.FolderTypes.NOTE : tmpFolderType == "Tasks" ? Constant.FolderTypes.TASK : Constant.FolderTypes.ANY_TYPE;
+                        type = folderName == "Contacts" ? Constant.FolderTypes.CONTACT : folderName == "Calendar" ? Constant.FolderTypes.APPOINTMENT : folderName == "Notes" ? Constant.FolderTypes.NOTE : folderName == "Tasks" ? Constant.FolderTypes.TASK : Constant.FolderTypes.ANY_TYPE;
                     }
-                    innerFolder = folderInfo.AddSubFolder(tmpFolderType, type);
+                    innerFolder = folderInfo.AddSubFolder(folderName, type);
                 }
                 folderInfo = innerFolder;
             }
@@ -1085,14 +1085,14 @@ namespace GardaBex
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private FolderInfo getSqlitePath(string folderType)
+        private FolderInfo GetPstFolder(string folderPath)
         {
             FolderInfo folderInfo = pstStorage.RootFolder;
-            foreach (string tmpFolderType in folderType.Split('\\'))
+            foreach (string folderName in folderPath.Split('\\'))
             {
-                if (tmpFolderType != "")
+                if (folderName != "")
                 {
-                    folderInfo = FindSubFolder(folderInfo, tmpFolderType) ?? folderInfo.AddSubFolder(tmpFolderType);
+                    folderInfo = FindSubFolder(folderInfo, folderName) ?? folderInfo.AddSubFolder(folderName);
                 }
             }
             return folderInfo;

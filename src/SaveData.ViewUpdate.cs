@@ -28,13 +28,13 @@ namespace GardaBex
         #region Undefine
         private void End()
         {
-            chmPST.Enabled = true;
+            grpPstOptions.Enabled = true;
             treeData.Enabled = true;
             groupBox1.Enabled = true;
             ckbFileName.Enabled = true;
             progressBar1.Value = 0;
             label1.Text = "";
-            reset.Visible = false;
+            pnlProgress.Visible = false;
             circularProgress1.Active = false;
             label2.Text = Constants.SuccessText;
             MessageBox.Show(Constants.SuccessText, pd.pd_title);
