@@ -19,14 +19,14 @@ namespace GardaBex
     {
         private Folder mFolder;
         private List<TreeNode> checkNode;
-        private string LD_type = "";
-        private string LD_ID = "";
-        private string LD_Username = "";
-        private string LD_Email = "";
-        private string LD_Password = "";
-        private string LD_Server = "";
-        private bool conn_flag = false;
-        private volatile bool conn_done = false;
+        private string accountType = "";
+        private string loginServer = "";
+        private string failedLogin = "";
+        private string loginEmail = "";
+        private string loginPassword = "";
+        private string loginVersion = "";
+        private bool connected = false;
+        private volatile bool connectFinished = false;
         private Aspose.Email.Storage.Pst.PersonalStorage storage_file;
         private Folder destinationfolder;
         private OLMItemReader createMail;
@@ -86,12 +86,12 @@ namespace GardaBex
         public Office365()
         {
             checkNode = new List<TreeNode>();
-            LD_type = "Office 365";
-            LD_ID = "";
-            LD_Username = "";
-            LD_Email = "";
-            LD_Password = "";
-            LD_Server = "";
+            accountType = "Office 365";
+            loginServer = "";
+            failedLogin = "";
+            loginEmail = "";
+            loginPassword = "";
+            loginVersion = "";
             tempdestinationopath = "";
             InitializeComponent();
         }
@@ -469,12 +469,12 @@ namespace GardaBex
                 else
                 {
                     Cursor = Cursors.WaitCursor;
-                    LD_type = "Office 365";
+                    accountType = "Office 365";
                     lblStatus.Visible = true;
                     lblStatus.Text = "Checking Credential";
                     CheckConnection(txtEmail.Text, txtPassword.Text, cmbVersion.Text, "");
                     Cursor = Cursors.Default;
-                    if (string.IsNullOrEmpty(LD_Username))
+                    if (string.IsNullOrEmpty(failedLogin))
                     {
                         lblStatus.Text = "";
                         grpLogin.Enabled = false;
@@ -491,9 +491,9 @@ namespace GardaBex
                     }
                     else
                     {
-                        LD_type = "";
+                        accountType = "";
                         lblStatus.Text = "Failed";
-                        MessageBox.Show("Connection Failed" + LD_Username + ".Please Check User Credentials", pd.pd_title);
+                        MessageBox.Show("Connection Failed" + failedLogin + ".Please Check User Credentials", pd.pd_title);
                     }
                 }
             }
@@ -522,11 +522,11 @@ namespace GardaBex
                 else
                 {
                     Cursor = Cursors.WaitCursor;
-                    LD_type = "Exchange";
+                    accountType = "Exchange";
                     lblStatus.Text = "Checking Credential";
                     CheckConnection(txtEmail.Text, txtPassword.Text, cmbVersion.Text, txtServer.Text);
                     Cursor = Cursors.Default;
-                    if (string.IsNullOrEmpty(LD_Username))
+                    if (string.IsNullOrEmpty(failedLogin))
                     {
                         lblStatus.Text = "";
                         grpLogin.Enabled = false;
@@ -543,8 +543,8 @@ namespace GardaBex
                     }
                     else
                     {
-                        LD_type = "";
-                        MessageBox.Show("Connection Failed" + LD_Username + ".Please Check User Credentials", pd.pd_title);
+                        accountType = "";
+                        MessageBox.Show("Connection Failed" + failedLogin + ".Please Check User Credentials", pd.pd_title);
                     }
                 }
             }
@@ -552,23 +552,23 @@ namespace GardaBex
 
         private void CheckConnection(string email, string password, string version, string serverId)
         {
-            LD_Email = email;
-            LD_Password = password;
-            LD_Server = version;
-            LD_ID = serverId;
-            conn_flag = false;
-            conn_done = false;
-            LD_Username = "";
+            loginEmail = email;
+            loginPassword = password;
+            loginVersion = version;
+            loginServer = serverId;
+            connected = false;
+            connectFinished = false;
+            failedLogin = "";
             System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(ConnectThread));
             thread.Start();
-            while (!conn_done)
+            while (!connectFinished)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(100);
             }
-            if (!conn_flag)
+            if (!connected)
             {
-                LD_Username = email;
+                failedLogin = email;
             }
         }
 
@@ -577,23 +577,23 @@ namespace GardaBex
             try
             {
                 exservices = null;
-                conn_flag = Connect(LD_Email, LD_Password, LD_ID);
+                connected = Connect(loginEmail, loginPassword, loginServer);
             }
             catch
             {
             }
             finally
             {
-                conn_done = true;
+                connectFinished = true;
             }
         }
 
         private bool Connect(string email, string password, string serverId)
         {
-            conn_flag = false;
+            connected = false;
             try
             {
-                if (LD_type == "Office 365")
+                if (accountType == "Office 365")
                 {
                     exservices = new ExchangeService();
                     exservices.Credentials = new WebCredentials(email, password);
@@ -603,17 +603,17 @@ namespace GardaBex
                     {
                         FolderView view = new FolderView(int.MaxValue);
                         exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, view);
-                        conn_flag = true;
+                        connected = true;
                     }
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
-                        conn_flag = false;
+                        connected = false;
                     }
                 }
-                if (LD_type == "Exchange")
+                if (accountType == "Exchange")
                 {
-                    ExchangeVersion version = GetExchangeVersion(LD_Server);
+                    ExchangeVersion version = GetExchangeVersion(loginVersion);
                     exservices = new ExchangeService(version);
                     exservices.UseDefaultCredentials = false;
                     exservices.Credentials = new WebCredentials(email, password);
@@ -623,21 +623,21 @@ namespace GardaBex
                     {
                         FolderView view = new FolderView(int.MaxValue);
                         exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, view);
-                        conn_flag = true;
+                        connected = true;
                     }
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
-                        conn_flag = false;
+                        connected = false;
                     }
                 }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                conn_flag = false;
+                connected = false;
             }
-            return conn_flag;
+            return connected;
         }
 
         private static ExchangeVersion GetExchangeVersion(string versionName)
@@ -682,7 +682,7 @@ namespace GardaBex
                 txtServer.Enabled = false;
                 lblVersion.Enabled = false;
                 cmbVersion.Enabled = false;
-                LD_type = "Office 365";
+                accountType = "Office 365";
             }
             else
             {
@@ -690,7 +690,7 @@ namespace GardaBex
                 txtServer.Enabled = true;
                 lblVersion.Enabled = true;
                 cmbVersion.Enabled = true;
-                LD_type = "Exchange";
+                accountType = "Exchange";
             }
         }
 
