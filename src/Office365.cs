@@ -29,9 +29,9 @@ namespace GardaBex
         private volatile bool connectFinished = false;
         private Aspose.Email.Storage.Pst.PersonalStorage storage_file;
         private Folder destinationfolder;
-        private OLMItemReader createMail;
-        private string tempdestinationopath;
-        private bool errflag;
+        private OLMItemReader itemReader;
+        private string sourceFolderPath;
+        private bool exportCompleted;
         public static ExchangeService exservices = new ExchangeService();
 
         private IContainer components;
@@ -92,7 +92,7 @@ namespace GardaBex
             loginEmail = "";
             loginPassword = "";
             loginVersion = "";
-            tempdestinationopath = "";
+            sourceFolderPath = "";
             InitializeComponent();
         }
 
@@ -102,11 +102,11 @@ namespace GardaBex
             tvFolders.ExpandAll();
             int index = cmbVersion.FindString("2010");
             cmbVersion.SelectedIndex = index;
-            createMail = new OLMItemReader();
-            createMail.WorkingFolder = tempPath;
-            createMail.Files = this.olmfileInfo;
-            createMail.Folders = this.olmfolderInfo;
-            createMail.Extractor = this.zipfile;
+            itemReader = new OLMItemReader();
+            itemReader.WorkingFolder = tempPath;
+            itemReader.Files = this.olmfileInfo;
+            itemReader.Folders = this.olmfolderInfo;
+            itemReader.Extractor = this.zipfile;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -1544,10 +1544,10 @@ namespace GardaBex
                 foreach (sourceFileList source in this.sourceFileListData)
                 {
                     this.FolderList = source.FolderList;
-                    createMail.WorkingFolder = tempPath = source.tempPath;
-                    createMail.Folders = olmfolderInfo = source.olmfolderInfo;
-                    createMail.Files = olmfileInfo = source.olmfileInfo;
-                    createMail.Extractor = zipfile = source.zipfile;
+                    itemReader.WorkingFolder = tempPath = source.tempPath;
+                    itemReader.Folders = olmfolderInfo = source.olmfolderInfo;
+                    itemReader.Files = olmfileInfo = source.olmfileInfo;
+                    itemReader.Extractor = zipfile = source.zipfile;
                     this.DestinationStoreName = source.FileName;
                     foreach (OLMFolderInfo folderInfo in this.olmfolderInfo)
                     {
@@ -1566,9 +1566,9 @@ namespace GardaBex
                                 if (!folderInfo.FolderPath.Contains("%2FPanels") & !string.IsNullOrEmpty(path))
                                 {
                                     mFolder = GetDestinationFolder(path, "");
-                                    tempdestinationopath = folderInfo.FolderPath;
+                                    sourceFolderPath = folderInfo.FolderPath;
                                     List<ArchiveFileInfo> fileList = new List<ArchiveFileInfo>();
-                                    fileList = GetFolderFiles(tempdestinationopath);
+                                    fileList = GetFolderFiles(sourceFolderPath);
                                     try
                                     {
                                         int count = 0;
@@ -1594,14 +1594,14 @@ namespace GardaBex
                                         {
                                             try
                                             {
-                                                OLMMessageInfo tempMessage = createMail.LoadMessage(entry, entry.FileName);
+                                                OLMMessageInfo tempMessage = itemReader.LoadMessage(entry, entry.FileName);
                                                 if (tempMessage.messagetype == "email")
                                                 {
                                                     if (SoftwareAs.ToLower() != "destination" && count > 29)
                                                     {
                                                         break;
                                                     }
-                                                    MapiMessage message = createMail.ConvertMessage(tempMessage);
+                                                    MapiMessage message = itemReader.ConvertMessage(tempMessage);
 
                                                     SaveItem(message.MessageClass, message);
                                                     count++;
@@ -1660,7 +1660,7 @@ namespace GardaBex
                                                             {
                                                                 break;
                                                             }
-                                                            MapiContact contact = createMail.ConvertContact(contactInfo);
+                                                            MapiContact contact = itemReader.ConvertContact(contactInfo);
                                                             SaveContact(contact.MessageClass, contact);
                                                             count++;
                                                             if (lblEmail.InvokeRequired)
@@ -1703,7 +1703,7 @@ namespace GardaBex
                                                             {
                                                                 break;
                                                             }
-                                                            UploadAppointment(mFolder.Id, createMail.ConvertAppointment(appointmentInfo));
+                                                            UploadAppointment(mFolder.Id, itemReader.ConvertAppointment(appointmentInfo));
                                                             count++;
                                                             if (lblEmail.InvokeRequired)
                                                             {
@@ -1745,7 +1745,7 @@ namespace GardaBex
                                                             {
                                                                 break;
                                                             }
-                                                            UploadTask(mFolder.Id, createMail.ConvertTask(taskInfo));
+                                                            UploadTask(mFolder.Id, itemReader.ConvertTask(taskInfo));
                                                             count++;
                                                             if (lblEmail.InvokeRequired)
                                                             {
@@ -1785,7 +1785,7 @@ namespace GardaBex
                                                         {
                                                             break;
                                                         }
-                                                        UploadNote(mFolder.Id, createMail.ConvertNote(noteInfo));
+                                                        UploadNote(mFolder.Id, itemReader.ConvertNote(noteInfo));
                                                         count++;
                                                         if (lblEmail.InvokeRequired)
                                                         {
@@ -1852,9 +1852,9 @@ namespace GardaBex
                     btnFinish.Text = "Finish";
                     lblProgress.Text = "Process Completed Successfully ";
                 }
-                errflag = true;
+                exportCompleted = true;
             }
-            if (errflag)
+            if (exportCompleted)
             {
                 if (progressBar.InvokeRequired)
                 {
