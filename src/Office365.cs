@@ -825,19 +825,17 @@ namespace GardaBex
             }
         }
 
-        private static void UploadContact(FolderId folderId, MapiContact item)
+        private static void UploadContact(FolderId folderId, MapiContact mapiContact)
         {
             try
             {
                 Contact contact = new Contact(exservices);
-                MapiContact mapiContact = new MapiContact();
                 PhysicalAddressEntry businessAddress = new PhysicalAddressEntry();
                 PhysicalAddressEntry homeAddress = new PhysicalAddressEntry();
                 PhysicalAddressEntry otherAddress = new PhysicalAddressEntry();
                 EmailAddress email1 = new EmailAddress();
                 EmailAddress email2 = new EmailAddress();
                 EmailAddress email3 = new EmailAddress();
-                mapiContact = item;
                 string displayName = mapiContact.NameInfo.DisplayName;
                 if (!string.IsNullOrEmpty(displayName))
                 {
@@ -1191,15 +1189,13 @@ namespace GardaBex
             }
         }
 
-        private static void UploadAppointment(FolderId folderId, MapiCalendar message)
+        private static void UploadAppointment(FolderId folderId, MapiCalendar calendar)
         {
             try
             {
                 Appointment appointment = new Appointment(exservices);
-                MapiCalendar calendar = new MapiCalendar();
                 try
                 {
-                    calendar = message;
                     appointment.Body = calendar.Body;
                     if (calendar.Attachments.Count > 0)
                     {
@@ -1269,8 +1265,7 @@ namespace GardaBex
             try
             {
                 Task task = new Task(service);
-                MapiTask mapiTask = new MapiTask();
-                mapiTask = (MapiTask)message.ToMapiMessageItem();
+                MapiTask mapiTask = (MapiTask)message.ToMapiMessageItem();
                 try
                 {
                     task.Body = mapiTask.Body;
@@ -1308,13 +1303,11 @@ namespace GardaBex
             }
         }
 
-        private static void UploadTask(FolderId folderId, MapiTask message)
+        private static void UploadTask(FolderId folderId, MapiTask mapiTask)
         {
             try
             {
                 Task task = new Task(exservices);
-                MapiTask mapiTask = new MapiTask();
-                mapiTask = message;
                 try
                 {
                     task.Body = mapiTask.Body;
@@ -1567,8 +1560,7 @@ namespace GardaBex
                                 {
                                     mFolder = GetDestinationFolder(path, "");
                                     sourceFolderPath = folderInfo.FolderPath;
-                                    List<ArchiveFileInfo> fileList = new List<ArchiveFileInfo>();
-                                    fileList = GetFolderFiles(sourceFolderPath);
+                                    List<ArchiveFileInfo> fileList = GetFolderFiles(sourceFolderPath);
                                     try
                                     {
                                         int count = 0;
@@ -1577,7 +1569,7 @@ namespace GardaBex
                                             progressBar.Invoke(new MethodInvoker(delegate
                                             {
                                                 lblProgress.Text = "Processing Folder: ";
-                                                lblProgress.Text = "Processing Folder " + path + "";
+                                                lblProgress.Text = "Processing Folder " + path;
                                                 lblProgress.Refresh();
                                                 progressBar.Maximum = fileList.Count();
                                             }));
@@ -1585,7 +1577,7 @@ namespace GardaBex
                                         else
                                         {
                                             lblProgress.Text = "Processing Folder: ";
-                                            lblProgress.Text = "Processing Folder " + path + "";
+                                            lblProgress.Text = "Processing Folder " + path;
                                             lblProgress.Refresh();
                                             progressBar.Maximum = fileList.Count();
                                         }
@@ -1614,7 +1606,7 @@ namespace GardaBex
                                                                 progressBar.Value = count;
                                                                 if (message.Subject != null)
                                                                 {
-                                                                    lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject.ToString() + "";
+                                                                    lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject;
                                                                     lblProgress.Refresh();
                                                                 }
                                                             }
@@ -1629,7 +1621,7 @@ namespace GardaBex
                                                         {
                                                             if (message.Subject != null)
                                                             {
-                                                                lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject.ToString() + "";
+                                                                lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject;
                                                                 lblProgress.Refresh();
                                                             }
                                                         }
