@@ -453,7 +453,7 @@ namespace GardaBex
             this.MinimizeBox = false;
             this.Name = "GMailMigration";
             this.Text = "Command Writer";
-            this.Load += new System.EventHandler(this.GoogleSettings_Load);
+            this.Load += new System.EventHandler(this.GMailMigration_Load);
             this.groupBox2.ResumeLayout(false);
             this.groupBox2.PerformLayout();
             this.groupBox.ResumeLayout(false);

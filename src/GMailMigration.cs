@@ -16,19 +16,19 @@ namespace GardaBex
     public partial class GMailMigration : Form
     {
         ImapClient clientGMail = new ImapClient();
-        List<TreeNode> TreeNodeCollection = new List<TreeNode>();
+        List<TreeNode> checkNode = new List<TreeNode>();
         string folderCurrenrName = "";
         string migrateStatusError = "";
         string GmailEmailAddress = "";
         string GmailPassword = "";
         string host = "imap.gmail.com";
         string security = "SSL";
-        bool result = false;
+        bool authenticated = false;
         PersonalStorage pst = null;
-        OLMItemReader obj2;
+        OLMItemReader itemReader;
         string port = "993";
         ImapFolderInfoCollection foldersList;
-        string Label = "Inbox";
+        string inboxName = "Inbox";
         ImapFolderInfo folderInfo;
         public string SoftwareAs { get; set; }
         public string DestinationStoreName { get; set; }
@@ -47,18 +47,18 @@ namespace GardaBex
             InitializeComponent();
         }
 
-        private void GoogleSettings_Load(object sender, EventArgs e)
+        private void GMailMigration_Load(object sender, EventArgs e)
         {
             LoadFolderTree("Email");
             treeView1.ExpandAll();
             int index = comboBox2.FindString("SSL");
             comboBox2.SelectedIndex = index;
 
-            obj2 = new OLMItemReader();
-            obj2.WorkingFolder = tempPath;
-            obj2.Files = olmfileInfo;
-            obj2.Folders = olmfolderInfo;
-            obj2.Extractor = zipfile;
+            itemReader = new OLMItemReader();
+            itemReader.WorkingFolder = tempPath;
+            itemReader.Files = olmfileInfo;
+            itemReader.Folders = olmfolderInfo;
+            itemReader.Extractor = zipfile;
 
         }
         private void btnExit_click(object sender, EventArgs e)
@@ -66,7 +66,7 @@ namespace GardaBex
             Close();
         }
 
-        private int findFolderType(string item, string filetype)
+        private int GetImageIndex(string item, string filetype)
         {
             int imageIndex = 0;
             if (item == this.ProductName)
@@ -176,7 +176,7 @@ namespace GardaBex
                                         if (st != "")
                                         {
                                             name = name + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
+                                            imageIndex = GetImageIndex(st, fol.type);
                                             TreeNode[] tn1 = tnCcol.Nodes.Find(name, true);
 
                                             if (tn1.Length == 0)
@@ -184,13 +184,13 @@ namespace GardaBex
                                                 if (key == null)
                                                 {
                                                     key = tnCcol.Nodes.Add(name, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key);
+                                                    checkNode.Add(key);
                                                     fol.TreeNode = key;
                                                 }
                                                 else
                                                 {
                                                     key = key.Nodes.Add(name, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key);
+                                                    checkNode.Add(key);
                                                     fol.TreeNode = key;
                                                 }
                                             }
@@ -217,7 +217,7 @@ namespace GardaBex
                                         if (st != "")
                                         {
                                             name1 = name1 + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
+                                            imageIndex = GetImageIndex(st, fol.type);
                                             TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
 
                                             if (tn1.Length == 0)
@@ -225,13 +225,13 @@ namespace GardaBex
                                                 if (key1 == null)
                                                 {
                                                     key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
+                                                    checkNode.Add(key1);
                                                     fol.TreeNode = key1;
                                                 }
                                                 else
                                                 {
                                                     key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
+                                                    checkNode.Add(key1);
                                                     fol.TreeNode = key1;
                                                 }
                                             }
@@ -258,7 +258,7 @@ namespace GardaBex
                                         if (st != "")
                                         {
                                             name1 = name1 + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
+                                            imageIndex = GetImageIndex(st, fol.type);
                                             TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
 
                                             if (tn1.Length == 0)
@@ -266,13 +266,13 @@ namespace GardaBex
                                                 if (key1 == null)
                                                 {
                                                     key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
+                                                    checkNode.Add(key1);
                                                     fol.TreeNode = key1;
                                                 }
                                                 else
                                                 {
                                                     key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
+                                                    checkNode.Add(key1);
                                                     fol.TreeNode = key1;
                                                 }
                                             }
@@ -298,7 +298,7 @@ namespace GardaBex
                                         if (st != "")
                                         {
                                             name1 = name1 + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
+                                            imageIndex = GetImageIndex(st, fol.type);
                                             TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
 
                                             if (tn1.Length == 0)
@@ -306,13 +306,13 @@ namespace GardaBex
                                                 if (key1 == null)
                                                 {
                                                     key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
+                                                    checkNode.Add(key1);
                                                     fol.TreeNode = key1;
                                                 }
                                                 else
                                                 {
                                                     key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
+                                                    checkNode.Add(key1);
                                                     fol.TreeNode = key1;
                                                 }
                                             }
@@ -338,7 +338,7 @@ namespace GardaBex
                                         if (st != "")
                                         {
                                             name1 = name1 + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
+                                            imageIndex = GetImageIndex(st, fol.type);
                                             TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
 
                                             if (tn1.Length == 0)
@@ -346,13 +346,13 @@ namespace GardaBex
                                                 if (key1 == null)
                                                 {
                                                     key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
+                                                    checkNode.Add(key1);
                                                     fol.TreeNode = key1;
                                                 }
                                                 else
                                                 {
                                                     key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
+                                                    checkNode.Add(key1);
                                                     fol.TreeNode = key1;
                                                 }
                                             }
@@ -378,7 +378,7 @@ namespace GardaBex
                                         if (st != "")
                                         {
                                             name1 = name1 + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
+                                            imageIndex = GetImageIndex(st, fol.type);
                                             TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
 
                                             if (tn1.Length == 0)
@@ -386,13 +386,13 @@ namespace GardaBex
                                                 if (key1 == null)
                                                 {
                                                     key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
+                                                    checkNode.Add(key1);
                                                     fol.TreeNode = key1;
                                                 }
                                                 else
                                                 {
                                                     key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
+                                                    checkNode.Add(key1);
                                                     fol.TreeNode = key1;
                                                 }
                                             }
@@ -430,7 +430,7 @@ namespace GardaBex
                 return;
             }
 
-            if (!isIDValid(txtEmailid.Text))
+            if (!IsValidEmail(txtEmailid.Text))
             {
                 MessageBox.Show("Please enter valid EmailAddress", pd.pd_title);
                 txtEmailid.Focus();
@@ -454,9 +454,9 @@ namespace GardaBex
             Cursor = Cursors.WaitCursor;
             lblMigrateStatus.Visible = true;
             lblMigrateStatus.Text = "Validating user...";
-            Proc1(txtEmailid.Text, txtPasswords.Text, comboBox2.Text, textBox9.Text, txtPort.Text);
+            CheckConnection(txtEmailid.Text, txtPasswords.Text, comboBox2.Text, textBox9.Text, txtPort.Text);
             Cursor = Cursors.Default;
-            if (result)
+            if (authenticated)
             {
                 lblMigrateStatus.Text = "Logged In";
                 groupBox2.Enabled = false;
@@ -477,18 +477,18 @@ namespace GardaBex
             Close();
         }
 
-        private void Proc1(string login, string password, string security, string host, string port)
+        private void CheckConnection(string login, string password, string security, string host, string port)
         {
             GmailEmailAddress = login;
             GmailPassword = password;
             this.security = security;
             this.host = host;
             this.port = port;
-            result = false;
+            authenticated = false;
             migrateStatusError = "";
-            System.Threading.Thread m_DoWorkThread = new System.Threading.Thread(Proc1Thread);
-            m_DoWorkThread.Start();
-            while (!result)
+            System.Threading.Thread thread = new System.Threading.Thread(ConnectThread);
+            thread.Start();
+            while (!authenticated)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(100);
@@ -497,12 +497,12 @@ namespace GardaBex
             }
         }
 
-        void Proc1Thread()
+        void ConnectThread()
         {
             try
             {
                 clientGMail = null;
-                result = Authentication(GmailEmailAddress, GmailPassword, host, security, port);
+                authenticated = Authentication(GmailEmailAddress, GmailPassword, host, security, port);
             }
             catch
             {
@@ -512,7 +512,7 @@ namespace GardaBex
 
         private bool Authentication(string gemailid, string gpassword, string ghost, string security, string port)
         {
-            result = false;
+            authenticated = false;
             try
             {
                 clientGMail = new ImapClient();
@@ -551,7 +551,7 @@ namespace GardaBex
                             foreach (ImapFolderInfo item in foldersList)
                             {
                                 if (item.Name.ToLower() == "inbox")
-                                    Label = item.Name;
+                                    inboxName = item.Name;
                             }
                         }
                     }
@@ -564,7 +564,7 @@ namespace GardaBex
                     {
                         lblMigrateMessage.Text = "Provider authentication success";
                     }
-                    result = true;
+                    authenticated = true;
                 }
                 catch (Exception ex)
                 {
@@ -577,7 +577,7 @@ namespace GardaBex
                         migrateStatusError = ex.Message;
                         lblMigrateMessage.Text = "Reason: " + ex.Message;
                     }
-                    result = false;
+                    authenticated = false;
                 }
             }
             catch (Exception ex)
@@ -591,19 +591,19 @@ namespace GardaBex
                     migrateStatusError = ex.Message;
                     lblMigrateMessage.Text = "Reason: " + ex.Message;
                 }
-                result = false;
+                authenticated = false;
             }
-            return result;
+            return authenticated;
         }
 
         private void Migrate_Click(object sender, EventArgs e)
         {
-            if (result)
+            if (authenticated)
             {
                 try
                 {
                     BackgroundWorker worker = new BackgroundWorker();
-                    worker.DoWork += LoadData;
+                    worker.DoWork += MigrationWorker_DoWork;
                     worker.RunWorkerAsync();
                 }
                 catch (Exception)
@@ -616,13 +616,13 @@ namespace GardaBex
             }
         }
 
-        private bool CheckIfSelectedOrExpand(string mFullPath)
+        private bool IsNodeChecked(string fullPath)
         {
             bool result = false;
 
-            foreach (var item in TreeNodeCollection)
+            foreach (var item in checkNode)
             {
-                if (item.FullPath == mFullPath)
+                if (item.FullPath == fullPath)
                 {
                     if (item.Checked)
                     {
@@ -654,7 +654,7 @@ namespace GardaBex
             return false;
         }
 
-        private void CreateMessageMethod(string messageClass, MapiMessage msg)
+        private void SaveItem(string messageClass, MapiMessage msg)
         {
             try
             {
@@ -664,11 +664,11 @@ namespace GardaBex
                     {
                         if (messageClass == "IPM.Contact" || messageClass == "IPM.Note.Apollo")
                         {
-                            CreateMessageMessage(msg);
+                            UploadMessage(msg);
                         }
                         else
                         {
-                            CreateMessageMessage(msg);
+                            UploadMessage(msg);
                         }
                     }
                     catch (Exception)
@@ -682,7 +682,7 @@ namespace GardaBex
             }
         }
 
-        private void CreateMessageMessage(MapiMessage msg)
+        private void UploadMessage(MapiMessage msg)
         {
             try
             {
@@ -768,7 +768,7 @@ namespace GardaBex
                 }
                 else
                 {
-                    FolderName = Label + @"/" + FolderName.Replace("/", @"/");
+                    FolderName = inboxName + @"/" + FolderName.Replace("/", @"/");
                 }
 
                 if (clientGMail.ExistFolder(FolderName))
@@ -788,7 +788,7 @@ namespace GardaBex
             }
         }
 
-        private ImapFolderInfo CreateFolderForRequire(string FolderName, string requireName)
+        private ImapFolderInfo GetDestinationFolder(string FolderName, string requireName)
         {
             ImapFolderInfo fi = null;
             try
@@ -825,12 +825,12 @@ namespace GardaBex
 
         }
 
-        private bool isIDValid(string IDAddress)
+        private bool IsValidEmail(string email)
         {
             try
             {
-                MailAddress m = new MailAddress(IDAddress);
-                return (m.Address == IDAddress);
+                MailAddress m = new MailAddress(email);
+                return (m.Address == email);
             }
             catch
             {
@@ -926,7 +926,7 @@ namespace GardaBex
             return true;
         }
 
-        public void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
+        public void MigrationWorker_DoWork(object sender, DoWorkEventArgs doWorkEventArgs)
         {
             if (sourceFileListData != null)
             {
@@ -969,13 +969,13 @@ namespace GardaBex
                     {
                         FolderList = FileListData.FolderList;
                         tempPath = FileListData.tempPath;
-                        obj2.WorkingFolder = tempPath;
+                        itemReader.WorkingFolder = tempPath;
                         olmfolderInfo = FileListData.olmfolderInfo;
-                        obj2.Folders = olmfolderInfo;
+                        itemReader.Folders = olmfolderInfo;
                         olmfileInfo = FileListData.olmfileInfo;
-                        obj2.Files = olmfileInfo;
+                        itemReader.Files = olmfileInfo;
                         zipfile = FileListData.zipfile;
-                        obj2.Extractor = zipfile;
+                        itemReader.Extractor = zipfile;
 
                         foreach (var fol in olmfolderInfo)
                         {
@@ -990,7 +990,7 @@ namespace GardaBex
                             {
                                 lblMigrateMessage.Text = "Migrating: " + fol.TreeNode.FullPath;
                             }
-                            if (CheckIfSelectedOrExpand(fol.TreeNode.FullPath))
+                            if (IsNodeChecked(fol.TreeNode.FullPath))
                             {
                                 try
                                 {
@@ -1006,7 +1006,7 @@ namespace GardaBex
                                     if (!fol.FolderPath.Contains("Calendar") & !string.IsNullOrEmpty(path))
                                     {
 
-                                        folderInfo = CreateFolderForRequire(path, "");
+                                        folderInfo = GetDestinationFolder(path, "");
                                         try
                                         {
                                             clientGMail.SelectFolder(folderInfo.Name);
@@ -1062,7 +1062,7 @@ namespace GardaBex
                                                     }
                                                     try
                                                     {
-                                                        OLMMessageInfo messageItem = obj2.LoadMessage(entryInfo, entryInfo.FileName);
+                                                        OLMMessageInfo messageItem = itemReader.LoadMessage(entryInfo, entryInfo.FileName);
 
                                                         if (messageItem.messagetype == "email")
                                                         {
@@ -1070,23 +1070,23 @@ namespace GardaBex
                                                             {
                                                                 break;
                                                             }
-                                                            MapiMessage message = obj2.ConvertMessage(messageItem);
+                                                            MapiMessage message = itemReader.ConvertMessage(messageItem);
 
-                                                            bool Filt = false;
+                                                            bool filteredOut = false;
                                                             if (chkdate.Checked)
                                                             {
                                                                 if (IsBetween(message.DeliveryTime, startDateTimePicker.Value, endDateTimePicker.Value))
                                                                 {
-                                                                    Filt = false;
+                                                                    filteredOut = false;
                                                                 }
                                                                 else
                                                                 {
-                                                                    Filt = true;
+                                                                    filteredOut = true;
                                                                 }
                                                             }
-                                                            if (!Filt)
+                                                            if (!filteredOut)
                                                             {
-                                                                CreateMessageMethod(message.MessageClass, message);
+                                                                SaveItem(message.MessageClass, message);
                                                             }
                                                             i = i + 1;
                                                             if (lblMigrateMessage.InvokeRequired)

@@ -115,7 +115,7 @@ namespace OLMConverter.Tests
                     return;
                 }
                 status = Get<Label>(dialog, "lblMigrateMessage").Text;
-                if (status == "Migration completed" || status.StartsWith("Reason: ") && Get<Button>(dialog, "btnExit").Enabled || !Get<bool>(dialog, "result") || watch.Elapsed.TotalSeconds > 60)
+                if (status == "Migration completed" || status.StartsWith("Reason: ") && Get<Button>(dialog, "btnExit").Enabled || !Get<bool>(dialog, "authenticated") || watch.Elapsed.TotalSeconds > 60)
                     dialog.Close();
             };
             timer.Start();
