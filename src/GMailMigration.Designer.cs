@@ -20,12 +20,12 @@ namespace GardaBex
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GMailMigration));
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.grpLogin = new System.Windows.Forms.GroupBox();
             this.label13 = new System.Windows.Forms.Label();
             this.txtPort = new System.Windows.Forms.TextBox();
             this.label12 = new System.Windows.Forms.Label();
-            this.comboBox2 = new System.Windows.Forms.ComboBox();
-            this.textBox9 = new System.Windows.Forms.TextBox();
+            this.cmbSecurity = new System.Windows.Forms.ComboBox();
+            this.txtHost = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
             this.txtPasswords = new System.Windows.Forms.TextBox();
             this.txtEmailid = new System.Windows.Forms.TextBox();
@@ -33,57 +33,57 @@ namespace GardaBex
             this.label1 = new System.Windows.Forms.Label();
             this.btnExit = new System.Windows.Forms.Button();
             this.btnLogin = new System.Windows.Forms.Button();
-            this.groupBox = new System.Windows.Forms.GroupBox();
-            this.groupBox5 = new System.Windows.Forms.GroupBox();
+            this.grpFilter = new System.Windows.Forms.GroupBox();
+            this.grpDateFilter = new System.Windows.Forms.GroupBox();
             this.chkdate = new System.Windows.Forms.CheckBox();
             this.label24 = new System.Windows.Forms.Label();
             this.label25 = new System.Windows.Forms.Label();
             this.endDateTimePicker = new System.Windows.Forms.DateTimePicker();
             this.startDateTimePicker = new System.Windows.Forms.DateTimePicker();
-            this.btnMigrate = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.treeView1 = new System.Windows.Forms.TreeView();
+            this.btnStartMigration = new System.Windows.Forms.Button();
+            this.grpFolders = new System.Windows.Forms.GroupBox();
+            this.tvFolders = new System.Windows.Forms.TreeView();
             this.ImageList1 = new System.Windows.Forms.ImageList(this.components);
             this.label4 = new System.Windows.Forms.Label();
             this.lblMigrateStatus = new System.Windows.Forms.Label();
-            this.groupBox9 = new System.Windows.Forms.GroupBox();
-            this.panel2 = new System.Windows.Forms.Panel();
-            this.loadingCircle2 = new MRG.Controls.UI.LoadingCircle();
+            this.grpProgress = new System.Windows.Forms.GroupBox();
+            this.pnlLoading = new System.Windows.Forms.Panel();
+            this.loadingCircle = new MRG.Controls.UI.LoadingCircle();
             this.label15 = new System.Windows.Forms.Label();
-            this.btnLoadPreview = new System.Windows.Forms.Button();
+            this.btnClose = new System.Windows.Forms.Button();
             this.lblMigrateMessage = new System.Windows.Forms.Label();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.groupBox2.SuspendLayout();
-            this.groupBox.SuspendLayout();
-            this.groupBox5.SuspendLayout();
-            this.groupBox1.SuspendLayout();
-            this.groupBox9.SuspendLayout();
-            this.panel2.SuspendLayout();
+            this.grpLogin.SuspendLayout();
+            this.grpFilter.SuspendLayout();
+            this.grpDateFilter.SuspendLayout();
+            this.grpFolders.SuspendLayout();
+            this.grpProgress.SuspendLayout();
+            this.pnlLoading.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
             // 
-            // groupBox2
+            // grpLogin
             // 
-            this.groupBox2.Controls.Add(this.label13);
-            this.groupBox2.Controls.Add(this.txtPort);
-            this.groupBox2.Controls.Add(this.label12);
-            this.groupBox2.Controls.Add(this.comboBox2);
-            this.groupBox2.Controls.Add(this.textBox9);
-            this.groupBox2.Controls.Add(this.label3);
-            this.groupBox2.Controls.Add(this.txtPasswords);
-            this.groupBox2.Controls.Add(this.txtEmailid);
-            this.groupBox2.Controls.Add(this.label2);
-            this.groupBox2.Controls.Add(this.label1);
-            this.groupBox2.Controls.Add(this.btnExit);
-            this.groupBox2.Controls.Add(this.btnLogin);
-            this.groupBox2.Location = new System.Drawing.Point(235, 108);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(487, 227);
-            this.groupBox2.TabIndex = 0;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Destination Mailbox Details";
+            this.grpLogin.Controls.Add(this.label13);
+            this.grpLogin.Controls.Add(this.txtPort);
+            this.grpLogin.Controls.Add(this.label12);
+            this.grpLogin.Controls.Add(this.cmbSecurity);
+            this.grpLogin.Controls.Add(this.txtHost);
+            this.grpLogin.Controls.Add(this.label3);
+            this.grpLogin.Controls.Add(this.txtPasswords);
+            this.grpLogin.Controls.Add(this.txtEmailid);
+            this.grpLogin.Controls.Add(this.label2);
+            this.grpLogin.Controls.Add(this.label1);
+            this.grpLogin.Controls.Add(this.btnExit);
+            this.grpLogin.Controls.Add(this.btnLogin);
+            this.grpLogin.Location = new System.Drawing.Point(235, 108);
+            this.grpLogin.Name = "grpLogin";
+            this.grpLogin.Size = new System.Drawing.Size(487, 227);
+            this.grpLogin.TabIndex = 0;
+            this.grpLogin.TabStop = false;
+            this.grpLogin.Text = "Destination Mailbox Details";
             // 
             // label13
             // 
@@ -111,28 +111,28 @@ namespace GardaBex
             this.label12.TabIndex = 12;
             this.label12.Text = "Security Mode";
             // 
-            // comboBox2
+            // cmbSecurity
             // 
-            this.comboBox2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox2.FormattingEnabled = true;
-            this.comboBox2.Items.AddRange(new object[] {
+            this.cmbSecurity.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbSecurity.FormattingEnabled = true;
+            this.cmbSecurity.Items.AddRange(new object[] {
             "SSL",
             "NONE",
             "SSLEXPLICIT",
             "STARTTLS",
             "STARTTLSIFAVAILABLE"});
-            this.comboBox2.Location = new System.Drawing.Point(151, 160);
-            this.comboBox2.Name = "comboBox2";
-            this.comboBox2.Size = new System.Drawing.Size(314, 21);
-            this.comboBox2.TabIndex = 11;
+            this.cmbSecurity.Location = new System.Drawing.Point(151, 160);
+            this.cmbSecurity.Name = "cmbSecurity";
+            this.cmbSecurity.Size = new System.Drawing.Size(314, 21);
+            this.cmbSecurity.TabIndex = 11;
             // 
-            // textBox9
+            // txtHost
             // 
-            this.textBox9.Location = new System.Drawing.Point(151, 29);
-            this.textBox9.Name = "textBox9";
-            this.textBox9.Size = new System.Drawing.Size(314, 20);
-            this.textBox9.TabIndex = 10;
-            this.textBox9.Text = "imap.gmail.com";
+            this.txtHost.Location = new System.Drawing.Point(151, 29);
+            this.txtHost.Name = "txtHost";
+            this.txtHost.Size = new System.Drawing.Size(314, 20);
+            this.txtHost.TabIndex = 10;
+            this.txtHost.Text = "imap.gmail.com";
             // 
             // label3
             // 
@@ -196,31 +196,31 @@ namespace GardaBex
             this.btnLogin.UseVisualStyleBackColor = true;
             this.btnLogin.Click += new System.EventHandler(this.btnLogin_Click);
             // 
-            // groupBox
+            // grpFilter
             // 
-            this.groupBox.Controls.Add(this.groupBox5);
-            this.groupBox.Controls.Add(this.btnMigrate);
-            this.groupBox.Controls.Add(this.btnCancel);
-            this.groupBox.Location = new System.Drawing.Point(231, 341);
-            this.groupBox.Name = "groupBox";
-            this.groupBox.Size = new System.Drawing.Size(491, 162);
-            this.groupBox.TabIndex = 1;
-            this.groupBox.TabStop = false;
-            this.groupBox.Text = "Select Filter Option";
+            this.grpFilter.Controls.Add(this.grpDateFilter);
+            this.grpFilter.Controls.Add(this.btnCancel);
+            this.grpFilter.Controls.Add(this.btnStartMigration);
+            this.grpFilter.Location = new System.Drawing.Point(231, 341);
+            this.grpFilter.Name = "grpFilter";
+            this.grpFilter.Size = new System.Drawing.Size(491, 162);
+            this.grpFilter.TabIndex = 1;
+            this.grpFilter.TabStop = false;
+            this.grpFilter.Text = "Select Filter Option";
             // 
-            // groupBox5
+            // grpDateFilter
             // 
-            this.groupBox5.Controls.Add(this.chkdate);
-            this.groupBox5.Controls.Add(this.label24);
-            this.groupBox5.Controls.Add(this.label25);
-            this.groupBox5.Controls.Add(this.endDateTimePicker);
-            this.groupBox5.Controls.Add(this.startDateTimePicker);
-            this.groupBox5.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.groupBox5.Location = new System.Drawing.Point(6, 31);
-            this.groupBox5.Name = "groupBox5";
-            this.groupBox5.Size = new System.Drawing.Size(481, 86);
-            this.groupBox5.TabIndex = 30;
-            this.groupBox5.TabStop = false;
+            this.grpDateFilter.Controls.Add(this.chkdate);
+            this.grpDateFilter.Controls.Add(this.label24);
+            this.grpDateFilter.Controls.Add(this.label25);
+            this.grpDateFilter.Controls.Add(this.endDateTimePicker);
+            this.grpDateFilter.Controls.Add(this.startDateTimePicker);
+            this.grpDateFilter.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.grpDateFilter.Location = new System.Drawing.Point(6, 31);
+            this.grpDateFilter.Name = "grpDateFilter";
+            this.grpDateFilter.Size = new System.Drawing.Size(481, 86);
+            this.grpDateFilter.TabIndex = 30;
+            this.grpDateFilter.TabStop = false;
             // 
             // chkdate
             // 
@@ -264,50 +264,50 @@ namespace GardaBex
             this.startDateTimePicker.Size = new System.Drawing.Size(392, 20);
             this.startDateTimePicker.TabIndex = 0;
             // 
-            // btnMigrate
-            // 
-            this.btnMigrate.Location = new System.Drawing.Point(267, 124);
-            this.btnMigrate.Name = "btnMigrate";
-            this.btnMigrate.Size = new System.Drawing.Size(110, 28);
-            this.btnMigrate.TabIndex = 3;
-            this.btnMigrate.Text = "Cancel";
-            this.btnMigrate.UseVisualStyleBackColor = true;
-            this.btnMigrate.Click += new System.EventHandler(this.btnCancel_Click);
-            // 
             // btnCancel
             // 
-            this.btnCancel.Location = new System.Drawing.Point(109, 124);
+            this.btnCancel.Location = new System.Drawing.Point(267, 124);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(152, 28);
-            this.btnCancel.TabIndex = 2;
-            this.btnCancel.Text = "Start Migration Process";
+            this.btnCancel.Size = new System.Drawing.Size(110, 28);
+            this.btnCancel.TabIndex = 3;
+            this.btnCancel.Text = "Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
-            this.btnCancel.Click += new System.EventHandler(this.Migrate_Click);
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
-            // groupBox1
+            // btnStartMigration
             // 
-            this.groupBox1.Controls.Add(this.treeView1);
-            this.groupBox1.Location = new System.Drawing.Point(2, 12);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(227, 641);
-            this.groupBox1.TabIndex = 2;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Mail Data";
+            this.btnStartMigration.Location = new System.Drawing.Point(109, 124);
+            this.btnStartMigration.Name = "btnStartMigration";
+            this.btnStartMigration.Size = new System.Drawing.Size(152, 28);
+            this.btnStartMigration.TabIndex = 2;
+            this.btnStartMigration.Text = "Start Migration Process";
+            this.btnStartMigration.UseVisualStyleBackColor = true;
+            this.btnStartMigration.Click += new System.EventHandler(this.Migrate_Click);
             // 
-            // treeView1
+            // grpFolders
             // 
-            this.treeView1.CheckBoxes = true;
-            this.treeView1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.treeView1.FullRowSelect = true;
-            this.treeView1.HideSelection = false;
-            this.treeView1.ImageIndex = 0;
-            this.treeView1.ImageList = this.ImageList1;
-            this.treeView1.Location = new System.Drawing.Point(3, 16);
-            this.treeView1.Name = "treeView1";
-            this.treeView1.SelectedImageIndex = 0;
-            this.treeView1.Size = new System.Drawing.Size(221, 622);
-            this.treeView1.TabIndex = 21;
-            this.treeView1.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterCheck);
+            this.grpFolders.Controls.Add(this.tvFolders);
+            this.grpFolders.Location = new System.Drawing.Point(2, 12);
+            this.grpFolders.Name = "grpFolders";
+            this.grpFolders.Size = new System.Drawing.Size(227, 641);
+            this.grpFolders.TabIndex = 2;
+            this.grpFolders.TabStop = false;
+            this.grpFolders.Text = "Mail Data";
+            // 
+            // tvFolders
+            // 
+            this.tvFolders.CheckBoxes = true;
+            this.tvFolders.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tvFolders.FullRowSelect = true;
+            this.tvFolders.HideSelection = false;
+            this.tvFolders.ImageIndex = 0;
+            this.tvFolders.ImageList = this.ImageList1;
+            this.tvFolders.Location = new System.Drawing.Point(3, 16);
+            this.tvFolders.Name = "tvFolders";
+            this.tvFolders.SelectedImageIndex = 0;
+            this.tvFolders.Size = new System.Drawing.Size(221, 622);
+            this.tvFolders.TabIndex = 21;
+            this.tvFolders.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.tvFolders_AfterCheck);
             // 
             // ImageList1
             // 
@@ -347,48 +347,48 @@ namespace GardaBex
             this.lblMigrateStatus.TabIndex = 4;
             this.lblMigrateStatus.Text = "Logged In";
             // 
-            // groupBox9
+            // grpProgress
             // 
-            this.groupBox9.Controls.Add(this.panel2);
-            this.groupBox9.Controls.Add(this.btnLoadPreview);
-            this.groupBox9.Controls.Add(this.lblMigrateMessage);
-            this.groupBox9.Controls.Add(this.progressBar1);
-            this.groupBox9.Location = new System.Drawing.Point(231, 514);
-            this.groupBox9.Name = "groupBox9";
-            this.groupBox9.Size = new System.Drawing.Size(490, 132);
-            this.groupBox9.TabIndex = 5;
-            this.groupBox9.TabStop = false;
-            this.groupBox9.Text = "Migration Status";
+            this.grpProgress.Controls.Add(this.pnlLoading);
+            this.grpProgress.Controls.Add(this.btnClose);
+            this.grpProgress.Controls.Add(this.lblMigrateMessage);
+            this.grpProgress.Controls.Add(this.progressBar1);
+            this.grpProgress.Location = new System.Drawing.Point(231, 514);
+            this.grpProgress.Name = "grpProgress";
+            this.grpProgress.Size = new System.Drawing.Size(490, 132);
+            this.grpProgress.TabIndex = 5;
+            this.grpProgress.TabStop = false;
+            this.grpProgress.Text = "Migration Status";
             // 
-            // panel2
+            // pnlLoading
             // 
-            this.panel2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.panel2.Controls.Add(this.loadingCircle2);
-            this.panel2.Controls.Add(this.label15);
-            this.panel2.Location = new System.Drawing.Point(270, 78);
-            this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(214, 31);
-            this.panel2.TabIndex = 23;
-            this.panel2.Visible = false;
+            this.pnlLoading.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlLoading.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.pnlLoading.Controls.Add(this.loadingCircle);
+            this.pnlLoading.Controls.Add(this.label15);
+            this.pnlLoading.Location = new System.Drawing.Point(270, 78);
+            this.pnlLoading.Name = "pnlLoading";
+            this.pnlLoading.Size = new System.Drawing.Size(214, 31);
+            this.pnlLoading.TabIndex = 23;
+            this.pnlLoading.Visible = false;
             // 
-            // loadingCircle2
+            // loadingCircle
             // 
-            this.loadingCircle2.Active = false;
-            this.loadingCircle2.BackColor = System.Drawing.Color.Transparent;
-            this.loadingCircle2.Color = System.Drawing.Color.DarkGray;
-            this.loadingCircle2.ForeColor = System.Drawing.SystemColors.HotTrack;
-            this.loadingCircle2.InnerCircleRadius = 5;
-            this.loadingCircle2.Location = new System.Drawing.Point(0, 3);
-            this.loadingCircle2.Name = "loadingCircle2";
-            this.loadingCircle2.NumberSpoke = 12;
-            this.loadingCircle2.OuterCircleRadius = 11;
-            this.loadingCircle2.RotationSpeed = 80;
-            this.loadingCircle2.Size = new System.Drawing.Size(37, 24);
-            this.loadingCircle2.SpokeThickness = 2;
-            this.loadingCircle2.StylePreset = MRG.Controls.UI.LoadingCircle.StylePresets.MacOSX;
-            this.loadingCircle2.TabIndex = 15;
-            this.loadingCircle2.Text = "loadingCircle2";
+            this.loadingCircle.Active = false;
+            this.loadingCircle.BackColor = System.Drawing.Color.Transparent;
+            this.loadingCircle.Color = System.Drawing.Color.DarkGray;
+            this.loadingCircle.ForeColor = System.Drawing.SystemColors.HotTrack;
+            this.loadingCircle.InnerCircleRadius = 5;
+            this.loadingCircle.Location = new System.Drawing.Point(0, 3);
+            this.loadingCircle.Name = "loadingCircle";
+            this.loadingCircle.NumberSpoke = 12;
+            this.loadingCircle.OuterCircleRadius = 11;
+            this.loadingCircle.RotationSpeed = 80;
+            this.loadingCircle.Size = new System.Drawing.Size(37, 24);
+            this.loadingCircle.SpokeThickness = 2;
+            this.loadingCircle.StylePreset = MRG.Controls.UI.LoadingCircle.StylePresets.MacOSX;
+            this.loadingCircle.TabIndex = 15;
+            this.loadingCircle.Text = "loadingCircle";
             // 
             // label15
             // 
@@ -399,15 +399,15 @@ namespace GardaBex
             this.label15.TabIndex = 0;
             this.label15.Text = "Migration prosess is running...";
             // 
-            // btnLoadPreview
+            // btnClose
             // 
-            this.btnLoadPreview.Location = new System.Drawing.Point(155, 78);
-            this.btnLoadPreview.Name = "btnLoadPreview";
-            this.btnLoadPreview.Size = new System.Drawing.Size(101, 29);
-            this.btnLoadPreview.TabIndex = 2;
-            this.btnLoadPreview.Text = "Cancel";
-            this.btnLoadPreview.UseVisualStyleBackColor = true;
-            this.btnLoadPreview.Click += new System.EventHandler(this.cancelbtn_Click);
+            this.btnClose.Location = new System.Drawing.Point(155, 78);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(101, 29);
+            this.btnClose.TabIndex = 2;
+            this.btnClose.Text = "Cancel";
+            this.btnClose.UseVisualStyleBackColor = true;
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // 
             // lblMigrateMessage
             // 
@@ -441,12 +441,12 @@ namespace GardaBex
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(725, 657);
             this.Controls.Add(this.pictureBox1);
-            this.Controls.Add(this.groupBox9);
+            this.Controls.Add(this.grpProgress);
             this.Controls.Add(this.lblMigrateStatus);
             this.Controls.Add(this.label4);
-            this.Controls.Add(this.groupBox);
-            this.Controls.Add(this.groupBox1);
-            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.grpFilter);
+            this.Controls.Add(this.grpFolders);
+            this.Controls.Add(this.grpLogin);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
@@ -454,16 +454,16 @@ namespace GardaBex
             this.Name = "GMailMigration";
             this.Text = "Command Writer";
             this.Load += new System.EventHandler(this.GMailMigration_Load);
-            this.groupBox2.ResumeLayout(false);
-            this.groupBox2.PerformLayout();
-            this.groupBox.ResumeLayout(false);
-            this.groupBox5.ResumeLayout(false);
-            this.groupBox5.PerformLayout();
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox9.ResumeLayout(false);
-            this.groupBox9.PerformLayout();
-            this.panel2.ResumeLayout(false);
-            this.panel2.PerformLayout();
+            this.grpLogin.ResumeLayout(false);
+            this.grpLogin.PerformLayout();
+            this.grpFilter.ResumeLayout(false);
+            this.grpDateFilter.ResumeLayout(false);
+            this.grpDateFilter.PerformLayout();
+            this.grpFolders.ResumeLayout(false);
+            this.grpProgress.ResumeLayout(false);
+            this.grpProgress.PerformLayout();
+            this.pnlLoading.ResumeLayout(false);
+            this.pnlLoading.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -472,10 +472,10 @@ namespace GardaBex
 
         public System.Windows.Forms.TreeView treeView { get; set; }
         #endregion
-        private System.Windows.Forms.GroupBox groupBox2;
-        private System.Windows.Forms.GroupBox groupBox;
-        private System.Windows.Forms.GroupBox groupBox5;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox grpLogin;
+        private System.Windows.Forms.GroupBox grpFilter;
+        private System.Windows.Forms.GroupBox grpDateFilter;
+        private System.Windows.Forms.GroupBox grpFolders;
         private System.Windows.Forms.Button btnExit;
         private System.Windows.Forms.Button btnLogin;
         private System.Windows.Forms.Label label2;
@@ -485,12 +485,12 @@ namespace GardaBex
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label lblMigrateStatus;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Button btnLoadPreview;
-        private System.Windows.Forms.Button btnMigrate;
+        private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.Button btnCancel;
-        private System.Windows.Forms.TreeView treeView1;
-        private System.Windows.Forms.GroupBox groupBox9;
-        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.Button btnStartMigration;
+        private System.Windows.Forms.TreeView tvFolders;
+        private System.Windows.Forms.GroupBox grpProgress;
+        private System.Windows.Forms.Panel pnlLoading;
         private System.Windows.Forms.ProgressBar progressBar1;
         private System.Windows.Forms.ImageList ImageList1;
         private System.Windows.Forms.CheckBox chkdate;
@@ -498,10 +498,10 @@ namespace GardaBex
         private System.Windows.Forms.Label label25;
         private System.Windows.Forms.DateTimePicker endDateTimePicker;
         private System.Windows.Forms.DateTimePicker startDateTimePicker;
-        private System.Windows.Forms.ComboBox comboBox2;
-        private System.Windows.Forms.TextBox textBox9;
+        private System.Windows.Forms.ComboBox cmbSecurity;
+        private System.Windows.Forms.TextBox txtHost;
         private System.Windows.Forms.Label lblMigrateMessage;
-        private LoadingCircle loadingCircle2;
+        private LoadingCircle loadingCircle;
         private System.Windows.Forms.Label label15;
         private System.Windows.Forms.Label label13;
         private System.Windows.Forms.TextBox txtPort;

@@ -50,9 +50,9 @@ namespace GardaBex
         private void GMailMigration_Load(object sender, EventArgs e)
         {
             LoadFolderTree("Email");
-            treeView1.ExpandAll();
-            int index = comboBox2.FindString("SSL");
-            comboBox2.SelectedIndex = index;
+            tvFolders.ExpandAll();
+            int index = cmbSecurity.FindString("SSL");
+            cmbSecurity.SelectedIndex = index;
 
             itemReader = new OLMItemReader();
             itemReader.WorkingFolder = tempPath;
@@ -150,14 +150,14 @@ namespace GardaBex
         {
             int imageIndex = 10;
             char c = '\\';
-            treeView1.Nodes.Clear();
+            tvFolders.Nodes.Clear();
             foreach (sourceFileList FileListData in sourceFileListData)
             {
                 imageIndex = 10;
                 FolderList = FileListData.FolderList;
                 string Path = FileListData.FilePath;
 
-                var tnCcol = treeView1.Nodes.Add(Path, Path, imageIndex, imageIndex);
+                var tnCcol = tvFolders.Nodes.Add(Path, Path, imageIndex, imageIndex);
                 {
                     if (FolderList != null)
                     {
@@ -437,29 +437,29 @@ namespace GardaBex
                 return;
             }
 
-            if (string.IsNullOrEmpty(comboBox2.Text))
+            if (string.IsNullOrEmpty(cmbSecurity.Text))
             {
                 MessageBox.Show("Please Select Security", pd.pd_title);
-                comboBox2.Focus();
+                cmbSecurity.Focus();
                 return;
             }
 
             if (string.IsNullOrEmpty(txtPort.Text))
             {
                 MessageBox.Show("Please Select Security", pd.pd_title);
-                comboBox2.Focus();
+                cmbSecurity.Focus();
                 return;
             }
 
             Cursor = Cursors.WaitCursor;
             lblMigrateStatus.Visible = true;
             lblMigrateStatus.Text = "Validating user...";
-            CheckConnection(txtEmailid.Text, txtPasswords.Text, comboBox2.Text, textBox9.Text, txtPort.Text);
+            CheckConnection(txtEmailid.Text, txtPasswords.Text, cmbSecurity.Text, txtHost.Text, txtPort.Text);
             Cursor = Cursors.Default;
             if (authenticated)
             {
                 lblMigrateStatus.Text = "Logged In";
-                groupBox2.Enabled = false;
+                grpLogin.Enabled = false;
             }
             else
             {
@@ -472,7 +472,7 @@ namespace GardaBex
         {
             Close();
         }
-        private void cancelbtn_Click(object sender, EventArgs e)
+        private void btnClose_Click(object sender, EventArgs e)
         {
             Close();
         }
@@ -937,23 +937,23 @@ namespace GardaBex
                         btnExit.Invoke((MethodInvoker)delegate
                         {
                             btnExit.Enabled = false;
-                            groupBox2.Enabled = false;
-                            groupBox.Enabled = false;
-                            groupBox1.Enabled = false;
-                            treeView1.Enabled = false;
-                            panel2.Visible = true;
-                            loadingCircle2.Active = true;
+                            grpLogin.Enabled = false;
+                            grpFilter.Enabled = false;
+                            grpFolders.Enabled = false;
+                            tvFolders.Enabled = false;
+                            pnlLoading.Visible = true;
+                            loadingCircle.Active = true;
                         });
                     }
                     else
                     {
                         btnExit.Enabled = false;
-                        groupBox2.Enabled = false;
-                        groupBox.Enabled = false;
-                        groupBox1.Enabled = false;
-                        treeView1.Enabled = false;
-                        panel2.Visible = true;
-                        loadingCircle2.Active = true;
+                        grpLogin.Enabled = false;
+                        grpFilter.Enabled = false;
+                        grpFolders.Enabled = false;
+                        tvFolders.Enabled = false;
+                        pnlLoading.Visible = true;
+                        loadingCircle.Active = true;
                     }
                     try
                     {
@@ -1130,14 +1130,14 @@ namespace GardaBex
                         btnExit.Invoke((MethodInvoker)delegate
                         {
                             btnExit.Enabled = true;
-                            treeView1.Enabled = true;
-                            groupBox.Enabled = true;
-                            groupBox2.Enabled = true;
-                            groupBox1.Enabled = true;
+                            tvFolders.Enabled = true;
+                            grpFilter.Enabled = true;
+                            grpLogin.Enabled = true;
+                            grpFolders.Enabled = true;
                             progressBar1.Value = 0;
-                            btnLoadPreview.Text = "Cancel";
-                            panel2.Visible = false;
-                            loadingCircle2.Active = false;
+                            btnClose.Text = "Cancel";
+                            pnlLoading.Visible = false;
+                            loadingCircle.Active = false;
                             lblMigrateMessage.Text = "Migration completed";
                             MessageBox.Show("Migration completed", pd.pd_title);
                         });
@@ -1145,14 +1145,14 @@ namespace GardaBex
                     else
                     {
                         btnExit.Enabled = true;
-                        treeView1.Enabled = true;
-                        groupBox.Enabled = true;
-                        groupBox2.Enabled = true;
-                        groupBox1.Enabled = true;
+                        tvFolders.Enabled = true;
+                        grpFilter.Enabled = true;
+                        grpLogin.Enabled = true;
+                        grpFolders.Enabled = true;
                         progressBar1.Value = 0;
-                        btnLoadPreview.Text = "Cancel";
-                        panel2.Visible = false;
-                        loadingCircle2.Active = false;
+                        btnClose.Text = "Cancel";
+                        pnlLoading.Visible = false;
+                        loadingCircle.Active = false;
                         lblMigrateMessage.Text = "Migration completed";
                         MessageBox.Show("Migration completed", pd.pd_title);
                     }
@@ -1162,13 +1162,13 @@ namespace GardaBex
                     MethodInvoker restore = delegate
                     {
                         btnExit.Enabled = true;
-                        treeView1.Enabled = true;
-                        groupBox.Enabled = true;
-                        groupBox2.Enabled = true;
-                        groupBox1.Enabled = true;
+                        tvFolders.Enabled = true;
+                        grpFilter.Enabled = true;
+                        grpLogin.Enabled = true;
+                        grpFolders.Enabled = true;
                         progressBar1.Value = 0;
-                        panel2.Visible = false;
-                        loadingCircle2.Active = false;
+                        pnlLoading.Visible = false;
+                        loadingCircle.Active = false;
                         lblMigrateMessage.Text = "Reason: " + ex.Message;
                         MessageBox.Show(ex.Message, pd.pd_title);
                     };
@@ -1180,7 +1180,7 @@ namespace GardaBex
             }
         }
 
-        private void treeView1_AfterCheck(object sender, TreeViewEventArgs e)
+        private void tvFolders_AfterCheck(object sender, TreeViewEventArgs e)
         {
             if (e.Node.Checked)
             {

@@ -105,9 +105,9 @@ namespace OLMConverter.Tests
                     {
                         Get<TextBox>(dialog, "txtEmailid").Text = User;
                         Get<TextBox>(dialog, "txtPasswords").Text = password;
-                        Get<TextBox>(dialog, "textBox9").Text = "127.0.0.1";
+                        Get<TextBox>(dialog, "txtHost").Text = "127.0.0.1";
                         Get<TextBox>(dialog, "txtPort").Text = Port.ToString();
-                        Get<ComboBox>(dialog, "comboBox2").SelectedItem = "NONE";
+                        Get<ComboBox>(dialog, "cmbSecurity").SelectedItem = "NONE";
                         Call(dialog, "btnLogin_Click", null, EventArgs.Empty);
                         Call(dialog, "Migrate_Click", null, EventArgs.Empty);
                         busy = false;
