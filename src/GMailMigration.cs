@@ -157,7 +157,7 @@ namespace GardaBex
                 FolderList = FileListData.FolderList;
                 string Path = FileListData.FilePath;
 
-                var tnCcol = tvFolders.Nodes.Add(Path, Path, imageIndex, imageIndex);
+                var rootNode = tvFolders.Nodes.Add(Path, Path, imageIndex, imageIndex);
                 {
                     if (FolderList != null)
                     {
@@ -165,8 +165,8 @@ namespace GardaBex
                         {
                             if (SearchType == "Email")
                             {
-                                string name = "";
-                                TreeNode key = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null)
                                 {
@@ -175,30 +175,30 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name = name + st + @"\";
+                                            key = key + st + @"\";
                                             imageIndex = GetImageIndex(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name, true);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key = tnCcol.Nodes.Add(name, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key);
-                                                    fol.TreeNode = key;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key = key.Nodes.Add(name, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key);
-                                                    fol.TreeNode = key;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
@@ -206,8 +206,8 @@ namespace GardaBex
                             }
                             else if (SearchType == "calendar")
                             {
-                                string name1 = "";
-                                TreeNode key1 = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null && fol.type.ToLower().Contains("calendar"))
                                 {
@@ -216,30 +216,30 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name1 = name1 + st + @"\";
+                                            key = key + st + @"\";
                                             imageIndex = GetImageIndex(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key1 == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key1 = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key1.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
@@ -247,8 +247,8 @@ namespace GardaBex
                             }
                             else if (SearchType == "Contact")
                             {
-                                string name1 = "";
-                                TreeNode key1 = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null && fol.type.ToLower().Contains("contact"))
                                 {
@@ -257,38 +257,38 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name1 = name1 + st + @"\";
+                                            key = key + st + @"\";
                                             imageIndex = GetImageIndex(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key1 == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key1 = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key1.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
                             }
                             else if (SearchType == "Task")
                             {
-                                string name1 = "";
-                                TreeNode key1 = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null && fol.type.ToLower().Contains("task"))
                                 {
@@ -297,38 +297,38 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name1 = name1 + st + @"\";
+                                            key = key + st + @"\";
                                             imageIndex = GetImageIndex(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key1 == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key1 = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key1.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
                             }
                             else if (SearchType == "note")
                             {
-                                string name1 = "";
-                                TreeNode key1 = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null && fol.type.ToLower().Contains("note"))
                                 {
@@ -337,38 +337,38 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name1 = name1 + st + @"\";
+                                            key = key + st + @"\";
                                             imageIndex = GetImageIndex(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key1 == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key1 = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key1.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
                             }
                             else if (SearchType == "journal")
                             {
-                                string name1 = "";
-                                TreeNode key1 = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null && fol.type.ToLower().Contains("journal"))
                                 {
@@ -377,30 +377,30 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name1 = name1 + st + @"\";
+                                            key = key + st + @"\";
                                             imageIndex = GetImageIndex(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key1 == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    checkNode.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key1 = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key1.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
@@ -409,7 +409,7 @@ namespace GardaBex
                         }
                     }
 
-                    tnCcol.Checked = true;
+                    rootNode.Checked = true;
                 }
             }
         }
