@@ -842,12 +842,12 @@ namespace GardaBex
             return (date1 < input && input < date2);
         }
 
-        private List<ArchiveFileInfo> FileListForFolder(string stPath)
+        private List<ArchiveFileInfo> FileListForFolder(string folderPath)
         {
             List<ArchiveFileInfo> FileList = new List<ArchiveFileInfo>();
             foreach (OLMFileInfo item in this.olmfileInfo)
             {
-                if (stPath == item.FolderPath)
+                if (folderPath == item.FolderPath)
                 {
                     if (item.FileName.ToLower().Contains("message"))
                         FileList.Add(item.entry);
@@ -994,15 +994,14 @@ namespace GardaBex
                             {
                                 try
                                 {
-                                    string stPath = fol.FolderTreePath;
-                                    stPath = stPath.Replace(@"?\IPM_WASTEBASKET_SEARCH\", "");
-                                    stPath = stPath.Replace(@"?\IPM_WASTEBASKET_SEARCH", "");
-                                    stPath = stPath.Replace(@"?\IPM_WASTEBASKET_PERSIST", "");
-                                    stPath = stPath.Replace(@"IPM_SUBTREE\", "");
-                                    stPath = stPath.Replace(@"Geleted Items\", "");
-                                    stPath = stPath.Replace(@"Inbox\", "");
-                                    stPath = stPath.Replace(@"Deleted Items\", "");
-                                    string path = stPath;
+                                    string path = fol.FolderTreePath;
+                                    path = path.Replace(@"?\IPM_WASTEBASKET_SEARCH\", "");
+                                    path = path.Replace(@"?\IPM_WASTEBASKET_SEARCH", "");
+                                    path = path.Replace(@"?\IPM_WASTEBASKET_PERSIST", "");
+                                    path = path.Replace(@"IPM_SUBTREE\", "");
+                                    path = path.Replace(@"Geleted Items\", "");
+                                    path = path.Replace(@"Inbox\", "");
+                                    path = path.Replace(@"Deleted Items\", "");
                                     if (!fol.FolderPath.Contains("Calendar") & !string.IsNullOrEmpty(path))
                                     {
 
@@ -1030,9 +1029,7 @@ namespace GardaBex
                                                 lblMigrateMessage.Text = "Migrating: ";
                                             }
 
-                                            string folderPath = fol.FolderPath;
-                                            List<ArchiveFileInfo> FileList = new List<ArchiveFileInfo>();
-                                            FileList = FileListForFolder(folderPath);
+                                            List<ArchiveFileInfo> FileList = FileListForFolder(fol.FolderPath);
                                             if (progressBar1.InvokeRequired)
                                             {
                                                 progressBar1.Invoke((MethodInvoker)delegate
@@ -1095,13 +1092,13 @@ namespace GardaBex
                                                                 {
                                                                     progressBar1.Value = i;
                                                                     if (message.Subject != null)
-                                                                        lblMigrateMessage.Text = "Migrating  Mail Item " + i + " of " + counter + ": " + message.Subject.ToString() + "...";
+                                                                        lblMigrateMessage.Text = "Migrating  Mail Item " + i + " of " + counter + ": " + message.Subject + "...";
                                                                 });
                                                             }
                                                             else
                                                             {
                                                                 if (message.Subject != null)
-                                                                    lblMigrateMessage.Text = "Migrating  Mail Item " + i + " of " + counter + ": " + message.Subject.ToString() + "...";
+                                                                    lblMigrateMessage.Text = "Migrating  Mail Item " + i + " of " + counter + ": " + message.Subject + "...";
                                                             }
                                                         }
                                                     }
