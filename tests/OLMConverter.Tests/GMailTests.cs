@@ -105,9 +105,9 @@ namespace OLMConverter.Tests
                     {
                         Get<TextBox>(dialog, "txtEmailid").Text = User;
                         Get<TextBox>(dialog, "txtPasswords").Text = password;
-                        Get<TextBox>(dialog, "textBox9").Text = "127.0.0.1";
+                        Get<TextBox>(dialog, "txtHost").Text = "127.0.0.1";
                         Get<TextBox>(dialog, "txtPort").Text = Port.ToString();
-                        Get<ComboBox>(dialog, "comboBox2").SelectedItem = "NONE";
+                        Get<ComboBox>(dialog, "cmbSecurity").SelectedItem = "NONE";
                         Call(dialog, "btnLogin_Click", null, EventArgs.Empty);
                         Call(dialog, "Migrate_Click", null, EventArgs.Empty);
                         busy = false;
@@ -115,7 +115,7 @@ namespace OLMConverter.Tests
                     return;
                 }
                 status = Get<Label>(dialog, "lblMigrateMessage").Text;
-                if (status == "Migration completed" || status.StartsWith("Reason: ") && Get<Button>(dialog, "btnExit").Enabled || !Get<bool>(dialog, "result") || watch.Elapsed.TotalSeconds > 60)
+                if (status == "Migration completed" || status.StartsWith("Reason: ") && Get<Button>(dialog, "btnExit").Enabled || !Get<bool>(dialog, "authenticated") || watch.Elapsed.TotalSeconds > 60)
                     dialog.Close();
             };
             timer.Start();

@@ -16,19 +16,19 @@ namespace GardaBex
     public partial class GMailMigration : Form
     {
         ImapClient clientGMail = new ImapClient();
-        List<TreeNode> TreeNodeCollection = new List<TreeNode>();
+        List<TreeNode> checkNode = new List<TreeNode>();
         string folderCurrenrName = "";
         string migrateStatusError = "";
         string GmailEmailAddress = "";
         string GmailPassword = "";
         string host = "imap.gmail.com";
         string security = "SSL";
-        bool result = false;
+        bool authenticated = false;
         PersonalStorage pst = null;
-        OLMItemReader obj2;
+        OLMItemReader itemReader;
         string port = "993";
         ImapFolderInfoCollection foldersList;
-        string Label = "Inbox";
+        string inboxName = "Inbox";
         ImapFolderInfo folderInfo;
         public string SoftwareAs { get; set; }
         public string DestinationStoreName { get; set; }
@@ -47,18 +47,18 @@ namespace GardaBex
             InitializeComponent();
         }
 
-        private void GoogleSettings_Load(object sender, EventArgs e)
+        private void GMailMigration_Load(object sender, EventArgs e)
         {
             LoadFolderTree("Email");
-            treeView1.ExpandAll();
-            int index = comboBox2.FindString("SSL");
-            comboBox2.SelectedIndex = index;
+            tvFolders.ExpandAll();
+            int index = cmbSecurity.FindString("SSL");
+            cmbSecurity.SelectedIndex = index;
 
-            obj2 = new OLMItemReader();
-            obj2.WorkingFolder = tempPath;
-            obj2.Files = olmfileInfo;
-            obj2.Folders = olmfolderInfo;
-            obj2.Extractor = zipfile;
+            itemReader = new OLMItemReader();
+            itemReader.WorkingFolder = tempPath;
+            itemReader.Files = olmfileInfo;
+            itemReader.Folders = olmfolderInfo;
+            itemReader.Extractor = zipfile;
 
         }
         private void btnExit_click(object sender, EventArgs e)
@@ -66,7 +66,7 @@ namespace GardaBex
             Close();
         }
 
-        private int findFolderType(string item, string filetype)
+        private int GetImageIndex(string item, string filetype)
         {
             int imageIndex = 0;
             if (item == this.ProductName)
@@ -150,14 +150,14 @@ namespace GardaBex
         {
             int imageIndex = 10;
             char c = '\\';
-            treeView1.Nodes.Clear();
+            tvFolders.Nodes.Clear();
             foreach (sourceFileList FileListData in sourceFileListData)
             {
                 imageIndex = 10;
                 FolderList = FileListData.FolderList;
                 string Path = FileListData.FilePath;
 
-                var tnCcol = treeView1.Nodes.Add(Path, Path, imageIndex, imageIndex);
+                var rootNode = tvFolders.Nodes.Add(Path, Path, imageIndex, imageIndex);
                 {
                     if (FolderList != null)
                     {
@@ -165,8 +165,8 @@ namespace GardaBex
                         {
                             if (SearchType == "Email")
                             {
-                                string name = "";
-                                TreeNode key = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null)
                                 {
@@ -175,30 +175,30 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name = name + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name, true);
+                                            key = key + st + @"\";
+                                            imageIndex = GetImageIndex(st, fol.type);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key = tnCcol.Nodes.Add(name, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key);
-                                                    fol.TreeNode = key;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key = key.Nodes.Add(name, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key);
-                                                    fol.TreeNode = key;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
@@ -206,8 +206,8 @@ namespace GardaBex
                             }
                             else if (SearchType == "calendar")
                             {
-                                string name1 = "";
-                                TreeNode key1 = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null && fol.type.ToLower().Contains("calendar"))
                                 {
@@ -216,30 +216,30 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name1 = name1 + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+                                            key = key + st + @"\";
+                                            imageIndex = GetImageIndex(st, fol.type);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key1 == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key1 = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key1.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
@@ -247,8 +247,8 @@ namespace GardaBex
                             }
                             else if (SearchType == "Contact")
                             {
-                                string name1 = "";
-                                TreeNode key1 = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null && fol.type.ToLower().Contains("contact"))
                                 {
@@ -257,38 +257,38 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name1 = name1 + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+                                            key = key + st + @"\";
+                                            imageIndex = GetImageIndex(st, fol.type);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key1 == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key1 = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key1.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
                             }
                             else if (SearchType == "Task")
                             {
-                                string name1 = "";
-                                TreeNode key1 = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null && fol.type.ToLower().Contains("task"))
                                 {
@@ -297,38 +297,38 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name1 = name1 + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+                                            key = key + st + @"\";
+                                            imageIndex = GetImageIndex(st, fol.type);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key1 == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key1 = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key1.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
                             }
                             else if (SearchType == "note")
                             {
-                                string name1 = "";
-                                TreeNode key1 = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null && fol.type.ToLower().Contains("note"))
                                 {
@@ -337,38 +337,38 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name1 = name1 + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+                                            key = key + st + @"\";
+                                            imageIndex = GetImageIndex(st, fol.type);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key1 == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key1 = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key1.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
                             }
                             else if (SearchType == "journal")
                             {
-                                string name1 = "";
-                                TreeNode key1 = null;
+                                string key = "";
+                                TreeNode parentNode = null;
                                 string folderName = fol.FullPath;
                                 if (folderName != null && fol.type.ToLower().Contains("journal"))
                                 {
@@ -377,30 +377,30 @@ namespace GardaBex
                                     {
                                         if (st != "")
                                         {
-                                            name1 = name1 + st + @"\";
-                                            imageIndex = findFolderType(st, fol.type);
-                                            TreeNode[] tn1 = tnCcol.Nodes.Find(name1, true);
+                                            key = key + st + @"\";
+                                            imageIndex = GetImageIndex(st, fol.type);
+                                            TreeNode[] found = rootNode.Nodes.Find(key, true);
 
-                                            if (tn1.Length == 0)
+                                            if (found.Length == 0)
                                             {
-                                                if (key1 == null)
+                                                if (parentNode == null)
                                                 {
-                                                    key1 = tnCcol.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = rootNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                                 else
                                                 {
-                                                    key1 = key1.Nodes.Add(name1, st, imageIndex, imageIndex);
-                                                    TreeNodeCollection.Add(key1);
-                                                    fol.TreeNode = key1;
+                                                    parentNode = parentNode.Nodes.Add(key, st, imageIndex, imageIndex);
+                                                    checkNode.Add(parentNode);
+                                                    fol.TreeNode = parentNode;
                                                 }
                                             }
                                             else
                                             {
-                                                key1 = tn1[0];
+                                                parentNode = found[0];
                                             }
-                                            key1.Expand();
+                                            parentNode.Expand();
                                         }
                                     }
                                 }
@@ -409,7 +409,7 @@ namespace GardaBex
                         }
                     }
 
-                    tnCcol.Checked = true;
+                    rootNode.Checked = true;
                 }
             }
         }
@@ -430,36 +430,36 @@ namespace GardaBex
                 return;
             }
 
-            if (!isIDValid(txtEmailid.Text))
+            if (!IsValidEmail(txtEmailid.Text))
             {
                 MessageBox.Show("Please enter valid EmailAddress", pd.pd_title);
                 txtEmailid.Focus();
                 return;
             }
 
-            if (string.IsNullOrEmpty(comboBox2.Text))
+            if (string.IsNullOrEmpty(cmbSecurity.Text))
             {
                 MessageBox.Show("Please Select Security", pd.pd_title);
-                comboBox2.Focus();
+                cmbSecurity.Focus();
                 return;
             }
 
             if (string.IsNullOrEmpty(txtPort.Text))
             {
                 MessageBox.Show("Please Select Security", pd.pd_title);
-                comboBox2.Focus();
+                cmbSecurity.Focus();
                 return;
             }
 
             Cursor = Cursors.WaitCursor;
             lblMigrateStatus.Visible = true;
             lblMigrateStatus.Text = "Validating user...";
-            Proc1(txtEmailid.Text, txtPasswords.Text, comboBox2.Text, textBox9.Text, txtPort.Text);
+            CheckConnection(txtEmailid.Text, txtPasswords.Text, cmbSecurity.Text, txtHost.Text, txtPort.Text);
             Cursor = Cursors.Default;
-            if (result)
+            if (authenticated)
             {
                 lblMigrateStatus.Text = "Logged In";
-                groupBox2.Enabled = false;
+                grpLogin.Enabled = false;
             }
             else
             {
@@ -472,23 +472,23 @@ namespace GardaBex
         {
             Close();
         }
-        private void cancelbtn_Click(object sender, EventArgs e)
+        private void btnClose_Click(object sender, EventArgs e)
         {
             Close();
         }
 
-        private void Proc1(string login, string password, string security, string host, string port)
+        private void CheckConnection(string login, string password, string security, string host, string port)
         {
             GmailEmailAddress = login;
             GmailPassword = password;
             this.security = security;
             this.host = host;
             this.port = port;
-            result = false;
+            authenticated = false;
             migrateStatusError = "";
-            System.Threading.Thread m_DoWorkThread = new System.Threading.Thread(Proc1Thread);
-            m_DoWorkThread.Start();
-            while (!result)
+            System.Threading.Thread thread = new System.Threading.Thread(ConnectThread);
+            thread.Start();
+            while (!authenticated)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(100);
@@ -497,12 +497,12 @@ namespace GardaBex
             }
         }
 
-        void Proc1Thread()
+        void ConnectThread()
         {
             try
             {
                 clientGMail = null;
-                result = Authentication(GmailEmailAddress, GmailPassword, host, security, port);
+                authenticated = Authentication(GmailEmailAddress, GmailPassword, host, security, port);
             }
             catch
             {
@@ -512,7 +512,7 @@ namespace GardaBex
 
         private bool Authentication(string gemailid, string gpassword, string ghost, string security, string port)
         {
-            result = false;
+            authenticated = false;
             try
             {
                 clientGMail = new ImapClient();
@@ -551,7 +551,7 @@ namespace GardaBex
                             foreach (ImapFolderInfo item in foldersList)
                             {
                                 if (item.Name.ToLower() == "inbox")
-                                    Label = item.Name;
+                                    inboxName = item.Name;
                             }
                         }
                     }
@@ -564,7 +564,7 @@ namespace GardaBex
                     {
                         lblMigrateMessage.Text = "Provider authentication success";
                     }
-                    result = true;
+                    authenticated = true;
                 }
                 catch (Exception ex)
                 {
@@ -577,7 +577,7 @@ namespace GardaBex
                         migrateStatusError = ex.Message;
                         lblMigrateMessage.Text = "Reason: " + ex.Message;
                     }
-                    result = false;
+                    authenticated = false;
                 }
             }
             catch (Exception ex)
@@ -591,19 +591,19 @@ namespace GardaBex
                     migrateStatusError = ex.Message;
                     lblMigrateMessage.Text = "Reason: " + ex.Message;
                 }
-                result = false;
+                authenticated = false;
             }
-            return result;
+            return authenticated;
         }
 
         private void Migrate_Click(object sender, EventArgs e)
         {
-            if (result)
+            if (authenticated)
             {
                 try
                 {
                     BackgroundWorker worker = new BackgroundWorker();
-                    worker.DoWork += LoadData;
+                    worker.DoWork += MigrationWorker_DoWork;
                     worker.RunWorkerAsync();
                 }
                 catch (Exception)
@@ -616,13 +616,13 @@ namespace GardaBex
             }
         }
 
-        private bool CheckIfSelectedOrExpand(string mFullPath)
+        private bool IsNodeChecked(string fullPath)
         {
             bool result = false;
 
-            foreach (var item in TreeNodeCollection)
+            foreach (var item in checkNode)
             {
-                if (item.FullPath == mFullPath)
+                if (item.FullPath == fullPath)
                 {
                     if (item.Checked)
                     {
@@ -654,7 +654,7 @@ namespace GardaBex
             return false;
         }
 
-        private void CreateMessageMethod(string messageClass, MapiMessage msg)
+        private void SaveItem(string messageClass, MapiMessage msg)
         {
             try
             {
@@ -664,11 +664,11 @@ namespace GardaBex
                     {
                         if (messageClass == "IPM.Contact" || messageClass == "IPM.Note.Apollo")
                         {
-                            CreateMessageMessage(msg);
+                            UploadMessage(msg);
                         }
                         else
                         {
-                            CreateMessageMessage(msg);
+                            UploadMessage(msg);
                         }
                     }
                     catch (Exception)
@@ -682,7 +682,7 @@ namespace GardaBex
             }
         }
 
-        private void CreateMessageMessage(MapiMessage msg)
+        private void UploadMessage(MapiMessage msg)
         {
             try
             {
@@ -768,7 +768,7 @@ namespace GardaBex
                 }
                 else
                 {
-                    FolderName = Label + @"/" + FolderName.Replace("/", @"/");
+                    FolderName = inboxName + @"/" + FolderName.Replace("/", @"/");
                 }
 
                 if (clientGMail.ExistFolder(FolderName))
@@ -788,7 +788,7 @@ namespace GardaBex
             }
         }
 
-        private ImapFolderInfo CreateFolderForRequire(string FolderName, string requireName)
+        private ImapFolderInfo GetDestinationFolder(string FolderName, string requireName)
         {
             ImapFolderInfo fi = null;
             try
@@ -825,12 +825,12 @@ namespace GardaBex
 
         }
 
-        private bool isIDValid(string IDAddress)
+        private bool IsValidEmail(string email)
         {
             try
             {
-                MailAddress m = new MailAddress(IDAddress);
-                return (m.Address == IDAddress);
+                MailAddress m = new MailAddress(email);
+                return (m.Address == email);
             }
             catch
             {
@@ -842,12 +842,12 @@ namespace GardaBex
             return (date1 < input && input < date2);
         }
 
-        private List<ArchiveFileInfo> FileListForFolder(string stPath)
+        private List<ArchiveFileInfo> FileListForFolder(string folderPath)
         {
             List<ArchiveFileInfo> FileList = new List<ArchiveFileInfo>();
             foreach (OLMFileInfo item in this.olmfileInfo)
             {
-                if (stPath == item.FolderPath)
+                if (folderPath == item.FolderPath)
                 {
                     if (item.FileName.ToLower().Contains("message"))
                         FileList.Add(item.entry);
@@ -926,7 +926,7 @@ namespace GardaBex
             return true;
         }
 
-        public void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
+        public void MigrationWorker_DoWork(object sender, DoWorkEventArgs doWorkEventArgs)
         {
             if (sourceFileListData != null)
             {
@@ -937,23 +937,23 @@ namespace GardaBex
                         btnExit.Invoke((MethodInvoker)delegate
                         {
                             btnExit.Enabled = false;
-                            groupBox2.Enabled = false;
-                            groupBox.Enabled = false;
-                            groupBox1.Enabled = false;
-                            treeView1.Enabled = false;
-                            panel2.Visible = true;
-                            loadingCircle2.Active = true;
+                            grpLogin.Enabled = false;
+                            grpFilter.Enabled = false;
+                            grpFolders.Enabled = false;
+                            tvFolders.Enabled = false;
+                            pnlLoading.Visible = true;
+                            loadingCircle.Active = true;
                         });
                     }
                     else
                     {
                         btnExit.Enabled = false;
-                        groupBox2.Enabled = false;
-                        groupBox.Enabled = false;
-                        groupBox1.Enabled = false;
-                        treeView1.Enabled = false;
-                        panel2.Visible = true;
-                        loadingCircle2.Active = true;
+                        grpLogin.Enabled = false;
+                        grpFilter.Enabled = false;
+                        grpFolders.Enabled = false;
+                        tvFolders.Enabled = false;
+                        pnlLoading.Visible = true;
+                        loadingCircle.Active = true;
                     }
                     try
                     {
@@ -969,13 +969,13 @@ namespace GardaBex
                     {
                         FolderList = FileListData.FolderList;
                         tempPath = FileListData.tempPath;
-                        obj2.WorkingFolder = tempPath;
+                        itemReader.WorkingFolder = tempPath;
                         olmfolderInfo = FileListData.olmfolderInfo;
-                        obj2.Folders = olmfolderInfo;
+                        itemReader.Folders = olmfolderInfo;
                         olmfileInfo = FileListData.olmfileInfo;
-                        obj2.Files = olmfileInfo;
+                        itemReader.Files = olmfileInfo;
                         zipfile = FileListData.zipfile;
-                        obj2.Extractor = zipfile;
+                        itemReader.Extractor = zipfile;
 
                         foreach (var fol in olmfolderInfo)
                         {
@@ -990,23 +990,22 @@ namespace GardaBex
                             {
                                 lblMigrateMessage.Text = "Migrating: " + fol.TreeNode.FullPath;
                             }
-                            if (CheckIfSelectedOrExpand(fol.TreeNode.FullPath))
+                            if (IsNodeChecked(fol.TreeNode.FullPath))
                             {
                                 try
                                 {
-                                    string stPath = fol.FolderTreePath;
-                                    stPath = stPath.Replace(@"?\IPM_WASTEBASKET_SEARCH\", "");
-                                    stPath = stPath.Replace(@"?\IPM_WASTEBASKET_SEARCH", "");
-                                    stPath = stPath.Replace(@"?\IPM_WASTEBASKET_PERSIST", "");
-                                    stPath = stPath.Replace(@"IPM_SUBTREE\", "");
-                                    stPath = stPath.Replace(@"Geleted Items\", "");
-                                    stPath = stPath.Replace(@"Inbox\", "");
-                                    stPath = stPath.Replace(@"Deleted Items\", "");
-                                    string path = stPath;
+                                    string path = fol.FolderTreePath;
+                                    path = path.Replace(@"?\IPM_WASTEBASKET_SEARCH\", "");
+                                    path = path.Replace(@"?\IPM_WASTEBASKET_SEARCH", "");
+                                    path = path.Replace(@"?\IPM_WASTEBASKET_PERSIST", "");
+                                    path = path.Replace(@"IPM_SUBTREE\", "");
+                                    path = path.Replace(@"Geleted Items\", "");
+                                    path = path.Replace(@"Inbox\", "");
+                                    path = path.Replace(@"Deleted Items\", "");
                                     if (!fol.FolderPath.Contains("Calendar") & !string.IsNullOrEmpty(path))
                                     {
 
-                                        folderInfo = CreateFolderForRequire(path, "");
+                                        folderInfo = GetDestinationFolder(path, "");
                                         try
                                         {
                                             clientGMail.SelectFolder(folderInfo.Name);
@@ -1030,9 +1029,7 @@ namespace GardaBex
                                                 lblMigrateMessage.Text = "Migrating: ";
                                             }
 
-                                            string folderPath = fol.FolderPath;
-                                            List<ArchiveFileInfo> FileList = new List<ArchiveFileInfo>();
-                                            FileList = FileListForFolder(folderPath);
+                                            List<ArchiveFileInfo> FileList = FileListForFolder(fol.FolderPath);
                                             if (progressBar1.InvokeRequired)
                                             {
                                                 progressBar1.Invoke((MethodInvoker)delegate
@@ -1062,7 +1059,7 @@ namespace GardaBex
                                                     }
                                                     try
                                                     {
-                                                        OLMMessageInfo messageItem = obj2.LoadMessage(entryInfo, entryInfo.FileName);
+                                                        OLMMessageInfo messageItem = itemReader.LoadMessage(entryInfo, entryInfo.FileName);
 
                                                         if (messageItem.messagetype == "email")
                                                         {
@@ -1070,23 +1067,23 @@ namespace GardaBex
                                                             {
                                                                 break;
                                                             }
-                                                            MapiMessage message = obj2.ConvertMessage(messageItem);
+                                                            MapiMessage message = itemReader.ConvertMessage(messageItem);
 
-                                                            bool Filt = false;
+                                                            bool filteredOut = false;
                                                             if (chkdate.Checked)
                                                             {
                                                                 if (IsBetween(message.DeliveryTime, startDateTimePicker.Value, endDateTimePicker.Value))
                                                                 {
-                                                                    Filt = false;
+                                                                    filteredOut = false;
                                                                 }
                                                                 else
                                                                 {
-                                                                    Filt = true;
+                                                                    filteredOut = true;
                                                                 }
                                                             }
-                                                            if (!Filt)
+                                                            if (!filteredOut)
                                                             {
-                                                                CreateMessageMethod(message.MessageClass, message);
+                                                                SaveItem(message.MessageClass, message);
                                                             }
                                                             i = i + 1;
                                                             if (lblMigrateMessage.InvokeRequired)
@@ -1095,13 +1092,13 @@ namespace GardaBex
                                                                 {
                                                                     progressBar1.Value = i;
                                                                     if (message.Subject != null)
-                                                                        lblMigrateMessage.Text = "Migrating  Mail Item " + i + " of " + counter + ": " + message.Subject.ToString() + "...";
+                                                                        lblMigrateMessage.Text = "Migrating  Mail Item " + i + " of " + counter + ": " + message.Subject + "...";
                                                                 });
                                                             }
                                                             else
                                                             {
                                                                 if (message.Subject != null)
-                                                                    lblMigrateMessage.Text = "Migrating  Mail Item " + i + " of " + counter + ": " + message.Subject.ToString() + "...";
+                                                                    lblMigrateMessage.Text = "Migrating  Mail Item " + i + " of " + counter + ": " + message.Subject + "...";
                                                             }
                                                         }
                                                     }
@@ -1130,14 +1127,14 @@ namespace GardaBex
                         btnExit.Invoke((MethodInvoker)delegate
                         {
                             btnExit.Enabled = true;
-                            treeView1.Enabled = true;
-                            groupBox.Enabled = true;
-                            groupBox2.Enabled = true;
-                            groupBox1.Enabled = true;
+                            tvFolders.Enabled = true;
+                            grpFilter.Enabled = true;
+                            grpLogin.Enabled = true;
+                            grpFolders.Enabled = true;
                             progressBar1.Value = 0;
-                            btnLoadPreview.Text = "Cancel";
-                            panel2.Visible = false;
-                            loadingCircle2.Active = false;
+                            btnClose.Text = "Cancel";
+                            pnlLoading.Visible = false;
+                            loadingCircle.Active = false;
                             lblMigrateMessage.Text = "Migration completed";
                             MessageBox.Show("Migration completed", pd.pd_title);
                         });
@@ -1145,14 +1142,14 @@ namespace GardaBex
                     else
                     {
                         btnExit.Enabled = true;
-                        treeView1.Enabled = true;
-                        groupBox.Enabled = true;
-                        groupBox2.Enabled = true;
-                        groupBox1.Enabled = true;
+                        tvFolders.Enabled = true;
+                        grpFilter.Enabled = true;
+                        grpLogin.Enabled = true;
+                        grpFolders.Enabled = true;
                         progressBar1.Value = 0;
-                        btnLoadPreview.Text = "Cancel";
-                        panel2.Visible = false;
-                        loadingCircle2.Active = false;
+                        btnClose.Text = "Cancel";
+                        pnlLoading.Visible = false;
+                        loadingCircle.Active = false;
                         lblMigrateMessage.Text = "Migration completed";
                         MessageBox.Show("Migration completed", pd.pd_title);
                     }
@@ -1162,13 +1159,13 @@ namespace GardaBex
                     MethodInvoker restore = delegate
                     {
                         btnExit.Enabled = true;
-                        treeView1.Enabled = true;
-                        groupBox.Enabled = true;
-                        groupBox2.Enabled = true;
-                        groupBox1.Enabled = true;
+                        tvFolders.Enabled = true;
+                        grpFilter.Enabled = true;
+                        grpLogin.Enabled = true;
+                        grpFolders.Enabled = true;
                         progressBar1.Value = 0;
-                        panel2.Visible = false;
-                        loadingCircle2.Active = false;
+                        pnlLoading.Visible = false;
+                        loadingCircle.Active = false;
                         lblMigrateMessage.Text = "Reason: " + ex.Message;
                         MessageBox.Show(ex.Message, pd.pd_title);
                     };
@@ -1180,7 +1177,7 @@ namespace GardaBex
             }
         }
 
-        private void treeView1_AfterCheck(object sender, TreeViewEventArgs e)
+        private void tvFolders_AfterCheck(object sender, TreeViewEventArgs e)
         {
             if (e.Node.Checked)
             {

@@ -19,19 +19,19 @@ namespace GardaBex
     {
         private Folder mFolder;
         private List<TreeNode> checkNode;
-        private string LD_type = "";
-        private string LD_ID = "";
-        private string LD_Username = "";
-        private string LD_Email = "";
-        private string LD_Password = "";
-        private string LD_Server = "";
-        private bool conn_flag = false;
-        private volatile bool conn_done = false;
+        private string accountType = "";
+        private string loginServer = "";
+        private string failedLogin = "";
+        private string loginEmail = "";
+        private string loginPassword = "";
+        private string loginVersion = "";
+        private bool connected = false;
+        private volatile bool connectFinished = false;
         private Aspose.Email.Storage.Pst.PersonalStorage storage_file;
         private Folder destinationfolder;
-        private OLMItemReader createMail;
-        private string tempdestinationopath;
-        private bool errflag;
+        private OLMItemReader itemReader;
+        private string sourceFolderPath;
+        private bool exportCompleted;
         public static ExchangeService exservices = new ExchangeService();
 
         private IContainer components;
@@ -86,13 +86,13 @@ namespace GardaBex
         public Office365()
         {
             checkNode = new List<TreeNode>();
-            LD_type = "Office 365";
-            LD_ID = "";
-            LD_Username = "";
-            LD_Email = "";
-            LD_Password = "";
-            LD_Server = "";
-            tempdestinationopath = "";
+            accountType = "Office 365";
+            loginServer = "";
+            failedLogin = "";
+            loginEmail = "";
+            loginPassword = "";
+            loginVersion = "";
+            sourceFolderPath = "";
             InitializeComponent();
         }
 
@@ -102,11 +102,11 @@ namespace GardaBex
             tvFolders.ExpandAll();
             int index = cmbVersion.FindString("2010");
             cmbVersion.SelectedIndex = index;
-            createMail = new OLMItemReader();
-            createMail.WorkingFolder = tempPath;
-            createMail.Files = this.olmfileInfo;
-            createMail.Folders = this.olmfolderInfo;
-            createMail.Extractor = this.zipfile;
+            itemReader = new OLMItemReader();
+            itemReader.WorkingFolder = tempPath;
+            itemReader.Files = this.olmfileInfo;
+            itemReader.Folders = this.olmfolderInfo;
+            itemReader.Extractor = this.zipfile;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -469,12 +469,12 @@ namespace GardaBex
                 else
                 {
                     Cursor = Cursors.WaitCursor;
-                    LD_type = "Office 365";
+                    accountType = "Office 365";
                     lblStatus.Visible = true;
                     lblStatus.Text = "Checking Credential";
                     CheckConnection(txtEmail.Text, txtPassword.Text, cmbVersion.Text, "");
                     Cursor = Cursors.Default;
-                    if (string.IsNullOrEmpty(LD_Username))
+                    if (string.IsNullOrEmpty(failedLogin))
                     {
                         lblStatus.Text = "";
                         grpLogin.Enabled = false;
@@ -491,9 +491,9 @@ namespace GardaBex
                     }
                     else
                     {
-                        LD_type = "";
+                        accountType = "";
                         lblStatus.Text = "Failed";
-                        MessageBox.Show("Connection Failed" + LD_Username + ".Please Check User Credentials", pd.pd_title);
+                        MessageBox.Show("Connection Failed" + failedLogin + ".Please Check User Credentials", pd.pd_title);
                     }
                 }
             }
@@ -522,11 +522,11 @@ namespace GardaBex
                 else
                 {
                     Cursor = Cursors.WaitCursor;
-                    LD_type = "Exchange";
+                    accountType = "Exchange";
                     lblStatus.Text = "Checking Credential";
                     CheckConnection(txtEmail.Text, txtPassword.Text, cmbVersion.Text, txtServer.Text);
                     Cursor = Cursors.Default;
-                    if (string.IsNullOrEmpty(LD_Username))
+                    if (string.IsNullOrEmpty(failedLogin))
                     {
                         lblStatus.Text = "";
                         grpLogin.Enabled = false;
@@ -543,8 +543,8 @@ namespace GardaBex
                     }
                     else
                     {
-                        LD_type = "";
-                        MessageBox.Show("Connection Failed" + LD_Username + ".Please Check User Credentials", pd.pd_title);
+                        accountType = "";
+                        MessageBox.Show("Connection Failed" + failedLogin + ".Please Check User Credentials", pd.pd_title);
                     }
                 }
             }
@@ -552,23 +552,23 @@ namespace GardaBex
 
         private void CheckConnection(string email, string password, string version, string serverId)
         {
-            LD_Email = email;
-            LD_Password = password;
-            LD_Server = version;
-            LD_ID = serverId;
-            conn_flag = false;
-            conn_done = false;
-            LD_Username = "";
+            loginEmail = email;
+            loginPassword = password;
+            loginVersion = version;
+            loginServer = serverId;
+            connected = false;
+            connectFinished = false;
+            failedLogin = "";
             System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(ConnectThread));
             thread.Start();
-            while (!conn_done)
+            while (!connectFinished)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(100);
             }
-            if (!conn_flag)
+            if (!connected)
             {
-                LD_Username = email;
+                failedLogin = email;
             }
         }
 
@@ -577,23 +577,23 @@ namespace GardaBex
             try
             {
                 exservices = null;
-                conn_flag = Connect(LD_Email, LD_Password, LD_ID);
+                connected = Connect(loginEmail, loginPassword, loginServer);
             }
             catch
             {
             }
             finally
             {
-                conn_done = true;
+                connectFinished = true;
             }
         }
 
         private bool Connect(string email, string password, string serverId)
         {
-            conn_flag = false;
+            connected = false;
             try
             {
-                if (LD_type == "Office 365")
+                if (accountType == "Office 365")
                 {
                     exservices = new ExchangeService();
                     exservices.Credentials = new WebCredentials(email, password);
@@ -603,17 +603,17 @@ namespace GardaBex
                     {
                         FolderView view = new FolderView(int.MaxValue);
                         exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, view);
-                        conn_flag = true;
+                        connected = true;
                     }
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
-                        conn_flag = false;
+                        connected = false;
                     }
                 }
-                if (LD_type == "Exchange")
+                if (accountType == "Exchange")
                 {
-                    ExchangeVersion version = GetExchangeVersion(LD_Server);
+                    ExchangeVersion version = GetExchangeVersion(loginVersion);
                     exservices = new ExchangeService(version);
                     exservices.UseDefaultCredentials = false;
                     exservices.Credentials = new WebCredentials(email, password);
@@ -623,21 +623,21 @@ namespace GardaBex
                     {
                         FolderView view = new FolderView(int.MaxValue);
                         exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, view);
-                        conn_flag = true;
+                        connected = true;
                     }
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
-                        conn_flag = false;
+                        connected = false;
                     }
                 }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                conn_flag = false;
+                connected = false;
             }
-            return conn_flag;
+            return connected;
         }
 
         private static ExchangeVersion GetExchangeVersion(string versionName)
@@ -682,7 +682,7 @@ namespace GardaBex
                 txtServer.Enabled = false;
                 lblVersion.Enabled = false;
                 cmbVersion.Enabled = false;
-                LD_type = "Office 365";
+                accountType = "Office 365";
             }
             else
             {
@@ -690,7 +690,7 @@ namespace GardaBex
                 txtServer.Enabled = true;
                 lblVersion.Enabled = true;
                 cmbVersion.Enabled = true;
-                LD_type = "Exchange";
+                accountType = "Exchange";
             }
         }
 
@@ -825,19 +825,17 @@ namespace GardaBex
             }
         }
 
-        private static void UploadContact(FolderId folderId, MapiContact item)
+        private static void UploadContact(FolderId folderId, MapiContact mapiContact)
         {
             try
             {
                 Contact contact = new Contact(exservices);
-                MapiContact mapiContact = new MapiContact();
                 PhysicalAddressEntry businessAddress = new PhysicalAddressEntry();
                 PhysicalAddressEntry homeAddress = new PhysicalAddressEntry();
                 PhysicalAddressEntry otherAddress = new PhysicalAddressEntry();
                 EmailAddress email1 = new EmailAddress();
                 EmailAddress email2 = new EmailAddress();
                 EmailAddress email3 = new EmailAddress();
-                mapiContact = item;
                 string displayName = mapiContact.NameInfo.DisplayName;
                 if (!string.IsNullOrEmpty(displayName))
                 {
@@ -1191,15 +1189,13 @@ namespace GardaBex
             }
         }
 
-        private static void UploadAppointment(FolderId folderId, MapiCalendar message)
+        private static void UploadAppointment(FolderId folderId, MapiCalendar calendar)
         {
             try
             {
                 Appointment appointment = new Appointment(exservices);
-                MapiCalendar calendar = new MapiCalendar();
                 try
                 {
-                    calendar = message;
                     appointment.Body = calendar.Body;
                     if (calendar.Attachments.Count > 0)
                     {
@@ -1269,8 +1265,7 @@ namespace GardaBex
             try
             {
                 Task task = new Task(service);
-                MapiTask mapiTask = new MapiTask();
-                mapiTask = (MapiTask)message.ToMapiMessageItem();
+                MapiTask mapiTask = (MapiTask)message.ToMapiMessageItem();
                 try
                 {
                     task.Body = mapiTask.Body;
@@ -1308,13 +1303,11 @@ namespace GardaBex
             }
         }
 
-        private static void UploadTask(FolderId folderId, MapiTask message)
+        private static void UploadTask(FolderId folderId, MapiTask mapiTask)
         {
             try
             {
                 Task task = new Task(exservices);
-                MapiTask mapiTask = new MapiTask();
-                mapiTask = message;
                 try
                 {
                     task.Body = mapiTask.Body;
@@ -1544,10 +1537,10 @@ namespace GardaBex
                 foreach (sourceFileList source in this.sourceFileListData)
                 {
                     this.FolderList = source.FolderList;
-                    createMail.WorkingFolder = tempPath = source.tempPath;
-                    createMail.Folders = olmfolderInfo = source.olmfolderInfo;
-                    createMail.Files = olmfileInfo = source.olmfileInfo;
-                    createMail.Extractor = zipfile = source.zipfile;
+                    itemReader.WorkingFolder = tempPath = source.tempPath;
+                    itemReader.Folders = olmfolderInfo = source.olmfolderInfo;
+                    itemReader.Files = olmfileInfo = source.olmfileInfo;
+                    itemReader.Extractor = zipfile = source.zipfile;
                     this.DestinationStoreName = source.FileName;
                     foreach (OLMFolderInfo folderInfo in this.olmfolderInfo)
                     {
@@ -1566,9 +1559,8 @@ namespace GardaBex
                                 if (!folderInfo.FolderPath.Contains("%2FPanels") & !string.IsNullOrEmpty(path))
                                 {
                                     mFolder = GetDestinationFolder(path, "");
-                                    tempdestinationopath = folderInfo.FolderPath;
-                                    List<ArchiveFileInfo> fileList = new List<ArchiveFileInfo>();
-                                    fileList = GetFolderFiles(tempdestinationopath);
+                                    sourceFolderPath = folderInfo.FolderPath;
+                                    List<ArchiveFileInfo> fileList = GetFolderFiles(sourceFolderPath);
                                     try
                                     {
                                         int count = 0;
@@ -1577,7 +1569,7 @@ namespace GardaBex
                                             progressBar.Invoke(new MethodInvoker(delegate
                                             {
                                                 lblProgress.Text = "Processing Folder: ";
-                                                lblProgress.Text = "Processing Folder " + path + "";
+                                                lblProgress.Text = "Processing Folder " + path;
                                                 lblProgress.Refresh();
                                                 progressBar.Maximum = fileList.Count();
                                             }));
@@ -1585,7 +1577,7 @@ namespace GardaBex
                                         else
                                         {
                                             lblProgress.Text = "Processing Folder: ";
-                                            lblProgress.Text = "Processing Folder " + path + "";
+                                            lblProgress.Text = "Processing Folder " + path;
                                             lblProgress.Refresh();
                                             progressBar.Maximum = fileList.Count();
                                         }
@@ -1594,14 +1586,14 @@ namespace GardaBex
                                         {
                                             try
                                             {
-                                                OLMMessageInfo tempMessage = createMail.LoadMessage(entry, entry.FileName);
+                                                OLMMessageInfo tempMessage = itemReader.LoadMessage(entry, entry.FileName);
                                                 if (tempMessage.messagetype == "email")
                                                 {
                                                     if (SoftwareAs.ToLower() != "destination" && count > 29)
                                                     {
                                                         break;
                                                     }
-                                                    MapiMessage message = createMail.ConvertMessage(tempMessage);
+                                                    MapiMessage message = itemReader.ConvertMessage(tempMessage);
 
                                                     SaveItem(message.MessageClass, message);
                                                     count++;
@@ -1614,7 +1606,7 @@ namespace GardaBex
                                                                 progressBar.Value = count;
                                                                 if (message.Subject != null)
                                                                 {
-                                                                    lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject.ToString() + "";
+                                                                    lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject;
                                                                     lblProgress.Refresh();
                                                                 }
                                                             }
@@ -1629,7 +1621,7 @@ namespace GardaBex
                                                         {
                                                             if (message.Subject != null)
                                                             {
-                                                                lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject.ToString() + "";
+                                                                lblProgress.Text = "\r\nProcessing Item No: " + count + " with Subject: " + message.Subject;
                                                                 lblProgress.Refresh();
                                                             }
                                                         }
@@ -1660,7 +1652,7 @@ namespace GardaBex
                                                             {
                                                                 break;
                                                             }
-                                                            MapiContact contact = createMail.ConvertContact(contactInfo);
+                                                            MapiContact contact = itemReader.ConvertContact(contactInfo);
                                                             SaveContact(contact.MessageClass, contact);
                                                             count++;
                                                             if (lblEmail.InvokeRequired)
@@ -1703,7 +1695,7 @@ namespace GardaBex
                                                             {
                                                                 break;
                                                             }
-                                                            UploadAppointment(mFolder.Id, createMail.ConvertAppointment(appointmentInfo));
+                                                            UploadAppointment(mFolder.Id, itemReader.ConvertAppointment(appointmentInfo));
                                                             count++;
                                                             if (lblEmail.InvokeRequired)
                                                             {
@@ -1745,7 +1737,7 @@ namespace GardaBex
                                                             {
                                                                 break;
                                                             }
-                                                            UploadTask(mFolder.Id, createMail.ConvertTask(taskInfo));
+                                                            UploadTask(mFolder.Id, itemReader.ConvertTask(taskInfo));
                                                             count++;
                                                             if (lblEmail.InvokeRequired)
                                                             {
@@ -1785,7 +1777,7 @@ namespace GardaBex
                                                         {
                                                             break;
                                                         }
-                                                        UploadNote(mFolder.Id, createMail.ConvertNote(noteInfo));
+                                                        UploadNote(mFolder.Id, itemReader.ConvertNote(noteInfo));
                                                         count++;
                                                         if (lblEmail.InvokeRequired)
                                                         {
@@ -1852,9 +1844,9 @@ namespace GardaBex
                     btnFinish.Text = "Finish";
                     lblProgress.Text = "Process Completed Successfully ";
                 }
-                errflag = true;
+                exportCompleted = true;
             }
-            if (errflag)
+            if (exportCompleted)
             {
                 if (progressBar.InvokeRequired)
                 {
