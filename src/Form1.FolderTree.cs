@@ -157,7 +157,7 @@ namespace GardaBex
                             path = path.Replace('/', '\\');
                             path = path.Replace("Outlook for Mac Archive\\.olk14", "");
                             path = path.Replace("Outlook for Mac Archive\\.olk15", "");
-                            path = path.Replace("Outlook for Mac Archive", "\\");
+                            path = path.Replace("Outlook for Mac Archive", "").TrimStart('\\');
 
                             tempFolder.FolderTreePath = path;
                             AddFolderNodes(RootNode, path, '\\', tempFolder);
@@ -166,6 +166,8 @@ namespace GardaBex
                         {
                         }
                     }
+                    // the top folder holds the archive's folders and is no folder of its own
+                    soFileList.olmfolderInfo.RemoveAll(folder => folder.TreeNode == null);
                 }
                 catch
                 {

@@ -710,7 +710,7 @@ namespace OLMParsing
             {
                 foreach(OLMFileInfo file in fileList)
                 {
-                    if (((file.FullFilePath.Replace("\\", "").Replace(StringTable.Get(164), "") 
+                    if (((file.FullFilePath.Replace("Outlook for Mac Archive", "").Replace("\\", "").Replace(StringTable.Get(164), "") 
                                 == archivePath.Replace("\\", "").Replace(StringTable.Get(164), ""))))
                     {
                         string entryPath = file.entry.FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar);

@@ -113,6 +113,19 @@ namespace OLMConverter.Tests
             return olm;
         }
 
+        // A copy of test.olm with every entry under an "Outlook for Mac Archive" top folder.
+        internal static string TopFolderArchive(string folder)
+        {
+            string olm = Path.Combine(folder, "top.olm");
+            Directory.CreateDirectory(folder);
+            File.Delete(olm);
+            using (ZipArchive source = ZipFile.OpenRead(testOlm))
+            using (ZipArchive copy = ZipFile.Open(olm, ZipArchiveMode.Create))
+                foreach (ZipArchiveEntry entry in source.Entries)
+                    using (Stream from = entry.Open(), to = copy.CreateEntry("Outlook for Mac Archive/" + entry.FullName).Open()) from.CopyTo(to);
+            return olm;
+        }
+
         string SecondContact()
         {
             using (ZipArchive zip = ZipFile.OpenRead(testOlm))
@@ -123,11 +136,13 @@ namespace OLMConverter.Tests
         }
 
         // All folders but Local\Notes ticked: the mails go to their folder, the contact to Local\Contacts and the appointment to
-        // Local\Calendar (made with their classes), the task to Local, the note nowhere.
-        [Fact]
-        public void TickedFoldersConvertToPst()
+        // Local\Calendar (made with their classes), the task to Local, the note nowhere; the same under an "Outlook for Mac Archive" top folder.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TickedFoldersConvertToPst(bool underTopFolder)
         {
-            string destination = Convert("exportpst", dialog => Field<TreeView>(dialog, "treeData").Nodes.Find(@"Local\Notes\", true)[0].Checked = false);
+            string destination = Convert("exportpst", dialog => Field<TreeView>(dialog, "treeData").Nodes.Find(@"Local\Notes\", true)[0].Checked = false, underTopFolder ? TopFolderArchive(work) : null);
             using (ZipArchive pst = ZipFile.OpenRead(Path.Combine(destination, "test.pst")))
             {
                 string[] mails = pst.Entries.Where(e => e.FullName.StartsWith("Accounts/bob@example.com/com.microsoft.__Messages/Inbox/0")).Select(Text).ToArray();

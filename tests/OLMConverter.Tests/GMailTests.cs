@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
@@ -24,8 +23,14 @@ namespace OLMConverter.Tests
         [Fact]
         public void MigrationPutsTheCheckedFoldersMailsOnTheServer()
         {
+            AssertMigrated(null);
+        }
+
+        // The test archive's folders and mails on the server (test.olm if no archive is given).
+        static void AssertMigrated(string archive)
+        {
             List<string> boxes = new List<string>();
-            string status = RunDialog(Password, boxes);
+            string status = RunDialog(Password, boxes, archive);
 
             Assert.Equal("Migration completed", status);
             Assert.Contains("Migration completed", boxes);
@@ -54,22 +59,11 @@ namespace OLMConverter.Tests
                 Assert.Equal(new[] { "INBOX" }, imap.GetFolders(imap.PersonalNamespaces[0]).Select(f => f.FullName));
         }
 
-        // An archive whose folders sit under an "Outlook for Mac Archive" folder: the migration ends, done or with its reason shown, never stuck.
+        // An archive whose folders sit under an "Outlook for Mac Archive" folder: the same folders and mails as without it.
         [Fact]
         public void MigrationOfAnArchiveUnderItsTopFolderEndsWithTheDialogUsable()
         {
-            string archive = Path.Combine(Path.GetTempPath(), "GMailTests", "top.olm");
-            Directory.CreateDirectory(Path.GetDirectoryName(archive));
-            File.Delete(archive);
-            using (ZipArchive source = ZipFile.OpenRead(TestOlm))
-            using (ZipArchive copy = ZipFile.Open(archive, ZipArchiveMode.Create))
-                foreach (ZipArchiveEntry entry in source.Entries)
-                    using (Stream from = entry.Open(), to = copy.CreateEntry("Outlook for Mac Archive/" + entry.FullName).Open()) from.CopyTo(to);
-            List<string> boxes = new List<string>();
-            string status = RunDialog(Password, boxes, archive);
-
-            Assert.True(status == "Migration completed" || status.StartsWith("Reason: "), status);
-            Assert.Contains(boxes, b => status.EndsWith(b));
+            AssertMigrated(ConvertTests.TopFolderArchive(Path.Combine(Path.GetTempPath(), "GMailTests")));
         }
 
         static readonly string TestOlm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");

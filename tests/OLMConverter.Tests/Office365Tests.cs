@@ -117,11 +117,14 @@ namespace OLMConverter.Tests
 
         private static readonly string TestOlm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.olm");
 
-        [Fact]
-        public void MigratesTheCheckedFoldersIntoTheMailbox()
+        // The same folders and items from the archive under an "Outlook for Mac Archive" top folder.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void MigratesTheCheckedFoldersIntoTheMailbox(bool underTopFolder)
         {
             string mailbox = Path.Combine(work, "Exchange", "bob@example.com");
-            string store = Export(TestOlm, (dialog, login) =>
+            string store = Export(underTopFolder ? ConvertTests.TopFolderArchive(work) : TestOlm, (dialog, login) =>
             {
                 login("", "secret", "Please enter user Email Id !");
                 login("bob@example.com", "", "Please enter user Password!");
